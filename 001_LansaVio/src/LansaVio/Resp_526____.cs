@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+
+using CSUtils;
+using CSUtils.Tools;
+using CSUtils.WeProtoCore;
+using Org.Json;
+
+
+namespace LansaVio
+{
+  /// <summary>
+  /// 解散房间
+  /// </summary>
+  [Serializable]
+  [ATitle4(0, 0, 9, 20, "Send_526解散房间Resp", null, null, null, 1, EFileType.Req)]
+  public class Resp_526解散房间 : IIProtocol
+  {
+    private const string _tag = "Resp_526解散房间";
+    //------------------
+    public static readonly CInt4 m__TypeId = CInt4.Get(0, 0, 9, 20);
+    /// <summary>
+    /// The tag and the id above must match the ATitle4 attribute and GetTitle4, which together
+    /// identify this message as (0, 0, 9, 20).
+    /// </summary>
+    public static readonly string m__TypeTag = "Send_526解散房间Resp";
+    //----------------
+    public override CInt4 m__typeId { get { return m__TypeId; } }
+    public override string m__typeTag { get { return m__TypeTag; } }
+    
+    /// <summary>
+    /// Unlike the 516 messages, the room id here is UInt32 (0 to 4294967295). Index 21 must agree
+    /// with GetWeFieldDic, the indexer and GetNewFieldObj.
+    /// </summary>
+    [AField(21, "", "", 10)]
+    public UInt32 o_roomId = 0;	//中间服务器房间id。
+    private static AField a_o_roomId = null;
+    private WeField o__o_roomId = null;
+
+    [AField(23, "", "", 10)]
+    public String o_playerId;	//退出玩家id
+    private static AField a_o_playerId = null;
+    private WeField o__o_playerId = null;
+    
+    /// <summary>
+    /// 用于与网关服务器保持连接的参数。
+    /// </summary>
+    private static AField a_ee_connectType = null;
+    private WeField o__ee_connectType = null;
+
+     /// <summary>
+    /// 游戏玩家对线。
+    /// </summary>
+    private static AField a_playerClient = null;
+    private WeField o__playerClient = null;
+
+    /// <summary>
+    /// 玩家udp地址
+    /// </summary>
+    private static AField a_udpAddress = null;
+    private WeField o__udpAddress = null;
+
+    public override WeProto GetNewObj(){ return new Resp_526解散房间(); }
+
+    //清空数据
+    protected override void ClearData0(){ InitData(); }
+
+
+    /// <summary>
+    /// Resets every field and records the reset values as defaults on the static metadata shared by
+    /// all instances.
+    /// </summary>
+    public void InitData()
+    {
+      this.o_roomId = 0u;
+      this.o_playerId = "";
+      this.ee_connectType = 0;
+      this.playerClient = null;
+      this.udpAddress = null;
+      // The static AField entries are null until this runs, so it must come before the default
+      // assignments.
+      this.GetWeFieldDic();
+      a_o_roomId.__defaultValue = this.o_roomId;
+      a_o_playerId.__defaultValue = this.o_playerId;
+      a_ee_connectType.__defaultValue = this.ee_connectType;
+      a_playerClient.__defaultValue = this.playerClient;
+      a_udpAddress.__defaultValue = this.udpAddress;
+    }
+
+    /// <summary>
+    /// This message has no nested protocol objects, so nothing is added; a null argument produces a
+    /// new empty dictionary.
+    /// </summary>
+    public override Dictionary<WeProto, int> GetSubWeProtoObjDic(Dictionary<WeProto, int> dic = null)
+    {
+      if (dic == null) { dic = new Dictionary<WeProto, int>(); }
+      return dic;
+    }
+    
+    public override ATitle4 GetTitle4()
+    {
+      // Because the title is cached statically, the first instance that calls this is the one
+      // stored in ATitle4.
+      if (_title4 != null) { return _title4; }
+      _title4 = new ATitle4(this, 0, 0, 9, 20, "Send_526解散房间Resp", null, null, "", 1, EFileType.Req);
+      return _title4;
+    }
+    private static ATitle4 _title4 = null;
+
+    public override Dictionary<int, WeField> GetWeFieldDic()
+    {
+      // The per-instance dictionary is built only once, and later calls return it directly.
+      if (__fieldIndex_fieldDic.Count > 0) { return __fieldIndex_fieldDic; }
+      //1.-------------------------
+      if (a_o_roomId == null)
+      {
+      // The metadata is built once per type; the UInt32 types here must match the o_roomId field
+      // and the conversion in the setter.
+      a_o_roomId = new AField(21, "o_roomId", "", "", typeof(System.UInt32), EBaseType.eUInt32, typeof(System.UInt32), EBaseType.eUInt32, typeof(System.UInt32), EBaseType.eUInt32, EFieldWeType.单个, EMatType.Normal);
+      a_o_playerId = new AField(23, "o_playerId", "", "", typeof(System.String), EBaseType.eString, typeof(System.String), EBaseType.eString, typeof(System.String), EBaseType.eString, EFieldWeType.单个, EMatType.Normal);
+      a_ee_connectType = new AField(566, "ee_connectType", "", "", typeof(System.Byte), EBaseType.eByte, typeof(System.Byte), EBaseType.eByte, typeof(System.Byte), EBaseType.eByte, EFieldWeType.单个, EMatType.Normal);
+      a_playerClient = new AField(567, "playerClient", "游戏玩家对线", "", typeof(IPlayerClient), EBaseType.eClass, typeof(IPlayerClient), EBaseType.eClass, typeof(IPlayerClient), EBaseType.eClass, EFieldWeType.Socket对象, EMatType.Normal);
+      a_udpAddress = new AField(568, "udpAddress", "", "", typeof(IPEndPoint), EBaseType.eClass, typeof(IPEndPoint), EBaseType.eClass, typeof(IPEndPoint), EBaseType.eClass, EFieldWeType.单个, EMatType.Normal);
+      }
+      //2.-------------------------
+      if (o__o_roomId == null)
+      {
+      // These wrappers belong to this instance and link its values to the shared metadata.
+      o__o_roomId = new WeField(this, a_o_roomId);
+      o__o_playerId = new WeField(this, a_o_playerId);
+      o__ee_connectType = new WeField(this, a_ee_connectType);
+      o__playerClient = new WeField(this, a_playerClient);
+      o__udpAddress = new WeField(this, a_udpAddress);
+      }
+      //3.-------------------------
+      __fieldIndex_fieldDic[21] = o__o_roomId;
+      __fieldIndex_fieldDic[23] = o__o_playerId;
+      __fieldIndex_fieldDic[566] = o__ee_connectType;
+      __fieldIndex_fieldDic[567] = o__playerClient;
+      __fieldIndex_fieldDic[568] = o__udpAddress;
+      //4.-------------------------
+      __fieldName_fieldDic["o_roomId"] = o__o_roomId;
+      __fieldName_fieldDic["o_playerId"] = o__o_playerId;
+      __fieldName_fieldDic["ee_connectType"] = o__ee_connectType;
+      __fieldName_fieldDic["playerClient"] = o__playerClient;
+      __fieldName_fieldDic["udpAddress"] = o__udpAddress;
+      //5.-------------------------
+      return __fieldIndex_fieldDic;
+    }
+
+    public override void GetTableShowData()
+    {
+      GetWeFieldDic();
+      if (a_o_roomId.tableShow == null)
+      {
+      a_o_roomId.tableShow = new ATableShow(a_o_roomId, EFieldShowType.Normal, "0", "100", null, 0x0, "");
+      a_o_playerId.tableShow = new ATableShow(a_o_playerId, EFieldShowType.Normal, "0", "100", null, 0x0, "");
+      a_ee_connectType.tableShow = new ATableShow(a_ee_connectType, EFieldShowType.Normal, "0", "100", null, 0x0, "");
+      a_playerClient.tableShow = new ATableShow(a_playerClient, EFieldShowType.Normal, "0", "100", null, 0x0, "");
+      a_udpAddress.tableShow = new ATableShow(a_udpAddress, EFieldShowType.Normal, "0", "100", null, 0x0, "");
+      }
+    }
+
+    public override object this[int fieldIndex]
+    {
+      get
+      {
+        switch (fieldIndex)
+        {
+          case 21: return o_roomId;
+          case 23: return o_playerId;
+          case 566: return ee_connectType;
+          case 567: return playerClient;
+          case 568: return udpAddress;
+        }
+        // An unknown index gives a boxed int 0, not null.
+        return 0;
+      }
+      set
+      {
+        bool isOK = false;
+        try
+        {
+          switch (fieldIndex)
+          {
+            case 21:
+              // Convert.ToUInt32 throws for negatives or for values above 4294967295, such as
+              // 5000000000. The catch logs the error and the field keeps its old value. An
+              // unmatched index changes nothing and logs nothing.
+              this.o_roomId = Convert.ToUInt32(value); break;
+            case 23:
+              // A null value becomes an empty string.
+              this.o_playerId = Convert.ToString(value); break;
+            case 566:
+              this.ee_connectType = Convert.ToByte(value); break;
+            case 567:
+              // Null passes this cast, but any other type throws InvalidCastException and is
+              // logged below.
+              this.playerClient = (IPlayerClient)value; break;
+            case 568:
+              this.udpAddress = (IPEndPoint)value; break;
+          }
+        }
+        catch(Exception ex)
+        {
+          StackTrace trace = new StackTrace(true);
+          // The guard covers an unknown index or a dictionary that is not built yet, in which case
+          // only the index is logged.
+          if(__fieldIndex_fieldDic.ContainsKey(fieldIndex))
+          {
+            WeField field = __fieldIndex_fieldDic[fieldIndex];
+            CLog.Ex(_tag, $"设置数据错误......field={field}.....value={value}", ex, trace);
+          }
+          else
+          {
+            CLog.Ex(_tag, $"设置数据错误......index={fieldIndex}.....value={value}", ex, trace);
+          }
+        }
+      }
+    }
+
+    public override object GetNewFieldObj(int fieldIndex, int len1 = 0, int len2 = 0)
+    {
+      switch (fieldIndex)
+      {
+        // Returns the current value, not a fresh object; an unknown index gives 0.
+        case 21: return this.o_roomId;
+        case 23: return this.o_playerId;
+        case 566: return this.ee_connectType;
+        case 567: return this.playerClient;
+        case 568: return this.udpAddress;
+      }
+      return 0;
+    }
+  }
+}

@@ -11,3 +11,4 @@ namespace UnityCommon { }
 namespace AutoCodeConfig { }
 namespace UIFrame { }
 namespace CSExcelTools { }
+namespace CSJsonTools { }

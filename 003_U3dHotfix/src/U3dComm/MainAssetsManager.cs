@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using CSUtils;
+using UnityEngine;
+
+namespace U3dComm
+{
+    /// <summary>
+    /// 资源加载：路径带扩展名("a/b.prefab"、"x.mp3")，按扩展名定类型，经 Resources 加载
+    /// </summary>
+    public static class MainAssetsManager
+    {
+        private const string _tag = "MainAssetsManager";
+
+        public static UnityEngine.Object Load(string path)
+        {
+            return Load(path, GetAssetType(path), "");
+        }
+
+        public static T Load<T>(string path, string logTag = "", bool isLog = false) where T : UnityEngine.Object
+        {
+            return Load(path, typeof(T), logTag) as T;
+        }
+
+        /// <summary>
+        /// 加载预制体并实例化到 parent 下
+        /// </summary>
+        public static GameObject LoadGo(string path, Transform parent = null, bool isActive = true)
+        {
+            var prefab = Load<GameObject>(path, "LoadGo");
+            if (prefab == null)
+            {
+                return null;
+            }
+            var go = UnityEngine.Object.Instantiate(prefab, parent, false);
+            go.name = prefab.name;
+            go.SetActive(isActive);
+            return go;
+        }
+
+        static UnityEngine.Object Load(string path, Type type, string logTag)
+        {
+            var ext = Path.GetExtension(path);
+            var resPath = ext.Length > 0 ? path.Substring(0, path.Length - ext.Length) : path;
+            var obj = Resources.Load(resPath, type);
+            if (obj == null)
+            {
+                CLog.E(_tag, logTag + "...资源加载失败......" + path);
+            }
+            return obj;
+        }
+
+        static Type GetAssetType(string path)
+        {
+            switch (Path.GetExtension(path).ToLowerInvariant())
+            {
+                case ".mp3":
+                case ".wav":
+                case ".ogg":
+                    return typeof(AudioClip);
+                case ".png":
+                case ".jpg":
+                    return typeof(Sprite);
+                case ".txt":
+                case ".json":
+                case ".bytes":
+                    return typeof(TextAsset);
+                default:
+                    return typeof(GameObject);
+            }
+        }
+    }
+}

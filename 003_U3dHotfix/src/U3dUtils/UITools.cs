@@ -1,0 +1,37 @@
+using CSUtils;
+using UnityEngine;
+
+namespace U3dUtils
+{
+    public static class UITools
+    {
+        private const string _tag = "UITools";
+
+        /// <summary>
+        /// 按路径 "a/b" 找子物体上的组件 T；路径 "" 是自己。找不到返回 null(isLog 时写日志)
+        /// </summary>
+        public static T GetControl<T>(this Component parent, string path, bool isLog = true) where T : Component
+        {
+            if (parent == null)
+            {
+                if (isLog)
+                {
+                    CLog.E(_tag, "GetControl...parent==null...." + path);
+                }
+                return null;
+            }
+            var child = string.IsNullOrEmpty(path) ? parent.transform : parent.transform.Find(path);
+            var control = child == null ? null : child.GetComponent<T>();
+            if (control == null && isLog)
+            {
+                CLog.E(_tag, string.Format("GetControl...没有找到....{0}/{1}...<{2}>", parent.name, path, typeof(T).Name));
+            }
+            return control;
+        }
+
+        public static T GetControl<T>(this GameObject parent, string path, bool isLog = true) where T : Component
+        {
+            return GetControl<T>(parent == null ? null : parent.transform, path, isLog);
+        }
+    }
+}

@@ -1,0 +1,162 @@
+// Stand-in for UnityEngine.Events: UnityAction delegates and UnityEvents holding runtime listeners (no persistent ones).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+
+    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+    // Invoke calls a snapshot of the listeners, so a listener may add or remove others.
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        [NonSerialized]
+        private readonly List<Delegate> m_calls = new List<Delegate>();
+
+        internal void Add(Delegate call)
+        {
+            if (call != null)
+            {
+                m_calls.Add(call);
+            }
+        }
+
+        internal void Remove(Delegate call)
+        {
+            m_calls.Remove(call);
+        }
+
+        internal Delegate[] Calls()
+        {
+            return m_calls.ToArray();
+        }
+
+        public void RemoveAllListeners()
+        {
+            m_calls.Clear();
+        }
+
+        public int GetPersistentEventCount()
+        {
+            return 0;
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (Delegate d in Calls())
+            {
+                ((UnityAction)d)();
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate d in Calls())
+            {
+                ((UnityAction<T0>)d)(arg0);
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1> call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0, T1> call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (Delegate d in Calls())
+            {
+                ((UnityAction<T0, T1>)d)(arg0, arg1);
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1, T2> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2> call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0, T1, T2> call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
+        {
+            foreach (Delegate d in Calls())
+            {
+                ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2, T3> call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0, T1, T2, T3> call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
+        {
+            foreach (Delegate d in Calls())
+            {
+                ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3);
+            }
+        }
+    }
+}

@@ -1,0 +1,134 @@
+// Stand-in for the Unity host (the player): it does the host's part and no more. It sets the run folder,
+// boots the stand-in engine, puts the shipped StreamingAssets in place, starts the course server, calls the
+// [RuntimeInitializeOnLoadMethod] methods of the Program assembly, then U3dHotFixMain.Init() by name, and
+// runs frames until the program quits or the frame/second limit runs out.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using CourseServer;
+using UnityEngine;
+
+namespace UnityPlayer
+{
+    public static class Player
+    {
+        const string usage = "usage: UnityPlayer [--run <folder>] [--frames N] [--seconds S] [key=value ...]";
+
+        public static int Main(string[] args)
+        {
+            string runFolder = "run";
+            long maxFrames = long.MaxValue;
+            var settings = new System.Collections.Generic.List<string[]>();
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--run": runFolder = args[++i]; break;
+                    case "--frames": maxFrames = long.Parse(args[++i]); break;
+                    case "--seconds": maxFrames = (long)Math.Ceiling(float.Parse(args[++i]) / EngineLoop.frameStep); break;
+                    default:
+                        int eq = args[i].IndexOf('=');
+                        if (eq <= 0)
+                        {
+                            Console.Error.WriteLine(usage);
+                            return 1;
+                        }
+                        settings.Add(new[] { args[i].Substring(0, eq), args[i].Substring(eq + 1) });
+                        break;
+                }
+            }
+
+            var repo = FindRepo();
+            var parts = Directory.GetDirectories(repo, "00?_*").OrderBy(p => p).ToArray();
+            EngineLoop.Boot(Path.GetFullPath(runFolder));
+            foreach (var part in parts)
+            {
+                CopyDir(Path.Combine(part, "res", "StreamingAssets"), Application.streamingAssetsPath);
+            }
+
+            var program = Assembly.Load("Program");
+            var appConfig = program.GetType("AppConfig", true);
+            foreach (var kv in settings)
+            {
+                appConfig.GetMethod("RegisterData").Invoke(null, new object[] { kv[0], kv[1] });
+            }
+            int port = (int)appConfig.GetMethod("GetInt").Invoke(null, new object[] { "courseServer_port", 0, false });
+            using (var server = CourseServerHost.Start(port, parts.Select(p => Path.Combine(p, "res")).ToArray()))
+            {
+                foreach (var method in RuntimeInitializeMethods(program))
+                {
+                    method.Invoke(null, null);
+                }
+                var main = program.GetType("U3dHotFixMain");
+                if (main == null)
+                {
+                    Console.Error.WriteLine("UnityPlayer: U3dHotFixMain is not in the Program assembly yet; nothing to start.");
+                    return 2;
+                }
+                main.GetMethod("Init", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+                RunFrames(maxFrames);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Frames keep pace with the wall clock, as on a device.
+        /// </summary>
+        static void RunFrames(long maxFrames)
+        {
+            var clock = Stopwatch.StartNew();
+            for (long frame = 0; frame < maxFrames && !EngineLoop.isQuit; frame++)
+            {
+                EngineLoop.RunFrame();
+                var wait = (frame + 1) * EngineLoop.frameStep - clock.Elapsed.TotalSeconds;
+                if (wait > 0)
+                {
+                    Thread.Sleep(TimeSpan.FromSeconds(wait));
+                }
+            }
+        }
+
+        /// <summary>
+        /// BeforeSceneLoad first, then the rest, as Unity orders them.
+        /// </summary>
+        static MethodInfo[] RuntimeInitializeMethods(Assembly program)
+        {
+            var methods = program.GetTypes()
+                .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(m => m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null);
+            return methods.OrderBy(m => m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>().loadType == RuntimeInitializeLoadType.BeforeSceneLoad ? 0 : 1)
+                .ToArray();
+        }
+
+        static string FindRepo()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Program.csproj")))
+            {
+                dir = dir.Parent;
+            }
+            if (dir == null)
+            {
+                throw new DirectoryNotFoundException("Program.csproj not found above " + AppContext.BaseDirectory);
+            }
+            return dir.FullName;
+        }
+
+        static void CopyDir(string from, string to)
+        {
+            if (!Directory.Exists(from))
+            {
+                return;
+            }
+            foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(to, Path.GetRelativePath(from, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
+        }
+    }
+}

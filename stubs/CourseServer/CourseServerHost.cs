@@ -14,7 +14,8 @@ namespace CourseServer
     /// <summary>
     /// GET /a/b.json    → the file a/b.json from the first data folder that has it.
     /// GET|POST /path   → the template api/path.json from a data folder, with each ${name} replaced by the
-    ///                    request's query or form value of that name (empty when the request has none).
+    ///                    request's query or form value of that name (empty when the request has none);
+    ///                    ${host} is this server's own address, as the request named it.
     /// Anything else    → 404.
     /// </summary>
     public class CourseServerHost : IDisposable
@@ -85,10 +86,12 @@ namespace CourseServer
                     Write(response, 200, ContentType(file), File.ReadAllBytes(file));
                     return;
                 }
-                var template = FindFile("api/" + path + ".json");
+                var template = FindFile("api/" + path.TrimEnd('/') + ".json");
                 if (template != null)
                 {
-                    var text = FillTemplate(File.ReadAllText(template), ReadParameters(context.Request));
+                    var values = ReadParameters(context.Request);
+                    values["host"] = "http://" + context.Request.UserHostName;
+                    var text = FillTemplate(File.ReadAllText(template), values);
                     Write(response, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(text));
                     return;
                 }

@@ -170,5 +170,22 @@ namespace U3dUtils
                 Object.Destroy(child);
             }
         }
+
+        public static void setRotation(this GameObject go, Vector3 eulerAngles)
+        {
+            go.transform.localEulerAngles = eulerAngles;
+        }
+
+        /// <summary>
+        /// 文字按 fontSize 字号排版时的宽度(不改 Text 本身的字号)
+        /// </summary>
+        public static float GetPreferredWidthForFontSize(Text text, int fontSize)
+        {
+            int oldSize = text.fontSize;
+            text.fontSize = fontSize;
+            float width = text.preferredWidth;
+            text.fontSize = oldSize;
+            return width;
+        }
     }
 }

@@ -1,0 +1,8 @@
+/// <summary>
+/// 宿主与热更新之间的事件名(用 ToString() 作 CEventManager 的事件名)
+/// </summary>
+public enum AIEventType
+{
+    U9_BACK,
+    ON_END_COURSE_JUMP,
+}

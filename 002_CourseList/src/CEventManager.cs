@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using CSUtils;
+using UnityEngine;
+
+/// <summary>
+/// 事件中心：按事件名注册监听，Send 时依注册顺序调用
+/// 注册时带的 owner 被销毁后，它的监听自动移除
+/// </summary>
+public class CEventManager : Singleton<CEventManager>
+{
+    private const string _tag = "CEventManager";
+
+    class Listener
+    {
+        public Transform owner;
+        public bool hasOwner;
+        public Action<object[]> callback;
+    }
+
+    readonly Dictionary<string, List<Listener>> eventDic = new Dictionary<string, List<Listener>>();
+
+    public void Register(string eventName, Transform owner, Action<object[]> callback)
+    {
+        List<Listener> list;
+        if (!eventDic.TryGetValue(eventName, out list))
+        {
+            list = new List<Listener>();
+            eventDic[eventName] = list;
+        }
+        list.Add(new Listener { owner = owner, hasOwner = !ReferenceEquals(owner, null), callback = callback });
+    }
+
+    public void UnRegister(string eventName, Action<object[]> callback)
+    {
+        List<Listener> list;
+        if (eventDic.TryGetValue(eventName, out list))
+        {
+            list.RemoveAll(e => e.callback == callback);
+        }
+    }
+
+    public void Send(string eventName, params object[] args)
+    {
+        List<Listener> list;
+        if (!eventDic.TryGetValue(eventName, out list))
+        {
+            CLog.i(_tag, "没有监听......" + eventName);
+            return;
+        }
+        list.RemoveAll(e => e.hasOwner && e.owner == null);
+        foreach (var e in list.ToArray())
+        {
+            try
+            {
+                e.callback(args);
+            }
+            catch (Exception ex)
+            {
+                CLog.Ex(_tag, "事件回调出错...." + eventName, ex);
+            }
+        }
+    }
+}

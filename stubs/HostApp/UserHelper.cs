@@ -1,0 +1,6 @@
+// Stand-in for the host app's sign-in service: not logged in, no user id, unless a test sets them.
+public class UserHelper
+{
+    public bool isLogin;
+    public string UID = "";
+}

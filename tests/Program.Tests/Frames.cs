@@ -34,5 +34,35 @@ namespace Program.Tests
         {
             return Path.Combine(AppContext.BaseDirectory, "data", name);
         }
+
+        /// <summary>A path in the repository (the folder that holds Program.csproj).</summary>
+        public static string RepoDir(string relative)
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Program.csproj")))
+            {
+                dir = dir.Parent;
+            }
+            return Path.Combine(dir.FullName, relative);
+        }
+
+        /// <summary>Copies each part's res/StreamingAssets into the run folder, as the player does.</summary>
+        public static void CopyStreamingAssets()
+        {
+            foreach (var part in new[] { "001_LansaVio", "002_CourseList", "003_U3dHotfix" })
+            {
+                var from = RepoDir(Path.Combine(part, "res", "StreamingAssets"));
+                if (!Directory.Exists(from))
+                {
+                    continue;
+                }
+                foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+                {
+                    var to = Path.Combine(Application.streamingAssetsPath, Path.GetRelativePath(from, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(to));
+                    File.Copy(file, to, true);
+                }
+            }
+        }
     }
 }

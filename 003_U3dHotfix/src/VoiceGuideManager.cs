@@ -1,6 +1,6 @@
 using AITTS;
 using CSUtils;
-using SimpleJSON;
+using CSimpleJSON;
 using System;
 using System.Collections.Generic;
 using U3dUtils;

@@ -164,6 +164,29 @@ namespace UnityEngine
         {
         }
 
+        // ---- Find ----
+
+        // The first live component of type T on an active GameObject, or null.
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (GameObject go in EngineLoop.AllGameObjects())
+            {
+                if (!IsAlive(go) || !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                foreach (Component c in go.m_components)
+                {
+                    T t = c as T;
+                    if (IsAlive(t))
+                    {
+                        return t;
+                    }
+                }
+            }
+            return null;
+        }
+
         // ---- Instantiate ----
 
         public static Object Instantiate(Object original)

@@ -11,7 +11,6 @@ using U3dUtils;
 using CommUtils;
 using CSimpleJSON;
 using AppUtils;
-using AppData;
 using System;
 using PDHelper;
 using System.Linq;

@@ -19,12 +19,7 @@ namespace XLua
         /// </summary>
         public T Get<T>(string key)
         {
-            return Get<string, T>(key);
-        }
-
-        public TValue Get<TKey, TValue>(TKey key)
-        {
-            return (TValue)env.ToClr(table.Get(env.ToLua(key)), typeof(TValue));
+            return (T)env.ToClr(table.Get(env.ToLua(key)), typeof(T));
         }
 
         /// <summary>
@@ -33,14 +28,6 @@ namespace XLua
         public void Set<TKey, TValue>(TKey key, TValue value)
         {
             table.Set(env.ToLua(key), env.ToLua(value));
-        }
-
-        /// <summary>
-        /// The # length (array part).
-        /// </summary>
-        public int Length
-        {
-            get { return table.Length; }
         }
 
         public override string ToString()

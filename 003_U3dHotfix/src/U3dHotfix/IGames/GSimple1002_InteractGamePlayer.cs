@@ -62,7 +62,7 @@ namespace U3dHotfix.IGames
             // Either starts playing at once or only shows the player.
             if (para.initEnd_subIGIsPlay)
             {//自动播放
-                iGames.BranchSetIsPlay(true, null, "");
+                iGames.BranchSetIsPlay(true, (IGPlayData)null, "");
             }
             else//显示隐藏
             {
@@ -86,7 +86,7 @@ namespace U3dHotfix.IGames
             iGames.BranchSetData(initData, callLog);
             if (initData.initEnd_subIGIsPlay)
             {//自动播放
-                iGames.BranchSetIsPlay(true, null, "");
+                iGames.BranchSetIsPlay(true, (IGPlayData)null, "");
             }
             else//显示隐藏
             {

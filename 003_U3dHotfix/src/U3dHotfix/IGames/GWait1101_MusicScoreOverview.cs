@@ -108,7 +108,7 @@ namespace U3dHotfix.IGames
             }
             if (_initData.isOverview == 1)
             {
-                U3dHotfix.EDU.PartIGame.PartIGameBtn.GetPartIGameBtn().SetBackBtnColor(Color.black);
+                U3dHotfix.IGames.PartIGameBtn.GetPartIGameBtn().SetBackBtnColor(Color.black);
             }
             VoiceGuideManager.InitData(_initData.rule, VoiceGuideCallback);
             _displayUgui.gameObject.SetActive(false);

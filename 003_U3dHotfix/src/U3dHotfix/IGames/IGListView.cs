@@ -989,7 +989,7 @@ namespace U3dHotfix.IGames
                         GSimple1001_InteractGameManage callGame = data.iGame as GSimple1001_InteractGameManage;
                         if (callGame != null)
                         {
-                            callGame.SendEventToManage("tag_clickOpenListView");
+                            callGame.SendEventToManage("tag_clickOpenListView", null);
                         }
                         else
                         {

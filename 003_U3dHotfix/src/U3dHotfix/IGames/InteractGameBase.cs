@@ -475,7 +475,7 @@ namespace U3dHotfix.IGames
         /// <summary>
         ///  分支.巡视.开始时间到管理器
         /// </summary>
-        public virtual Dictionary<string, object> BranchSendEvent(string eventName, Dictionary<string, object> paraDic)
+        public virtual Dictionary<string, object> BranchSendEvent(string eventName, Dictionary<string, object> paraDic = null)
         {
             // The base returns paraDic unchanged; subclasses override it.
             return paraDic;

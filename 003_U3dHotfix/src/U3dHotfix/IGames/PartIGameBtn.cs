@@ -740,7 +740,7 @@ namespace U3dHotfix.IGames
 			SubIGame_BranchSetData();
 		}
 
-		public void SetIndexPregross(int currIndex, int maxIndex, int totalCount, IGListData igListData) {
+		public void SetIndexPregross(int currIndex, int maxIndex, int totalCount, IGListData igListData = null) {
 
 			// With one lesson or none there is nothing to show progress for, so the bar is hidden
 			// and the labels are left as they were.

@@ -46,3 +46,6 @@ namespace U3dHotfix.UI { }
 namespace TGNet { }
 namespace TorneVia.Common.MethodExtend { }
 namespace AutomataUnity3d { }
+namespace JaltaVex { }
+namespace Assets.Scripts.Config { }
+namespace Com.IMMusician.Tuner { }

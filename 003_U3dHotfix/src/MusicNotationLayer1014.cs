@@ -15,7 +15,7 @@ using U3dHotfix.IGames;
 using U3dHotfix.IGames.GRhythm1014;
 using CSUtils;
 using DG.Tweening;
-using SimpleJSON;
+using CSimpleJSON;
 using U3dComm;
 using U3dUtils;
 using UnityEngine;

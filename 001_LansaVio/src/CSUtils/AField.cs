@@ -8,6 +8,13 @@ namespace CSUtils
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class AField : Attribute
     {
+        /// <summary>
+        /// flags 的位：可读、可写、要保存，如 AField.R+AField.W+AField.S
+        /// </summary>
+        public const int R = 1;
+        public const int W = 2;
+        public const int S = 4;
+
         public int index;
         public string fieldName;
         public string chineseName;
@@ -69,6 +76,24 @@ namespace CSUtils
         public override string ToString()
         {
             return fieldName + "(" + index + ")";
+        }
+    }
+
+    /// <summary>
+    /// 标在记录类上：[AWeProto] 或 [AWeProto(类型编号)]，编号同 m__typeId 的第三段
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class AWeProto : Attribute
+    {
+        public int id;
+
+        public AWeProto()
+        {
+        }
+
+        public AWeProto(int id)
+        {
+            this.id = id;
         }
     }
 

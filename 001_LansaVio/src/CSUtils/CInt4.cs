@@ -29,6 +29,42 @@ namespace CSUtils
         }
 
         /// <summary>
+        /// 第四段(版本号)取 1
+        /// </summary>
+        public static CInt4 Get(int a, int b, int c)
+        {
+            return new CInt4(a, b, c, 1);
+        }
+
+        /// <summary>
+        /// 空Id 0_0_0_0
+        /// </summary>
+        public static CInt4 Get()
+        {
+            return zero;
+        }
+
+        public int Int0
+        {
+            get { return a; }
+        }
+
+        public int Int1
+        {
+            get { return b; }
+        }
+
+        public int Int2
+        {
+            get { return c; }
+        }
+
+        public int Int3
+        {
+            get { return d; }
+        }
+
+        /// <summary>
         /// 名字 "a_b_c_d" 或 "a_b_c_d_名称"，前四段不是整数时返回null
         /// </summary>
         public static CInt4 Get(string name)

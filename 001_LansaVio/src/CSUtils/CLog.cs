@@ -5,13 +5,13 @@ namespace CSUtils
 {
     /// <summary>
     /// 日志：每条一行写到标准输出，便于读运行记录
-    /// i=信息 I=带颜色信息 E/Ee=错误 Ex=异常
+    /// i=信息 I=带颜色信息 E/Ee=错误 Ex=异常；isLog=true 时带上调用处
     /// </summary>
     public static class CLog
     {
-        public static void i(string tag, string msg, bool isShowStack = false)
+        public static void i(string tag, string msg, bool isLog = false)
         {
-            Write("I", tag, msg, isShowStack);
+            Write("I", tag, msg, isLog);
         }
 
         public static void I(string tag, string msg, object context, bool isShowStack, string color)
@@ -19,14 +19,14 @@ namespace CSUtils
             Write("I", tag, msg, isShowStack);
         }
 
-        public static void E(string tag, string msg, bool isShowStack = false)
+        public static void E(string tag, string msg, bool isLog = false, object context = null)
         {
-            Write("E", tag, msg, isShowStack);
+            Write("E", tag, msg, isLog);
         }
 
-        public static void Ee(string tag, string msg, bool isShowStack = false)
+        public static void Ee(string tag, string msg, bool isLog = false)
         {
-            Write("E", tag, msg, isShowStack);
+            Write("E", tag, msg, isLog);
         }
 
         public static void Ex(string tag, string msg, Exception ex = null, StackTrace st = null, object context = null)

@@ -75,7 +75,7 @@ namespace CSUtils
         /// <summary>
         /// 值转 int(bool 为 1/0)，转不了返回 def
         /// </summary>
-        public static int ToInt(object value, int def = 0)
+        public static int ToInt(this object value, int def = 0)
         {
             object result;
             return value != null && TryConvert(value, typeof(int), out result) ? (int)result : def;
@@ -111,6 +111,27 @@ namespace CSUtils
         public static Dictionary<string, object> ToDicSO(this List<string> keyValueList, int startIndex = 0)
         {
             return ToDicSO(keyValueList == null ? null : keyValueList.ToArray(), startIndex);
+        }
+
+        /// <summary>
+        /// 日志文本 {key=value,key=value}；null 给 "null"
+        /// </summary>
+        public static string ToStr<K, V>(this Dictionary<K, V> dic)
+        {
+            if (dic == null)
+            {
+                return "null";
+            }
+            var sb = new System.Text.StringBuilder("{");
+            foreach (var kv in dic)
+            {
+                if (sb.Length > 1)
+                {
+                    sb.Append(',');
+                }
+                sb.Append(kv.Key).Append('=').Append(kv.Value == null ? "null" : kv.Value.ToString());
+            }
+            return sb.Append('}').ToString();
         }
 
         /// <summary>

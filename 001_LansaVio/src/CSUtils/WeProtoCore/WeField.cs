@@ -5,6 +5,15 @@ namespace CSUtils.WeProtoCore
     /// </summary>
     public class WeField
     {
+        /// <summary>
+        /// 字段索引：eIndexN = N
+        /// </summary>
+        public enum EIndex
+        {
+            eIndex20 = 20, eIndex22 = 22, eIndex25 = 25, eIndex26 = 26, eIndex28 = 28,
+            eIndex52 = 52, eIndex54 = 54, eIndex55 = 55, eIndex56 = 56, eIndex58 = 58, eIndex60 = 60,
+        }
+
         public WeProto owner;
         public AField aField;
 

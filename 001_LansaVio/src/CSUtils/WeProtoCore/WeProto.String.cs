@@ -46,6 +46,14 @@ namespace CSUtils.WeProtoCore
         /// </summary>
         public static object DeSerializationString(string str, out bool isSuccess)
         {
+            return DeSerializationString(str, null, out isSuccess);
+        }
+
+        /// <summary>
+        /// rootType：根对象没有注册时按它新建(须是具体的记录类型)
+        /// </summary>
+        static object DeSerializationString(string str, Type rootType, out bool isSuccess)
+        {
             isSuccess = false;
             if (string.IsNullOrEmpty(str))
             {
@@ -58,6 +66,10 @@ namespace CSUtils.WeProtoCore
                 {
                     var root = doc.RootElement;
                     var type = root.ValueKind == JsonValueKind.Array ? typeof(WeProto[]) : typeof(WeProto);
+                    if (rootType != null && (root.ValueKind == JsonValueKind.Array) == rootType.IsArray)
+                    {
+                        type = rootType;
+                    }
                     var obj = ReadJson(root, type, new List<WeProto>());
                     isSuccess = obj != null;
                     return obj;
@@ -73,7 +85,7 @@ namespace CSUtils.WeProtoCore
         public static T DeSerializationString<T>(string str)
         {
             bool isSuccess;
-            var obj = DeSerializationString(str, out isSuccess);
+            var obj = DeSerializationString(str, typeof(T), out isSuccess);
             if (obj is T)
             {
                 return (T)obj;

@@ -19,6 +19,12 @@ namespace CSUtils.WeProtoCore
         protected Dictionary<int, WeField> __fieldIndex_fieldDic = new Dictionary<int, WeField>();
         protected Dictionary<string, WeField> __fieldName_fieldDic = new Dictionary<string, WeField>();
 
+        /// <summary>
+        /// 类型Id的前两段(1, eClassType, nEssenceClassType, id)
+        /// </summary>
+        protected const int eClassType_base = 1;
+        protected const int essenceClassType_base = 1;
+
         static Dictionary<CInt4, WeProto> s_typeId_protoDic = new Dictionary<CInt4, WeProto>();
         static Dictionary<Type, WeProto> s_type_protoDic = new Dictionary<Type, WeProto>();
 
@@ -86,6 +92,62 @@ namespace CSUtils.WeProtoCore
         {
             get { return 0; }
             set { }
+        }
+
+        /// <summary>
+        /// 按字段名读写；没有这个字段时读得 null，写入被忽略并写日志
+        /// </summary>
+        public object this[string fieldName]
+        {
+            get
+            {
+                var field = GetWeField(fieldName);
+                return field == null ? null : field.value;
+            }
+            set
+            {
+                var field = GetWeField(fieldName);
+                if (field == null)
+                {
+                    CLog.E(_tag, "没有字段......" + fieldName + "...." + this);
+                    return;
+                }
+                field.value = value;
+            }
+        }
+
+        /// <summary>
+        /// 按字段名取字段；没有返回 null
+        /// </summary>
+        public WeField GetWeField(string fieldName)
+        {
+            GetWeFieldDic();
+            WeField field;
+            if (fieldName == null || !__fieldName_fieldDic.TryGetValue(fieldName, out field))
+            {
+                return null;
+            }
+            return field;
+        }
+
+        /// <summary>
+        /// 所有字段，按索引排序
+        /// </summary>
+        public WeField[] GetAFieldArr()
+        {
+            var list = new List<WeField>(GetWeFieldDic().Values);
+            list.Sort((x, y) => x.index.CompareTo(y.index));
+            return list.ToArray();
+        }
+
+        /// <summary>
+        /// 新建同类型对象并深拷贝所有字段
+        /// </summary>
+        public object CloneAndCopy()
+        {
+            var obj = GetNewObj();
+            CopyTo(obj, true, false, "CloneAndCopy");
+            return obj;
         }
 
         public virtual object GetNewFieldObj(int fieldIndex, int len1 = 0, int len2 = 0)

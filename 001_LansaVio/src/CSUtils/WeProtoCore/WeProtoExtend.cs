@@ -5,7 +5,7 @@ namespace CSUtils.WeProtoCore
     public static class WeProtoExtend
     {
         /// <summary>
-        /// 把数组里的对象及其子对象收进 dic
+        /// 把数组里的对象及其子对象收进 dic(已在 dic 里的不再展开，互相引用时不会死循环)
         /// </summary>
         public static Dictionary<WeProto, int> WeArrToDic(this WeProto[] arr, Dictionary<WeProto, int> dic)
         {
@@ -19,7 +19,7 @@ namespace CSUtils.WeProtoCore
             }
             for (int i = 0; i < arr.Length; i++)
             {
-                if (arr[i] != null)
+                if (arr[i] != null && !dic.ContainsKey(arr[i]))
                 {
                     dic[arr[i]] = 1;
                     arr[i].GetSubWeProtoObjDic(dic);
@@ -43,6 +43,19 @@ namespace CSUtils.WeProtoCore
                 arr[i].WeArrToDic(dic);
             }
             return dic;
+        }
+
+        /// <summary>
+        /// 按字段名读 bool；对象为 null、没有这个字段或值不是 bool 时返回 def
+        /// </summary>
+        public static bool AsBool(this WeProto weProto, string fieldName, bool def)
+        {
+            if (weProto == null)
+            {
+                return def;
+            }
+            var v = weProto[fieldName];
+            return v is bool ? (bool)v : def;
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using BestHTTP.JSON.LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleJSON;
+using CSimpleJSON;
 using DG.Tweening;
 using U3dUtils;
 using UI00;

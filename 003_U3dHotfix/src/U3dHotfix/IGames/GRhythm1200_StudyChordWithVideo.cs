@@ -9,7 +9,7 @@ namespace U3dHotfix.IGames
     using com.jaltavex.BGT.structs;
     using com.jaltavex.Midi;
     using CSUtils;
-    using SimpleJSON;
+    using CSimpleJSON;
     using System;
     using System.Collections.Generic;
     using U3dComm;

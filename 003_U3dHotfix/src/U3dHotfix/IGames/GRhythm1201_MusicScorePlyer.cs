@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SimpleJSON;
+using CSimpleJSON;
 using UnityEngine;
 using UnityEngine.UI;
 using U3dHotfix.UI;

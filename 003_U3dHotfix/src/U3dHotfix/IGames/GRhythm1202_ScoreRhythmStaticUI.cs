@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using RenderHeads.Media.AVProVideo;
-using SimpleJSON;
+using CSimpleJSON;
 using com.immusician.BGT;
 using com.immusician.BGT.structs;
 using com.immusician.Audio;

@@ -27,6 +27,7 @@ namespace U3dHotfix.IGames
         /// them together.
         /// </summary>
         private const string _tag = "GSimple1001_InitData";
+        public const int TYPE_CODE = 1001;
         /// <summary>
         /// 协议类型id
         /// </summary>

@@ -3,7 +3,7 @@ using com.jaltavex.BGT.structs;
 using com.jaltavex.common;
 using DG.Tweening;
 using RenderHeads.Media.AVProVideo;
-using SimpleJSON;
+using CSimpleJSON;
 using System;
 using System.Collections.Generic;
 using U3dUtils;

@@ -2,7 +2,7 @@ using CSUtils;
 using DG.Tweening;
 using HoloAudioProcess;
 using MidiPlayerTK;
-using SimpleJSON;
+using CSimpleJSON;
 using System.Collections.Generic;
 using System.IO;
 using MultiScore;

@@ -3,7 +3,7 @@ using BGTParseUnity.OSX;
 using CSUtils;
 using Common.AudioRecorder;
 using DG.Tweening;
-using SimpleJSON;
+using CSimpleJSON;
 using System;
 using System.Collections.Generic;
 using U3dHotfix.IGames.GRhythm1013;

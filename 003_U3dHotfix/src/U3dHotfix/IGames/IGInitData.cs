@@ -20,6 +20,7 @@ namespace U3dHotfix.IGames {
             whole_song,
             level_test,
             kehou, //课后练习
+            normal,
         }
         public int index;
         public int courseIndex;

@@ -7,7 +7,7 @@ using UI00;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;
-using SimpleJSON;
+using CSimpleJSON;
 
 namespace U3dHotfix.IGames.GRhythm1014
 {

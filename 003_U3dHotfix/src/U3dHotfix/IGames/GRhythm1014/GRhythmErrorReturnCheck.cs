@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SimpleJSON;
+using CSimpleJSON;
 using UnityEngine;
 
 namespace U3dHotfix.IGames.GRhythm1014

@@ -7,15 +7,6 @@ public static class JSONUtil
     /// </summary>
     public static int[] ConvertIntArr(JSONArray arr)
     {
-        if (arr is null)
-        {
-            return null;
-        }
-        var intArr = new int[arr.Count];
-        for (int i = 0; i < intArr.Length; i++)
-        {
-            intArr[i] = arr[i].AsInt;
-        }
-        return intArr;
+        return arr.jsonArrToIntArr();
     }
 }

@@ -17,9 +17,9 @@ public static class UtilTools
     /// <summary>
     /// json 数组的每项取整数(AsInt)；null 返回 null
     /// </summary>
-    public static int[] jsonArrToIntArr(this JSONArray arr)
+    public static int[] jsonArrToIntArr(JSONArray arr)
     {
-        return JSONUtil.ConvertIntArr(arr);
+        return arr.jsonArrToIntArr();
     }
 
     /// <summary>

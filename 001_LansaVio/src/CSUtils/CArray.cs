@@ -50,7 +50,11 @@ namespace CSUtils
 
         static T ToItem<T>(object item)
         {
-            if (item == null || item is T)
+            if (item == null)
+            {
+                return default(T);
+            }
+            if (item is T)
             {
                 return (T)item;
             }

@@ -49,3 +49,4 @@ namespace AutomataUnity3d { }
 namespace JaltaVex { }
 namespace Assets.Scripts.Config { }
 namespace Com.IMMusician.Tuner { }
+namespace AudioExport { }

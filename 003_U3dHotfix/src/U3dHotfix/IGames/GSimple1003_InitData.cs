@@ -680,7 +680,7 @@ namespace U3dHotfix.IGames
                     // case has to use the same number as the AField index and the dictionary key,
                     // or that field cannot be read by index.
                     case 0x0CE4: { return isAuditionPlay; }
-                    case 0x0CFA: { return isShowPlayManageClickView; }
+                    case 0x0CFE: { return isShowPlayManageClickView; }
                     case 0x0D02: { return id; }
                     case 0x1770: { return is_hide; }
                     case 0x1771: { return relearn_index_arr; }
@@ -734,7 +734,7 @@ namespace U3dHotfix.IGames
                         case 70: { rule = Convert.ToString(value); break; }
                         case 71: { mute = Convert.ToInt32(value); break; }
                         case 0x0CE4: { isAuditionPlay = Convert.ToBoolean(value); break; }
-                        case 0x0CFA: { isShowPlayManageClickView = Convert.ToBoolean(value); break; }
+                        case 0x0CFE: { isShowPlayManageClickView = Convert.ToBoolean(value); break; }
                         case 0x0D02: { id = Convert.ToString(value); break; }
                         case 0x1770: { is_hide = Convert.ToInt32(value); break; }
                         case 0x1771:
@@ -836,7 +836,7 @@ namespace U3dHotfix.IGames
                 case 70: { return rule; }
                 case 71: { return mute; }
                 case 0x0CE4: { return isAuditionPlay; }
-                case 0x0CFA: { return isShowPlayManageClickView; }
+                case 0x0CFE: { return isShowPlayManageClickView; }
                 case 0x0D02: { return id; }
                 case 0x1770: { return is_hide; }
                 case 0x1771: { return new int[len1]; }

@@ -27,6 +27,12 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static float dpi { get; set; } = 160f;
 
+        // A desktop screen: no notch, the safe area is the whole screen.
+        public static Rect safeArea
+        {
+            get { return new Rect(0, 0, width, height); }
+        }
+
         public static void SetResolution(int w, int h, bool fullscreen)
         {
             width = w;

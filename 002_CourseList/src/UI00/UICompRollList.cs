@@ -53,7 +53,7 @@ namespace UI00
             /// </summary>
             public Vector3 localScale = Vector3.one;
             public Card _cardObj;
-            internal Vector3 __pos;
+            public Vector3 m_lPos;
 
             public CardData(string prefabName, float wide, float high)
             {
@@ -170,7 +170,7 @@ namespace UI00
             {
                 DiscardCard(data);
             }
-            data.__pos = pos;
+            data.m_lPos = pos;
             data.startPos = paramer.isHorizontal ? pos.x : -pos.y;
             data.endPos = data.startPos + (paramer.isHorizontal ? data.wide : data.high);
             if (!dataList.Contains(data))
@@ -294,7 +294,7 @@ namespace UI00
             data._cardObj = card;
             RectTransform rt = card.m_rootRt;
             rt.gameObject.SetActive(true);
-            rt.anchoredPosition3D = data.__pos;
+            rt.anchoredPosition3D = data.m_lPos;
             try
             {
                 card.ResetInitData(data);

@@ -16,5 +16,18 @@ namespace U3dUtils
         {
             get { return new Vector2(Screen.width * cDesignHeight / Screen.height, cDesignHeight); }
         }
+
+        public static Vector2 m_currUIScreenSize
+        {
+            get { return uiScreenSize; }
+        }
+
+        /// <summary>
+        /// UI 坐标 / 屏幕像素 的比例，屏幕像素乘它得到 UI 坐标
+        /// </summary>
+        public static Vector2 uiScreenRatio0
+        {
+            get { return new Vector2(uiScreenSize.x / Screen.width, uiScreenSize.y / Screen.height); }
+        }
     }
 }

@@ -8,10 +8,10 @@ namespace U3dUtils
     /// <summary>
     /// 延时回调(按时间或按帧)，在帧循环里执行
     /// Delay(t)           t 秒后回调一次；Delay(t, n, key) 每 t 秒回调一次，共 n 次(currLoopCount 1..n)
-    /// DelayFrame(n)      n 帧后回调
+    /// DelayFrame(n)      n 帧后回调；DelayFrame(n, m) 每 n 帧回调一次，共 m 次
     /// Wait(t, key, isReset) 同 key 已在计时则返回它，isReset=true 时重新计时
     /// key                同一个 key 只留一个，新的顶掉旧的；RemoveDelay(key) 中断它
-    /// SetCallGo(obj)     物体销毁后中断
+    /// SetCallGo(obj)     物体(GameObject 或组件)销毁后中断
     /// 中断时调用 onBreakCallback；isStopDelay=true 只是停止，不再回调
     /// </summary>
     public class CDelay
@@ -33,8 +33,10 @@ namespace U3dUtils
         int nextFrame;
         bool isFrame;
         bool isCallGo;
-        Component callGo;
+        UnityEngine.Object callGo;
+        string callLog;
         Action<CDelay> onUpdate;
+        Action<CDelay> onFinish;
 
         static float Now(bool isRealTime)
         {
@@ -66,14 +68,19 @@ namespace U3dUtils
             return Add(delay, key);
         }
 
-        public static CDelay DelayFrame(int frame, bool isRealTime = false)
+        public static CDelay DelayFrame(int frame, bool isRealTime = false, string key = null)
+        {
+            return DelayFrame(frame, 1, key);
+        }
+
+        public static CDelay DelayFrame(int frame, int loopCount, string key = null)
         {
             var delay = new CDelay();
             delay.isFrame = true;
             delay.frameCount = frame;
             delay.nextFrame = Time.frameCount + frame;
-            delay.loopTotalCount = 1;
-            return Add(delay, null);
+            delay.loopTotalCount = loopCount;
+            return Add(delay, key);
         }
 
         public static CDelay Wait(float time, string key, bool isReset)
@@ -96,17 +103,23 @@ namespace U3dUtils
         }
 
         /// <summary>
-        /// 在 time 秒内从 from 渐变到 to，每帧回调 (当前值, 进度0..1)
+        /// 在 time 秒内从 from 渐变到 to，每帧回调 (当前值, 进度0..1)；到 to 后回调 onEnd；key 同 Delay
         /// </summary>
-        public static CDelay FloatGradual_fixedTime(float from, float to, float time, Action<float, float> onValue)
+        public static CDelay FloatGradual_fixedTime(float from, float to, float time, Action<float, float> onValue, Action onEnd = null, string key = null)
         {
-            var delay = Delay(time, 1, null, false);
+            var delay = Delay(time, 1, key, false);
             var startTime = Now(false);
             delay.onUpdate = d => {
                 float ratio = time <= 0 ? 1 : Mathf.Clamp01((Now(false) - startTime) / time);
                 onValue(Mathf.Lerp(from, to, ratio), ratio);
             };
-            delay.onCallback = d => onValue(to, 1);
+            delay.onFinish = d => {
+                onValue(to, 1);
+                if (onEnd != null)
+                {
+                    onEnd();
+                }
+            };
             return delay;
         }
 
@@ -135,9 +148,23 @@ namespace U3dUtils
             }
         }
 
-        public CDelay SetCallGo(Component go)
+        /// <summary>
+        /// go 销毁后中断这个延时；callLog 是中断时日志里的说明
+        /// </summary>
+        public CDelay SetCallGo(Component go, string callLog = null)
+        {
+            return SetCallGo((UnityEngine.Object)go, callLog);
+        }
+
+        public CDelay SetCallGo(GameObject go, string callLog = null)
+        {
+            return SetCallGo((UnityEngine.Object)go, callLog);
+        }
+
+        CDelay SetCallGo(UnityEngine.Object go, string callLog)
         {
             callGo = go;
+            this.callLog = callLog;
             isCallGo = true;
             return this;
         }
@@ -188,6 +215,10 @@ namespace U3dUtils
             }
             if (isCallGo && callGo == null)
             {
+                if (callLog != null)
+                {
+                    CLog.i(_tag, "物体已销毁，中断....." + callLog);
+                }
                 Break();
                 return;
             }
@@ -216,6 +247,10 @@ namespace U3dUtils
             }
             try
             {
+                if (onFinish != null && currLoopCount >= loopTotalCount)
+                {
+                    onFinish(this);
+                }
                 if (onCallback != null)
                 {
                     onCallback(this);

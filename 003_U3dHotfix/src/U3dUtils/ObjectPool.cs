@@ -5,7 +5,7 @@ using UnityEngine;
 namespace U3dUtils
 {
     /// <summary>
-    /// 按名字分组的物体池：createPool 按模板预先克隆 count 个(隐藏)，clearPool 销毁该组并移除
+    /// 按名字分组的物体池：createPool 按模板预先克隆 count 个(隐藏)，popPool 取出一个(池空了返回 null)，clearPool 销毁该组并移除
     /// </summary>
     public class ObjectPool
     {
@@ -42,6 +42,28 @@ namespace U3dUtils
                 }
                 pool.Add(obj);
             }
+        }
+
+        /// <summary>
+        /// 从池里取出一个(已被销毁的跳过)；没有这个池或池空了返回 null
+        /// </summary>
+        public T popPool<T>(string poolName) where T : Object
+        {
+            List<Object> pool;
+            if (!poolDic.TryGetValue(poolName, out pool))
+            {
+                return null;
+            }
+            while (pool.Count > 0)
+            {
+                var obj = pool[pool.Count - 1] as T;
+                pool.RemoveAt(pool.Count - 1);
+                if (obj != null)
+                {
+                    return obj;
+                }
+            }
+            return null;
         }
 
         public void clearPool(string poolName)

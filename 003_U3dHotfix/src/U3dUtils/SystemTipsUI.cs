@@ -20,7 +20,9 @@ namespace U3dUtils
 
     /// <summary>
     /// 系统提示层：等待遮罩(Wait)、提示条(Toast)、对话框(TipsView，按钮回调)
-    /// 都建在 uiRoot 下：Wait/msg，Toast/msg，TipsView/title、msg、okBtn、cancelBtn
+    /// 都建在 uiRoot 下：Wait/msg，Toast/msg，TipsView/title、msg、okBtn、cancelBtn(、closeBtn)
+    /// SetFilterRepeat()          下一个 Toast/TipsView 和正在显示的内容相同时不再显示(Toast 返回 null)
+    /// TipsView_SetShow(a, b, cb) 下一个 TipsView：a 显示关闭按钮(点了关闭并回调 cb)，b 点背景关闭
     /// </summary>
     public static class SystemTipsUI
     {
@@ -29,6 +31,10 @@ namespace U3dUtils
         private const string cToastDelayKey = "SystemTipsUI.Toast";
 
         private static RectTransform _uiRoot;
+        private static bool isFilterRepeat;
+        private static bool isNextShowCloseBtn;
+        private static bool isNextClickBgClose;
+        private static Action onNextClose;
 
         public static RectTransform uiRoot
         {
@@ -94,26 +100,73 @@ namespace U3dUtils
 
         //------------------------------提示条------------------------------
 
-        public static void Toast(string msg, EToastType toastType = EToastType.Normal, float posY = -1, float time = 2)
+        /// <summary>
+        /// 显示提示条 time 秒；返回这个提示条(被 SetFilterRepeat 过滤掉时返回 null)
+        /// </summary>
+        public static ToastCard Toast(string msg, EToastType toastType = EToastType.Normal, float posY = -1, float time = 2)
         {
-            CLog.i(_tag, "Toast......" + msg);
             var toast = GetPanel("Toast");
-            SetText(toast, "msg", msg);
+            if (CheckFilterRepeat(toast, msg))
+            {
+                return null;
+            }
+            CLog.i(_tag, "Toast......" + msg);
+            var text = SetText(toast, "msg", msg);
             toast.gameObject.SetActive(true);
             CDelay.Delay(time, false, cToastDelayKey).onCallback = delay => toast.gameObject.SetActive(false);
+            return new ToastCard(text);
         }
 
-        public static void ToastPoints(string msg, EToastType toastType, float posY, float time)
+        public static ToastCard ToastPoints(string msg, EToastType toastType, float posY, float time)
         {
-            Toast(msg, toastType, posY, time);
+            return Toast(msg, toastType, posY, time);
         }
 
-        public static void ToastTest(string msg)
+        public static ToastCard ToastTest(string msg)
         {
-            Toast(msg, EToastType.Normal);
+            return Toast(msg, EToastType.Normal);
+        }
+
+        public static void SetFilterRepeat()
+        {
+            isFilterRepeat = true;
+        }
+
+        /// <summary>
+        /// 设置过 SetFilterRepeat 且 panel 正显示同样的 msg 时返回 true(这一次不显示)；标记只管一次
+        /// </summary>
+        static bool CheckFilterRepeat(RectTransform panel, string msg)
+        {
+            if (!isFilterRepeat)
+            {
+                return false;
+            }
+            isFilterRepeat = false;
+            if (panel == null || !panel.gameObject.activeSelf)
+            {
+                return false;
+            }
+            var msgTr = panel.Find("msg");
+            var text = msgTr == null ? null : msgTr.GetComponent<Text>();
+            if (text != null && text.text == msg)
+            {
+                CLog.i(_tag, "重复的提示，不再显示......" + msg);
+                return true;
+            }
+            return false;
         }
 
         //------------------------------对话框------------------------------
+
+        /// <summary>
+        /// 下一个对话框：isShowCloseBtn 显示关闭按钮(点了关闭并回调 onClose)，isClickBgClose 点背景关闭
+        /// </summary>
+        public static void TipsView_SetShow(bool isShowCloseBtn, bool isClickBgClose, Action onClose = null)
+        {
+            isNextShowCloseBtn = isShowCloseBtn;
+            isNextClickBgClose = isClickBgClose;
+            onNextClose = onClose;
+        }
 
         public static void TipsView(string msg)
         {
@@ -153,6 +206,16 @@ namespace U3dUtils
 
         static void OpenTips(string title, string msg, string okText, string cancelText, Action<bool> onClick)
         {
+            bool isShowCloseBtn = isNextShowCloseBtn;
+            bool isClickBgClose = isNextClickBgClose;
+            Action onClose = onNextClose;
+            isNextShowCloseBtn = false;
+            isNextClickBgClose = false;
+            onNextClose = null;
+            if (CheckFilterRepeat(uiRoot.Find("TipsView") as RectTransform, msg))
+            {
+                return;
+            }
             CLog.i(_tag, "TipsView......" + title + "..." + msg);
             var tips = NewChild(uiRoot, "TipsView");
             SetText(tips, "title", title);
@@ -161,6 +224,19 @@ namespace U3dUtils
             if (cancelText != null)
             {
                 AddButton(tips, "cancelBtn", cancelText, false, onClick);
+            }
+            if (isShowCloseBtn)
+            {
+                AddButton(tips, "closeBtn", "X", false, isOk => {
+                    if (onClose != null)
+                    {
+                        onClose();
+                    }
+                });
+            }
+            if (isClickBgClose)
+            {
+                tips.gameObject.AddComponent<Button>().onClick.AddListener(() => UnityEngine.Object.Destroy(tips.gameObject));
             }
         }
 
@@ -197,11 +273,30 @@ namespace U3dUtils
             return go.GetComponent<RectTransform>();
         }
 
-        static void SetText(RectTransform parent, string name, string text)
+        static Text SetText(RectTransform parent, string name, string text)
         {
             var child = parent.Find(name);
             var txt = child == null ? NewChild(parent, name).gameObject.AddComponent<Text>() : child.GetComponent<Text>();
             txt.text = text;
+            return txt;
+        }
+    }
+
+    /// <summary>
+    /// 一个显示中的提示条
+    /// </summary>
+    public class ToastCard
+    {
+        public readonly Text m_text;
+
+        public ToastCard(Text text)
+        {
+            m_text = text;
+        }
+
+        public void SetFontColor(Color color)
+        {
+            m_text.color = color;
         }
     }
 }

@@ -8,9 +8,10 @@ namespace U3dUtils
         private const string _tag = "UITools";
 
         /// <summary>
-        /// 按路径 "a/b" 找子物体上的组件 T；路径 "" 是自己。找不到返回 null(isLog 时写日志)
+        /// 按路径 "a/b" 找子物体上的组件 T；路径 "" 是自己。includeInactive=false 时不在显示中的物体算找不到
+        /// 找不到返回 null(isLog 时写日志)
         /// </summary>
-        public static T GetControl<T>(this Component parent, string path, bool isLog = true) where T : Component
+        public static T GetControl<T>(this Component parent, string path = "", bool isLog = true, bool includeInactive = true) where T : Component
         {
             if (parent == null)
             {
@@ -21,6 +22,10 @@ namespace U3dUtils
                 return null;
             }
             var child = string.IsNullOrEmpty(path) ? parent.transform : parent.transform.Find(path);
+            if (child != null && !includeInactive && !child.gameObject.activeInHierarchy)
+            {
+                child = null;
+            }
             var control = child == null ? null : child.GetComponent<T>();
             if (control == null && isLog)
             {
@@ -29,9 +34,9 @@ namespace U3dUtils
             return control;
         }
 
-        public static T GetControl<T>(this GameObject parent, string path, bool isLog = true) where T : Component
+        public static T GetControl<T>(this GameObject parent, string path = "", bool isLog = true, bool includeInactive = true) where T : Component
         {
-            return GetControl<T>(parent == null ? null : parent.transform, path, isLog);
+            return GetControl<T>(parent == null ? null : parent.transform, path, isLog, includeInactive);
         }
     }
 }

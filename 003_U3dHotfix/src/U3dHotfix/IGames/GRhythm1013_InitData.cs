@@ -6,7 +6,6 @@ using CSUtils.WeProtoCore;
 using UnityEngine;
 using U3dCommon;
 using CSXLua;
-using static U3dUtils.CLog;
 using static CSUtils.CLog;
 
 namespace U3dHotfix.IGames

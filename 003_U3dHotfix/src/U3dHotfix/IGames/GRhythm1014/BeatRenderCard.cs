@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using U3dUtils;
 using U3dHotfix;
 using com.jaltavex.BGT.structs;
-using UI00.UICompRollList;
+using static UI00.UICompRollList;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -147,6 +147,21 @@ public static class PanelExtends
         setPosition(go, new Vector2(getPosition(go).x, y));
     }
 
+    public static void setPositionZ(this GameObject go, float z)
+    {
+        var pos = go.transform.localPosition;
+        go.transform.localPosition = new Vector3(pos.x, pos.y, z);
+    }
+
+    /// <summary>
+    /// 上下拉伸的 RectTransform：底边离父节点底边 bottom
+    /// </summary>
+    public static void setPositionOffsetBottom(this GameObject go, float bottom)
+    {
+        var rt = (RectTransform)go.transform;
+        rt.offsetMin = new Vector2(rt.offsetMin.x, bottom);
+    }
+
     public static Vector2 getPosition(this GameObject go)
     {
         var rt = go.transform as RectTransform;

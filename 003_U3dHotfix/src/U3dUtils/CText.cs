@@ -24,7 +24,7 @@ namespace U3dUtils
         /// <summary>
         /// 字符串按这个 Text 的字体、字号、字形排成一行的宽度
         /// </summary>
-        public static float GetTextStringLength(this Text text, string str)
+        public static int GetTextStringLength(this Text text, string str)
         {
             return GetTextStringLength(text.font, text.fontSize, text.fontStyle, str);
         }

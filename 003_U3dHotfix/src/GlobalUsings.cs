@@ -1,0 +1,4 @@
+// The maker's engine is imported under two names (com.jaltavex.* and com.immusician.*); its types live once under com.jaltavex.*,
+// and these lines make their simple names resolve in every file, whichever name the file imports.
+global using com.jaltavex.BGT;
+global using com.jaltavex.BGT.structs;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SimpleJSON;
+using CSimpleJSON;
 using U3dUtils;
 using UnityEngine;
 using UnityEngine.UI;

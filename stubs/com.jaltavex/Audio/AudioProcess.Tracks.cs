@@ -1,6 +1,7 @@
 // Stand-in for the maker's native audio engine (com.jaltavex.Audio.AudioProcess), its track playback: no sound; a track plays its
 // files one after another on the frame clock and, when it ends, calls the registered callback once on the main thread.
-// A file lasts its real length if it is a WAV file, one second if it is anything else, and nothing if it is missing.
+// A file lasts its real length if it is a WAV file, one second if it is anything else, and nothing if it is missing. setTrackSpeed
+// scales how fast every track's position moves.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,6 +32,7 @@ namespace com.jaltavex.Audio
 
         private static readonly List<Track> s_tracks = new List<Track>();
         private static bool s_trackPlayEnabled = true;
+        private static float s_trackSpeed = 1f;
         private static int s_trackEpoch = -1;
         private static bool s_trackTickHooked;
 
@@ -49,6 +51,20 @@ namespace com.jaltavex.Audio
             }
             s_tracks.Add(track);
             Debug.Log("AudioProcess addAudioTrack " + track.index + ": " + track.files.Length + " files, " + track.length.ToString("0.###") + " s");
+        }
+
+        public static void addAudioTrackFileName(string fileName, PlayEndCallbackDelegate callback)
+        {
+            addAudioTrackAppendFileNameArr(new string[] { fileName }, callback);
+        }
+
+        public static int AudioTrackCount
+        {
+            get
+            {
+                PrepareTracks();
+                return s_tracks.Count;
+            }
         }
 
         public static void setTrackStartTime(int index, float time)
@@ -92,6 +108,30 @@ namespace com.jaltavex.Audio
             track.playing = false;
         }
 
+        // Stops every track (they fall silent until played again).
+        public static void stopAllTracks()
+        {
+            PrepareTracks();
+            foreach (Track track in s_tracks)
+            {
+                track.run++;
+                track.playing = false;
+            }
+        }
+
+        // Lets a track that stopAllTracks silenced sound again when it plays; with no sound, only the track is checked.
+        public static void resumeSilentTrack(int index)
+        {
+            FindTrack(index, "resumeSilentTrack");
+        }
+
+        public static void setTrackSpeed(float speed)
+        {
+            PrepareTracks();
+            s_trackSpeed = speed;
+            Debug.Log("AudioProcess setTrackSpeed " + speed);
+        }
+
         public static void clearAllTracks()
         {
             PrepareTracks();
@@ -125,6 +165,7 @@ namespace com.jaltavex.Audio
                 s_trackEpoch = EngineLoop.epoch;
                 s_tracks.Clear();
                 s_trackPlayEnabled = true;
+                s_trackSpeed = 1f;
             }
         }
 
@@ -161,7 +202,7 @@ namespace com.jaltavex.Audio
                 }
                 if (s_trackPlayEnabled)
                 {
-                    track.position += now - track.lastTick;
+                    track.position += (now - track.lastTick) * s_trackSpeed;
                 }
                 track.lastTick = now;
                 if (track.position < track.length - EngineLoop.TimeEpsilon)

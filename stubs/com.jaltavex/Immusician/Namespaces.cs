@@ -14,3 +14,17 @@ namespace com.immusician.BGT.structs
     {
     }
 }
+
+namespace com.immusician.Audio
+{
+    internal static class AudioNamespace
+    {
+    }
+}
+
+namespace com.immusician.MusicalNotation
+{
+    internal static class MusicalNotationNamespace
+    {
+    }
+}

@@ -5,7 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 和弦图节点：和弦名(ChordName)、指板背景(ChordBgNode)、每根弦的按弦点(ChordFingerNode/点)、空弦弃弦标记(ChordOOXXNode)、外框(OutLine)、高亮(Highlight)
+/// 和弦图节点：和弦名(ChordName)、指板背景(ChordBgNode)、每根弦的按弦点(ChordFingerNode/点)、空弦弃弦标记(ChordOOXXNode)、
+/// 起始品号(BaseFret，从 1 品画时隐藏)、外框(OutLine)、高亮(Highlight)
 /// 样式字段由 configUI 的回调设置，setChordData 按样式画出和弦
 /// </summary>
 public class ChordNodeItem : MonoBehaviour
@@ -87,6 +88,11 @@ public class ChordNodeItem : MonoBehaviour
         bgNode.SetActive(!SHOW_CHORD_NAME_ONLY);
         bgNode.setContentSize(new Vector2(CHORD_SIZE.x - BORDER_MARGIN_LEFT - BORDER_MARGIN_RIGHT, CHORD_SIZE.y - BORDER_MARGIN_TOP - BORDER_MARGIN_BOTTOM));
         bgNode.setColor(BORDER_BG_COLOR);
+
+        Text baseFretText = GetText("BaseFret");
+        baseFretText.text = _baseFret.ToString();
+        baseFretText.color = TEXT_COLOR;
+        baseFretText.gameObject.SetActive(_baseFret > 1 && !SHOW_CHORD_NAME_ONLY);
 
         GameObject fingerNode = GetChild(gameObject, "ChordFingerNode");
         GameObject ooxxNode = GetChild(gameObject, "ChordOOXXNode");
@@ -216,6 +222,11 @@ public class ChordNodeItem : MonoBehaviour
             _fingerDotList[i].setColor(color);
         }
         showOutLine(!isReset);
+    }
+
+    public void SetBaseFretTextAlignment(TextAnchor anchor)
+    {
+        GetText("BaseFret").alignment = anchor;
     }
 
     public void SetChordNameTextTop(float top)

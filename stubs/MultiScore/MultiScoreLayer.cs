@@ -25,7 +25,7 @@ namespace MultiScore
         private static readonly Color s_normalColor = Color.white;
         private static readonly Color s_highlightColor = new Color(1f, 0.9f, 0.3f, 1f);
 
-        // A debug switch of the maker's: every judgement counts as right.
+        // A test switch its callers read (they then report every beat right); the layer itself does not look at it.
         public static bool isRight;
 
         public Action<int, int[]> onMicroBeatCollisionDelegate;
@@ -747,10 +747,6 @@ namespace MultiScore
 
         private static int StatusPoints(int status)
         {
-            if (isRight)
-            {
-                return 60;
-            }
             switch (status)
             {
                 case 1:

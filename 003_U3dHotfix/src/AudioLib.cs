@@ -214,7 +214,10 @@ public static class AudioLib
         s_curr = r;
         CLog.i(_tag, "StartRecognize pitchArr=" + string.Join(",", pitchArr) + " maxWaitSec=" + maxWaitSec);
         AudioLibRunner.Instance.enabled = true;
+        AudioProcess.audioCallBackWith<ChordToneCallBackDelegate>(s_toneCallback, APCallbackType.kChordToneCallBack);
         AudioProcess.setChordPitchArr(pitchArr);
+        AudioProcess.enableChordCal(1);
+        AudioProcess.enableCal(1);
     }
 
     // ---- 引擎回调 ----

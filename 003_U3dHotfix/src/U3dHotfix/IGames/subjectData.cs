@@ -5,7 +5,7 @@ using CSUtils;
 using CSimpleJSON;
 using U3dComm;
 using U3d_Runtime;
-//using AudioProcess;
+using AudioProcess;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;

@@ -80,6 +80,8 @@ public static class AudioLib
     public static void initAudioProcess()
     {
         CLog.i(_tag, "initAudioProcess");
+        s_curr = null;
+        s_isPlay = true;
         AudioProcess.resetAudioSession(12);
         AudioProcess.create(32000, APMode.AP_RECOGNIZE);
         AudioProcess.audioInit();

@@ -80,6 +80,8 @@ public static class AudioLib
     public static void initAudioProcess()
     {
         CLog.i(_tag, "initAudioProcess");
+        s_curr = null;
+        s_isPlay = true;
         AudioProcess.resetAudioSession(12);
         AudioProcess.create(32000, APMode.AP_RECOGNIZE);
         AudioProcess.audioInit();
@@ -214,7 +216,10 @@ public static class AudioLib
         s_curr = r;
         CLog.i(_tag, "StartRecognize pitchArr=" + string.Join(",", pitchArr) + " maxWaitSec=" + maxWaitSec);
         AudioLibRunner.Instance.enabled = true;
+        AudioProcess.audioCallBackWith<ChordToneCallBackDelegate>(s_toneCallback, APCallbackType.kChordToneCallBack);
         AudioProcess.setChordPitchArr(pitchArr);
+        AudioProcess.enableChordCal(1);
+        AudioProcess.enableCal(1);
     }
 
     // ---- 引擎回调 ----

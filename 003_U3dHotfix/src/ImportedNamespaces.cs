@@ -3,7 +3,6 @@ namespace AppScripts { }
 namespace AppScripts.EngineCore.Utils { }
 namespace yy { }
 namespace fw { }
-namespace jaltavexc { }
 namespace UtilX { }
 namespace U3d_Runtime { }
 namespace U3dXLua { }
@@ -38,15 +37,12 @@ namespace U3dHotfix.IGames.GMusic2101 { }
 namespace U3dHotfix.IGames.GRhythm1000 { }
 namespace U3dHotfix.IGames.IG_BaseGame { }
 namespace U3dHotfix.IGames.Player { }
-namespace U3dHotfix.MidiScore { }
-namespace U3dHotfix.MidiSyn { }
 namespace U3dHotfix.NPC_Modules { }
 namespace U3dHotfix.ProtocolBuffers.CSharp { }
 namespace U3dHotfix.UI { }
 namespace TGNet { }
 namespace TorneVia.Common.MethodExtend { }
 namespace AutomataUnity3d { }
-namespace JaltaVex { }
 namespace Assets.Scripts.Config { }
 namespace Com.IMMusician.Tuner { }
 namespace AudioExport { }

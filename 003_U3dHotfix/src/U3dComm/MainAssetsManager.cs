@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using CSUtils;
 using UnityEngine;
@@ -11,6 +12,9 @@ namespace U3dComm
     public static class MainAssetsManager
     {
         private const string _tag = "MainAssetsManager";
+        private const string cZipDir = "fileZipDir/";
+
+        static readonly Dictionary<string, RectTransform> poolParentDic = new Dictionary<string, RectTransform>();
 
         public static UnityEngine.Object Load(string path)
         {
@@ -36,6 +40,43 @@ namespace U3dComm
             go.name = prefab.name;
             go.SetActive(isActive);
             return go;
+        }
+
+        /// <summary>
+        /// 加载预制体并实例化到 parent 下，缩放为 scale
+        /// </summary>
+        public static GameObject LoadGo(string path, float scale, Transform parent)
+        {
+            var go = LoadGo(path, parent);
+            if (go != null)
+            {
+                go.transform.localScale = Vector3.one * scale;
+            }
+            return go;
+        }
+
+        /// <summary>
+        /// 随包 zip 解压出来的文件的本地路径："Assets/Art/fileZipDir/a/b.mp3" → persistentDataPath/fileZipDir/a/b.mp3
+        /// </summary>
+        public static string GetZipDirPath(string assetPath)
+        {
+            int index = assetPath.IndexOf(cZipDir, StringComparison.Ordinal);
+            var subPath = index < 0 ? assetPath : assetPath.Substring(index + cZipDir.Length);
+            return Application.persistentDataPath + "/" + cZipDir + subPath;
+        }
+
+        /// <summary>
+        /// 对象池的父节点：按名字取，没有(或已销毁)就新建一个
+        /// </summary>
+        public static RectTransform objPoolParent(string name)
+        {
+            RectTransform rt;
+            if (!poolParentDic.TryGetValue(name, out rt) || rt == null)
+            {
+                rt = new GameObject(name, typeof(RectTransform)).GetComponent<RectTransform>();
+                poolParentDic[name] = rt;
+            }
+            return rt;
         }
 
         static UnityEngine.Object Load(string path, Type type, string logTag)

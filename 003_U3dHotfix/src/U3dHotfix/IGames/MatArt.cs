@@ -12,7 +12,6 @@ using UnityEngine.Events;
 using AppGames.CoreGames;
 using AppCore.CoreData;
 using AppLogic.WWW_Modules;
-using VideoProcess;
 using U3dHotfix.CoreData;
 using AppLogic;
 using AppLogic.NPC_Modules;

@@ -7,12 +7,13 @@ using UnityEngine;
 namespace U3dComm
 {
     /// <summary>
-    /// 资源加载：路径带扩展名("a/b.prefab"、"x.mp3")，按扩展名定类型，经 Resources 加载
+    /// 资源加载：路径带扩展名("a/b.prefab"、"x.mp3")，按扩展名定类型(不带扩展名的 Audios/ 下是音频)，经 Resources 加载
     /// </summary>
     public static class MainAssetsManager
     {
         private const string _tag = "MainAssetsManager";
         private const string cZipDir = "fileZipDir/";
+        private const string cAudioDir = "Audios/";
 
         static readonly Dictionary<string, RectTransform> poolParentDic = new Dictionary<string, RectTransform>();
 
@@ -106,6 +107,9 @@ namespace U3dComm
                 case ".json":
                 case ".bytes":
                     return typeof(TextAsset);
+                case "":
+                    // 不带扩展名时按目录：Audios/ 下是音频
+                    return path.StartsWith(cAudioDir) ? typeof(AudioClip) : typeof(GameObject);
                 default:
                     return typeof(GameObject);
             }

@@ -3,6 +3,7 @@ using CSUtils;
 using UnityEngine;
 using UnityEngine.UI;
 using U3dUtils;
+using U3dComm;
 using U3dHotfix.IGames.IG_BaseGame;
 using RenderHeads.Media.AVProVideo;
 using com.jaltavex.Audio;

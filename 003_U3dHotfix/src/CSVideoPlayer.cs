@@ -40,9 +40,10 @@ public enum EVideoPlayerState
 /// 视频播放器：在给定节点上用 AVPro 的 MediaPlayer 播本地视频，画面在子节点 m_rawImage 上(没有就建一个铺满)
 /// 节点下可选：m_title 标题，m_timeText 进度时间(parameter.isShowPregrossTime)，m_playPauseBtn 小播放/暂停按钮(parameter.isShowMinPlayPauseBtn)
 /// 点画面暂停/继续(parameter.bgIsCanClick)；播完按 parameter.palyEnd 循环或停在最后一帧
+/// 画面适配(parameter.videoAdapt)在 IGames 下的 CSVideoPlayer.VideoAdapt.cs，随 IGames 一起编译
 /// 事件经 Load 传入的回调报出
 /// </summary>
-public class CSVideoPlayer : MonoBehaviour
+public partial class CSVideoPlayer : MonoBehaviour
 {
     private const string _tag = "CSVideoPlayer";
 
@@ -58,13 +59,13 @@ public class CSVideoPlayer : MonoBehaviour
         PalyEnd = 3,
     }
 
-    public class Parameter
+    public partial class Parameter
     {
         public PalyEnd palyEnd = PalyEnd.暂停最后一帧;
         public bool bgIsCanClick = true;
         public bool isShowMinPlayPauseBtn = true;
         public bool isShowPregrossTime = true;
-        /// <summary>不为 0 时画面按这个宽度等比显示</summary>
+        /// <summary>画面适配用的显示大小</summary>
         public Vector2 videoShowSize;
     }
 
@@ -323,13 +324,7 @@ public class CSVideoPlayer : MonoBehaviour
                 var texture = mp.TextureProducer.GetTexture();
                 m_rawImage.texture = texture;
                 m_rawImage.color = Color.white;
-                if (parameter.videoShowSize != Vector2.zero)
-                {
-                    // 画面宽取 videoShowSize.x，高按视频宽高比；节点(底色)取 videoShowSize
-                    (transform as RectTransform).sizeDelta = parameter.videoShowSize;
-                    m_rawImage.rectTransform.anchorMin = m_rawImage.rectTransform.anchorMax = new Vector2(0.5f, 0.5f);
-                    m_rawImage.rectTransform.sizeDelta = new Vector2(parameter.videoShowSize.x, parameter.videoShowSize.x * texture.height / texture.width);
-                }
+                AdaptVideoSize(texture);
                 SendEvent(EVideoPlayerState.FirstFrameReady, "");
                 break;
             case MediaPlayerEvent.EventType.FinishedPlaying:
@@ -348,6 +343,8 @@ public class CSVideoPlayer : MonoBehaviour
                 break;
         }
     }
+
+    partial void AdaptVideoSize(Texture texture);
 
     void SendEvent(EVideoPlayerState state, string msg)
     {

@@ -14,12 +14,23 @@ using UnityEngine;
 /// 相对地址拼在 baseUrl 后(Create("") 用 m_baseUrl，配置 APIRequest_baseUrl)，http 开头的地址原样用
 /// Get 的参数拼到地址上，Post 的参数放表单里；回调在主线程(帧循环)里执行
 /// 失败时按 SetFailRepeatReqCount 重发，仍失败则弹 SetReqFailTips 的对话框(确定=true)，并回调 isSuccess=false
+/// SetFailReUpload 的请求最终失败后留下来，等下一个请求成功时再补发(补发失败继续留着)
 /// </summary>
 public class APIRequest
 {
     private const string _tag = "APIRequest";
 
     public static string m_baseUrl = AppConfig.GetStr("APIRequest_baseUrl", "");
+
+    /// <summary>
+    /// 调试时存放请求数据的目录
+    /// </summary>
+    public static string httpResqDataDir
+    {
+        get { return Application.persistentDataPath + "/httpResqData"; }
+    }
+
+    static readonly List<APIRequest> reUploadList = new List<APIRequest>();
 
     public string url { get; private set; }
     public string error { get; private set; }
@@ -31,6 +42,9 @@ public class APIRequest
     string failTitle;
     string failMsg;
     Action<bool> onFailTipsClick;
+    bool isFailReUpload;
+    HTTPMethods method;
+    Dictionary<string, string> data;
 
     public static APIRequest Create(string baseUrl = "")
     {
@@ -69,8 +83,19 @@ public class APIRequest
         return this;
     }
 
+    /// <summary>
+    /// 最终失败时留下来，等下一个请求成功时补发
+    /// </summary>
+    public APIRequest SetFailReUpload(bool isFailReUpload)
+    {
+        this.isFailReUpload = isFailReUpload;
+        return this;
+    }
+
     public void Send(HTTPMethods method, string urlOrApi, Dictionary<string, string> data, Action<APIRequest, bool, string> callback)
     {
+        this.method = method;
+        this.data = data;
         url = GetFullUrl(urlOrApi);
         if (method == HTTPMethods.Get && data != null && data.Count > 0)
         {
@@ -103,6 +128,7 @@ public class APIRequest
             {
                 error = null;
                 callback(this, true, result.Item2);
+                ReUpload();
                 yield break;
             }
             error = result.Item2;
@@ -116,7 +142,27 @@ public class APIRequest
         {
             SystemTipsUI.TipsView2(failTitle, failMsg, "重试", "取消", onFailTipsClick);
         }
+        if (isFailReUpload)
+        {
+            CLog.i(_tag, "失败的请求留待补发......" + url);
+            reUploadList.Add(this);
+        }
         callback(this, false, error);
+    }
+
+    /// <summary>
+    /// 补发之前失败的请求(不再回调)
+    /// </summary>
+    static void ReUpload()
+    {
+        var list = reUploadList.ToArray();
+        reUploadList.Clear();
+        foreach (var request in list)
+        {
+            CLog.i(_tag, "补发请求......" + request.url);
+            request.failMsg = null;
+            APIRequestRunner.Instance.StartCoroutine(request.SendLoop(request.method, request.data, (req, isSuccess, text) => { }));
+        }
     }
 
     /// <summary>

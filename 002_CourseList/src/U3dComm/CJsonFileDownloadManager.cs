@@ -33,6 +33,25 @@ namespace U3dComm
         }
 
         /// <summary>
+        /// 下载一组文件(已有的跳过)；onProgress 可为空，isShowWait 下载时显示等待遮罩
+        /// </summary>
+        public void DownloadFileArr(string[] urlArr, Action<bool, float> onProgress, Action<bool> onEnd, bool isShowWait)
+        {
+            CLog.i(_tag, "下载文件......文件数=" + urlArr.Length);
+            if (isShowWait)
+            {
+                U3dUtils.SystemTipsUI.WaitOpen("下载中");
+                var end = onEnd;
+                onEnd = isAllSuccess =>
+                {
+                    U3dUtils.SystemTipsUI.WaitClose();
+                    end(isAllSuccess);
+                };
+            }
+            currDownload = StartCoroutine(Download(new List<string>(urlArr), null, onProgress, onEnd));
+        }
+
+        /// <summary>
         /// 该课的文件是否已全部下载
         /// </summary>
         public bool CheckIsDownLoad(string id, string courseId)
@@ -96,10 +115,10 @@ namespace U3dComm
                             CLog.E(_tag, "下载失败......" + urlList[i] + "...." + task.Result);
                         }
                     }
-                    onProgress(isAllSuccess, (i + 1f) / urlList.Count);
+                    onProgress?.Invoke(isAllSuccess, (i + 1f) / urlList.Count);
                 }
             }
-            if (isAllSuccess)
+            if (isAllSuccess && doneFlagPath != null)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(doneFlagPath));
                 File.WriteAllLines(doneFlagPath, urlList);

@@ -260,6 +260,14 @@ namespace U3dHotfix.IGames
     }
 
     /// <summary>
+    /// 事件参数名:调用日志,同 GRhythm1013 发给管理器的 "callLog"
+    /// </summary>
+    public class Tag
+    {
+        public const string CallLog = "callLog";
+    }
+
+    /// <summary>
     /// 互动游戏事件名，同 IGParaName
     /// </summary>
     public class Tag_IGame_Event

@@ -1006,7 +1006,7 @@ namespace U3dHotfix.IGames
                         if (emploer.isLevel2ListPanel)
                         {//面授二级列表备课回调
                             //给manage
-                            emploer.igArrData.igMange.BranchSendEventToManage("tag_clickCloseListView");
+                            emploer.igArrData.igMange.BranchSendEventToManage("tag_clickCloseListView", null);
                         }
                     }
                 });

@@ -506,7 +506,7 @@ namespace U3dHotfix.IGames
 			{
 				SubIGame_BranchSetData();
 				currIGame.BranchSendEvent("tag_gameSwitch");
-				igManage.BranchSetIsPlay(true, null);
+				igManage.BranchSetIsPlay(true, (IGPlayData)null);
 			});
 			m_skipCurrBtn.onClickEvent = ()=> {
 				SubIGame_BranchSetData();

@@ -213,7 +213,7 @@ namespace U3dHotfix.IGames.GRhythm1013
         /// Stores the result in data before recolouring, so the state survives a later reset of
         /// this card.
         /// </summary>
-        public void SetUserPlaySingIsCorrect(EPlaySingState userPlaySingState, int score)
+        public void SetUserPlaySingIsCorrect(EPlaySingState userPlaySingState, int score = 0)
         {
             data.userPlaySingState = userPlaySingState;
             data.score = score;

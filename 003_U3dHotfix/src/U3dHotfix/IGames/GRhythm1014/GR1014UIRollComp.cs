@@ -624,7 +624,7 @@ namespace U3dHotfix.IGames.GRhythm1014
         {
             // Resets every current beat's recognition result to e00_null.
             for (int i = 0; i < emplayer._rhythmPlay.beatCommData.currBeatDataArr.Length; i++) {
-                emplayer._rhythmPlay.beatCommData.SetUserPlaySingIsCorrect(i, EPlaySingState.e00_null, 0);
+                emplayer._rhythmPlay.beatCommData.SetUserPlaySingIsCorrect(i, EPlaySingState.e00_null, 0, false);
             }
         }
 

@@ -79,7 +79,7 @@ namespace U3dHotfix.IGames.GRhythm1014
         /// <summary>
         /// 设置是否可以开始,所有玩法都执行
         /// </summary>
-        public void BranchSetIsPlay(bool isPlay, IGPlayData para, string callLog = "")
+        public void BranchSetIsPlay(bool isPlay, IGPlayData para = null, string callLog = "")
         {
             // While playing, the jump ball gets its own Canvas with overrideSorting at order 2, so
             // it draws over content sorted by the parent canvas. It is removed when play stops. An

@@ -79,7 +79,7 @@ namespace U3dHotfix.IGames.GRhythm1014
                 para.iGame.SubSetIsPlay(false, _para);
                 if (string.IsNullOrEmpty(para.audio_recognizeErrorMp3))
                 {
-                    m_audioPool.playAudio(para.audio_recognizeError, "tag_errorTipsAudio", -1, () => { para.iGame.SubSetIsPlay(true, _para); }, isLoop: false, delayTime: delayTime);
+                    m_audioPool.playAudio(para.audio_recognizeError, "tag_errorTipsAudio", -1, () => { para.iGame.SubSetIsPlay(true, _para); }, false, delayTime);
                 }
                 else
                 {
@@ -109,7 +109,7 @@ namespace U3dHotfix.IGames.GRhythm1014
                     para.iGame.BranchSetIsPlay(false, _para);
                     if (string.IsNullOrEmpty(para.audio_openTunerMp3))
                     {
-                        m_audioPool.playAudio(para.audio_openTuner, "tag_errorTipsAudio", -1, null, isLoop: false, delayTime: -1);
+                        m_audioPool.playAudio(para.audio_openTuner, "tag_errorTipsAudio", -1, null, false, -1);
                     }
                     else
                     {
@@ -149,7 +149,7 @@ namespace U3dHotfix.IGames.GRhythm1014
                         para.iGame.SubSetIsPlay(false, _para);
                         if (string.IsNullOrEmpty(para.audio_recognizeErrorMp3))
                         {
-                            m_audioPool.playAudio(para.audio_recognizeError, "tag_errorTipsAudio", -1, () => { para.iGame.SubSetIsPlay(true, _para); }, isLoop: false, delayTime: delayTime);
+                            m_audioPool.playAudio(para.audio_recognizeError, "tag_errorTipsAudio", -1, () => { para.iGame.SubSetIsPlay(true, _para); }, false, delayTime);
                         }
                         else
                         {

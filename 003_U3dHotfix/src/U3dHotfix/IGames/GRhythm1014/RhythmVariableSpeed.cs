@@ -597,7 +597,7 @@ namespace U3dHotfix.IGames.GRhythm1014
                 string errJson = employer.errorReturn.resultDataLog.GetData();
 
 
-                var res = new IGameResultData(isSuccess: true, noMiss_1_isSucc: noMiss_1_isSucc);
+                var res = new IGameResultData(true, noMiss_1_isSucc);
                 res.paraDataDic["error_return_log"] = errJson;
                 res.back_count = employer.errorReturnTotalCount;
                 res.score = score;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 主界面场景：挂在界面根物体上(UIBase 建界面层时加上)，uiRoot 即界面根
+/// 主界面场景：自己的根物体(UIBase 建界面层时建)，uiRoot 即主界面的界面根
 /// </summary>
 public class MainUIScene : U3dNoSingleton<MainUIScene>
 {

@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine.PlayerPrefs: typed key/value settings kept in persistentDataPath/PlayerPrefs.txt, one key=value a line.
+// As in Unity, whose native side takes a null string as empty, a null key is the empty key.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -62,19 +63,19 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value)
         {
-            Values[key] = value;
+            Values[key ?? ""] = value;
             Save();
         }
 
         public static void SetFloat(string key, float value)
         {
-            Values[key] = value;
+            Values[key ?? ""] = value;
             Save();
         }
 
         public static void SetString(string key, string value)
         {
-            Values[key] = value ?? "";
+            Values[key ?? ""] = value ?? "";
             Save();
         }
 
@@ -85,7 +86,7 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue)
         {
-            return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+            return Values.TryGetValue(key ?? "", out object v) && v is int i ? i : defaultValue;
         }
 
         public static float GetFloat(string key)
@@ -95,7 +96,7 @@ namespace UnityEngine
 
         public static float GetFloat(string key, float defaultValue)
         {
-            return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+            return Values.TryGetValue(key ?? "", out object v) && v is float f ? f : defaultValue;
         }
 
         public static string GetString(string key)
@@ -105,17 +106,17 @@ namespace UnityEngine
 
         public static string GetString(string key, string defaultValue)
         {
-            return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+            return Values.TryGetValue(key ?? "", out object v) && v is string s ? s : defaultValue;
         }
 
         public static bool HasKey(string key)
         {
-            return Values.ContainsKey(key);
+            return Values.ContainsKey(key ?? "");
         }
 
         public static void DeleteKey(string key)
         {
-            Values.Remove(key);
+            Values.Remove(key ?? "");
             Save();
         }
 

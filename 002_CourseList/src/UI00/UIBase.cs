@@ -91,7 +91,8 @@ namespace UI00
         }
 
         /// <summary>
-        /// 第一次用到(或已被销毁)时建：UIRoot(全屏，切场景不销毁，主界面场景 MainUIScene)/uiLayer3_ui、uiLayer4_uiFront(铺满)
+        /// 第一次用到(或已被销毁)时建：UIRoot(全屏，切场景不销毁)/uiLayer3_ui、uiLayer4_uiFront(铺满)；
+        /// 主界面场景 MainUIScene 是另一个根物体(播放器打开时隐藏它，界面层不受影响)
         /// </summary>
         private static void CheckUILayer()
         {
@@ -100,8 +101,15 @@ namespace UI00
                 s_uiRoot = new GameObject("UIRoot");
                 UnityEngine.Object.DontDestroyOnLoad(s_uiRoot);
                 s_uiRoot.AddComponent<Canvas>();
-                s_uiRoot.AddComponent<MainUIScene>();
                 SetFullScreen((RectTransform)s_uiRoot.transform);
+                if (U3dNoSingleton<MainUIScene>.Instance == null)
+                {
+                    var mainScene = new GameObject("MainUIScene");
+                    UnityEngine.Object.DontDestroyOnLoad(mainScene);
+                    mainScene.AddComponent<Canvas>();
+                    SetFullScreen((RectTransform)mainScene.transform);
+                    mainScene.AddComponent<MainUIScene>();
+                }
             }
             if (s_uiLayer3_ui == null)
             {

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.GameObject: a named node with components and active flags; placeholders fill in what they lack.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -148,6 +149,14 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            return AddComponent(componentType, false);
+        }
+
+        // wired: the component stands in for one a prefab holds, so its own reference fields (a
+        // GameObject or component the prefab wires to it) are filled with blank placeholder children
+        // named after the fields before it wakes.
+        private Component AddComponent(Type componentType, bool wired)
+        {
             if (componentType == null)
             {
                 throw new ArgumentNullException(nameof(componentType));
@@ -164,6 +173,10 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.m_gameObject = this;
             m_components.Add(c);
+            if (wired)
+            {
+                FillWiredFields(c);
+            }
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {
@@ -202,9 +215,55 @@ namespace UnityEngine
             Component c = FindComponent(type);
             if (c == null && isPlaceholder && !m_destroyed && CanAutoAdd(type))
             {
-                c = AddComponent(type);
+                c = AddComponent(type, true);
             }
             return c;
+        }
+
+        [ThreadStatic]
+        private static bool s_wiring;
+
+        // The public or [SerializeField] GameObject / component fields the app's own types declare;
+        // components added for those fields are left unwired (a field may name its own type).
+        private void FillWiredFields(Component c)
+        {
+            if (s_wiring)
+            {
+                return;
+            }
+            s_wiring = true;
+            try
+            {
+                FillFields(c);
+            }
+            finally
+            {
+                s_wiring = false;
+            }
+        }
+
+        private void FillFields(Component c)
+        {
+            Assembly engine = typeof(Object).Assembly;
+            for (Type t = c.GetType(); t != null && t.Assembly != engine; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)
+                        || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null)
+                    {
+                        continue;
+                    }
+                    if (f.FieldType == typeof(GameObject))
+                    {
+                        f.SetValue(c, NewPlaceholder(f.Name, transform));
+                    }
+                    else if (CanAutoAdd(f.FieldType))
+                    {
+                        f.SetValue(c, NewPlaceholder(f.Name, transform).GetComponent(f.FieldType));
+                    }
+                }
+            }
         }
 
         public T GetComponent<T>()

@@ -23,6 +23,14 @@ public class APIRequest
     public static string m_baseUrl = AppConfig.GetStr("APIRequest_baseUrl", "");
 
     /// <summary>
+    /// 课程数据里 ${url} 代表的地址：课件放在接口服务器上，即 m_baseUrl
+    /// </summary>
+    public static string testUrl
+    {
+        get { return m_baseUrl; }
+    }
+
+    /// <summary>
     /// 调试时存放请求数据的目录
     /// </summary>
     public static string httpResqDataDir

@@ -162,6 +162,15 @@ public static class PanelExtends
         rt.offsetMin = new Vector2(rt.offsetMin.x, bottom);
     }
 
+    /// <summary>
+    /// 上下拉伸的 RectTransform：顶边离父节点顶边 top
+    /// </summary>
+    public static void setPositionOffsetTop(this GameObject go, float top)
+    {
+        var rt = (RectTransform)go.transform;
+        rt.offsetMax = new Vector2(rt.offsetMax.x, -top);
+    }
+
     public static Vector2 getPosition(this GameObject go)
     {
         var rt = go.transform as RectTransform;

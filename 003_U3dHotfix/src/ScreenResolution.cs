@@ -20,4 +20,12 @@ public static class ScreenResolution
     {
         get { return Mathf.RoundToInt(m_currUIScreenSize.y); }
     }
+
+    /// <summary>
+    /// 切场景前恢复为屏幕的真实比例：宽高每次都按当前 Screen 算，没有留着的比例要恢复
+    /// </summary>
+    public static void resetRealRatio()
+    {
+        Debug.Log("ScreenResolution.resetRealRatio......" + width + "x" + height);
+    }
 }

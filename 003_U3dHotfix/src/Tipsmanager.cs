@@ -4,10 +4,11 @@ using UnityEngine;
 public enum TipType
 {
     Warn,
+    Text,
 }
 
 /// <summary>
-/// 界面上的提示条(经 SystemTipsUI)；Warn 用警告样式
+/// 界面上的提示条(经 SystemTipsUI)；Warn 用警告样式，Text 是普通文字提示
 /// </summary>
 public class Tipsmanager : Singleton<Tipsmanager>
 {

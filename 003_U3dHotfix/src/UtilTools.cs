@@ -23,6 +23,14 @@ public static class UtilTools
     }
 
     /// <summary>
+    /// 图片存成 png 文件(覆盖已有的)
+    /// </summary>
+    public static void SavePNG(Texture2D tex, string savePath)
+    {
+        CSUtilTools.SavePNG(tex, savePath);
+    }
+
+    /// <summary>
     /// 长度相同且每项差不超过 Mathf.Approximately 的误差；两个都是 null 也算相等
     /// </summary>
     public static bool FloatArraysEqualUnity(float[] a, float[] b)

@@ -1,6 +1,7 @@
 // Stand-in for the host app's scene manager (AIMusic.AISceneManager): no Unity scenes are loaded; it keeps the stack of
 // opened scenes with their parameters ("a=1&b=2"), so the current scene's parameters can be read and BackScene returns.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace AIMusic
@@ -17,6 +18,15 @@ namespace AIMusic
         private readonly List<SceneEntry> m_stack = new List<SceneEntry>();
 
         public Dictionary<string, string> currentParamsDict = new Dictionary<string, string>();
+
+        /// <summary>The object the app hands over before opening a scene it comes back from (the score view).</summary>
+        public GameObject jumpParentObj;
+
+        /// <summary>The scene opened last (empty before any).</summary>
+        public string currentSceneName
+        {
+            get { return m_stack.Count > 0 ? m_stack[m_stack.Count - 1].name : ""; }
+        }
 
         // The same object as U3dSingleton<AISceneManager>.Instance: whichever is asked first makes it.
         public static AISceneManager Instance
@@ -57,6 +67,18 @@ namespace AIMusic
                 }
             }
             Debug.Log("AISceneManager.Open " + sceneName + " " + query);
+            m_stack.Add(new SceneEntry { name = sceneName, paramsDict = dict });
+            currentParamsDict = dict;
+        }
+
+        /// <summary>
+        /// Opens a scene with its parameters; the two flags are the host's loading options, only
+        /// recorded here (no scene is loaded).
+        /// </summary>
+        public void Open(string sceneName, Dictionary<string, string> paramsDict, bool flag1 = false, bool flag2 = false)
+        {
+            Dictionary<string, string> dict = new Dictionary<string, string>(paramsDict);
+            Debug.Log("AISceneManager.Open " + sceneName + " " + string.Join("&", dict.Select(e => e.Key + "=" + e.Value)) + " " + flag1 + " " + flag2);
             m_stack.Add(new SceneEntry { name = sceneName, paramsDict = dict });
             currentParamsDict = dict;
         }

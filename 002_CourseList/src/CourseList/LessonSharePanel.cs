@@ -487,7 +487,7 @@ namespace CourseList
                     // network error.
                     if (json["error"].AsInt == 0)
                     {
-                        var result = new IGameResultData(true);
+                        var result = new IGameResultData(true, false);
                         // The result starts at score 0 before the multi-score scene opens.
                         result.score = 0;
                         var unbuy_score_data = lessonBackData["unbuy_score_data"];

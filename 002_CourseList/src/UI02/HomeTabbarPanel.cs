@@ -167,7 +167,7 @@ namespace UI02
 					iGame = InteractGameBase.Create(1004,this.m_rootRt.parent,null,TunerEndCallback);
 				}
 				GetData("HomePage/json_game_test_data.json", ()=>{
-					iGame.BranchSetData(courseData);
+					iGame.BranchSetData(courseData, null);
 					iGame.BranchSetIsPlay(true);
 				});
 				

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace U3dUtils
 {
@@ -18,6 +19,22 @@ namespace U3dUtils
             float scaleY = screenSize.y / size.y;
             float scale = isFit ? Mathf.Min(scaleX, scaleY) : Mathf.Max(scaleX, scaleY);
             return size * scale;
+        }
+
+        /// <summary>
+        /// 图片按自己的宽高(没有图时按屏幕)等比缩放到 UI 屏幕：isFull 时铺满(多出的裁掉)，否则整个放进屏幕；
+        /// isCenter 时锚点、轴心放到父物体中心并居中
+        /// </summary>
+        public static void UIFullScreenAdapter(Image image, bool isFull, bool isCenter)
+        {
+            RectTransform rt = image.rectTransform;
+            Vector2 size = image.sprite != null ? image.sprite.rect.size : CCanvas.uiScreenSize;
+            if (isCenter)
+            {
+                rt.anchorMin = rt.anchorMax = rt.pivot = new Vector2(0.5f, 0.5f);
+                rt.anchoredPosition = Vector2.zero;
+            }
+            rt.sizeDelta = size.GetUIFullScreenSize(!isFull);
         }
     }
 }

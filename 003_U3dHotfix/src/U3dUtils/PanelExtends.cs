@@ -17,5 +17,15 @@ namespace U3dUtils
         {
             return global::PanelExtends.getPosition(go);
         }
+
+        public static void setPositionOffsetTop(GameObject go, float top)
+        {
+            global::PanelExtends.setPositionOffsetTop(go, top);
+        }
+
+        public static void setContentSizeY(GameObject go, float y)
+        {
+            global::PanelExtends.setContentSizeY(go, y);
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace CourseServer
     /// GET|POST /path   → the template api/path.json from a data folder, with each ${name} replaced by the
     ///                    request's query or form value of that name (empty when the request has none);
     ///                    ${host} is this server's own address, as the request named it.
+    /// GET|POST /       → the template api/index.json, the same way.
     /// Anything else    → 404.
     /// </summary>
     public class CourseServerHost : IDisposable
@@ -86,7 +87,9 @@ namespace CourseServer
                     Write(response, 200, ContentType(file), File.ReadAllBytes(file));
                     return;
                 }
-                var template = FindFile("api/" + path.TrimEnd('/') + ".json");
+                // the base address itself is the API path "index"
+                var api = path.TrimEnd('/');
+                var template = FindFile("api/" + (api.Length == 0 ? "index" : api) + ".json");
                 if (template != null)
                 {
                     var values = ReadParameters(context.Request);

@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using AutoCode;
 using AutoCodeUI;
 using AutoCodeWeProto;
+using CourseList;
 using CourseServer;
 using CSimpleJSON;
 using U3dHotfix.IGames;
 using U3dUtils;
 using UI00;
+using UI02;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -84,6 +87,87 @@ namespace Program.Tests
             // the tool kit creates the tuner (game 1004) beside the tab bar
             Click(tabbar.m_rootRt.Find("top/toolColumn/toolKit"));
             Assert.NotNull(Games.Find(tabbar.m_rootRt.parent, "@.GWait1004_TunerGame"));
+        }
+
+        /// <summary>The course list of the required courses, as StandardCoursePanel opens it; tapping its first card opens that course's lesson list.</summary>
+        MobileDetailCourseListPanel OpenFirstCourse()
+        {
+            var standard = File.ReadAllText(Frames.RepoDir("002_CourseList/res/api/course/standard.json")).Replace("${instrument_type}", "7").Replace("${host}", server.baseUrl);
+            var list = (CourseListPanel)UIManage.OpenObj("CourseListPanel", "data", JSON.Parse(standard));
+            EngineLoop.RunFrames(2);
+            Click(list.index_cardDic[0].m_rootRt);
+            Assert.True(Frames.RunUntil(() => Shown("MobileDetailCourseListPanel") != null));
+            return MobileDetailCourseListPanel.CourseCard.CParameter.mobileDetail;
+        }
+
+        [Fact]
+        public void MobileDetailCourseListPanel_ListsTheCourseLessons_AndATapStartsTheLessonInTheCoursePlayer()
+        {
+            var detail = OpenFirstCourse();
+            Assert.Equal("入门课", detail.m_rootRt.Find("top/courseName").GetComponent<Text>().text);
+            // a lesson card, the level trophy after it, the level's song card, the next lesson
+            Assert.Equal(new[] { "1", "2", "3", "1" }, detail.dataTypeArr.Select(e => e.type));
+            var first = detail.lessonCourseCard[0];
+            Assert.Equal("第一课 认识吉他", first.nameText.text);
+            Assert.Equal("1", first.courseNumText.text);
+            Assert.Equal(new[] { 1f, 1f, 0f }, first.starArr.Select(e => e.fillAmount));
+
+            // a logged-in learner taps the lesson: its lesson info is fetched, its media downloaded, and the course player plays it
+            Singleton<UserHelper>.Instance.isLogin = true;
+            Frames.RunUntil(() => Time.time > 1);
+            Click(first.m_rootRt);
+            Func<GSimple1001_InteractGameManage> manage = () => IGListData.gamePool.baseGame as GSimple1001_InteractGameManage;
+            Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame != null && manage().igArrData.currGame.currIsPlay, 20));
+            Assert.Equal("L1", manage().currInitData.id);
+            Assert.Equal("m1", manage().igArrData.currGame.currInitData.id);
+            Assert.Equal("L1", Singleton<LessonData>.Instance.lessonId);
+        }
+
+        /// <summary>The shown objects of that name under root, in hierarchy order.</summary>
+        static List<Transform> FindAll(Transform root, string name)
+        {
+            var found = new List<Transform>();
+            if (!root.gameObject.activeSelf)
+            {
+                return found;
+            }
+            if (root.name == name)
+            {
+                found.Add(root);
+            }
+            for (int i = 0; i < root.childCount; i++)
+            {
+                found.AddRange(FindAll(root.GetChild(i), name));
+            }
+            return found;
+        }
+
+        [Fact]
+        public void NotCompleteCoursePanel_ListsTheLessonPractice_AndAPickedModuleAloneRunsInTheCoursePlayer()
+        {
+            var detail = OpenFirstCourse();
+            Singleton<UserHelper>.Instance.isLogin = true;
+            Click(detail.lessonCourseCard[0].practiceBtn.transform);
+            var uiRoot = U3dNoSingleton<MainUIScene>.Instance.uiRoot.transform;
+            Transform panel = null;
+            Assert.True(Frames.RunUntil(() => (panel = uiRoot.Find("NotCompleteCoursePanel")) != null && panel.gameObject.activeSelf));
+            // the prefab's list fills the screen below the top bar (the code moves its top edge); the blank placeholder is 100 x 100
+            var optionBox = (RectTransform)panel.Find("optionBox");
+            optionBox.anchorMin = Vector2.zero;
+            optionBox.anchorMax = Vector2.one;
+            optionBox.offsetMin = Vector2.zero;
+            ((RectTransform)panel).sizeDelta = CCanvas.uiScreenSize;
+            EngineLoop.RunFrames(2);
+            Assert.Equal("课程练习", panel.Find("top/title").GetComponent<Text>().text);
+            Assert.False(panel.Find("top/Text").gameObject.activeSelf);
+            Assert.Equal(new[] { "看视频复习", "选择题" }, FindAll(panel, "name").Select(e => e.GetComponent<Text>().text));
+
+            Click(FindAll(panel, "goPractice")[1]);
+            Func<GSimple1001_InteractGameManage> manage = () => IGListData.gamePool.baseGame as GSimple1001_InteractGameManage;
+            Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame is GAnswer1020_ChoiceGame && manage().igArrData.currGame.currIsPlay, 20));
+            Assert.Equal(new[] { "p2" }, manage().igArrData.subIGameObjArr.Select(e => e.currInitData.id));
+            Assert.True(IGPlayer.Instance.isKehou);
+            Assert.False(panel.gameObject.activeSelf);
         }
     }
 }

@@ -56,6 +56,13 @@ namespace Program.Tests
             Assert.True(ExecuteEvents.Execute(control.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler));
         }
 
+        /// <summary>The list manager of the next course-player session (the one that follows the current one).</summary>
+        static Func<GSimple1001_InteractGameManage> NextCoursePlayer()
+        {
+            var before = IGListData.gamePool.baseGame;
+            return () => IGListData.gamePool.baseGame == before ? null : IGListData.gamePool.baseGame as GSimple1001_InteractGameManage;
+        }
+
         /// <summary>The shown screen of that prefab name on the UI layer, or null.</summary>
         static Transform Shown(string name)
         {
@@ -97,7 +104,11 @@ namespace Program.Tests
             EngineLoop.RunFrames(2);
             Click(list.index_cardDic[0].m_rootRt);
             Assert.True(Frames.RunUntil(() => Shown("MobileDetailCourseListPanel") != null));
-            return MobileDetailCourseListPanel.CourseCard.CParameter.mobileDetail;
+            var detail = MobileDetailCourseListPanel.CourseCard.CParameter.mobileDetail;
+            // the prefab's card row spans the screen; the blank placeholder's is 100 x 100
+            ((RectTransform)detail.m_rootRt.Find("optionBox")).sizeDelta = CCanvas.uiScreenSize;
+            EngineLoop.RunFrames(1);
+            return detail;
         }
 
         [Fact]
@@ -115,8 +126,8 @@ namespace Program.Tests
             // a logged-in learner taps the lesson: its lesson info is fetched, its media downloaded, and the course player plays it
             Singleton<UserHelper>.Instance.isLogin = true;
             Frames.RunUntil(() => Time.time > 1);
+            var manage = NextCoursePlayer();
             Click(first.m_rootRt);
-            Func<GSimple1001_InteractGameManage> manage = () => IGListData.gamePool.baseGame as GSimple1001_InteractGameManage;
             Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame != null && manage().igArrData.currGame.currIsPlay, 20));
             Assert.Equal("L1", manage().currInitData.id);
             Assert.Equal("m1", manage().igArrData.currGame.currInitData.id);
@@ -162,12 +173,34 @@ namespace Program.Tests
             Assert.False(panel.Find("top/Text").gameObject.activeSelf);
             Assert.Equal(new[] { "看视频复习", "选择题" }, FindAll(panel, "name").Select(e => e.GetComponent<Text>().text));
 
+            var manage = NextCoursePlayer();
             Click(FindAll(panel, "goPractice")[1]);
-            Func<GSimple1001_InteractGameManage> manage = () => IGListData.gamePool.baseGame as GSimple1001_InteractGameManage;
             Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame is GAnswer1020_ChoiceGame && manage().igArrData.currGame.currIsPlay, 20));
             Assert.Equal(new[] { "p2" }, manage().igArrData.subIGameObjArr.Select(e => e.currInitData.id));
             Assert.True(IGPlayer.Instance.isKehou);
             Assert.False(panel.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void SongExtendPanel_ListsTheLevelSongs_AndASongOpensItsLessonInTheCoursePlayer()
+        {
+            var detail = OpenFirstCourse();
+            var songCard = detail.lessonCourseCard.First(e => e.itemData.type == "3");
+            Assert.Equal("x2", songCard.songNumText.text);
+            Click(songCard.m_rootRt);
+            var uiRoot = U3dNoSingleton<MainUIScene>.Instance.uiRoot.transform;
+            Transform panel = null;
+            Assert.True(Frames.RunUntil(() => (panel = uiRoot.Find("SongExtendPanel")) != null && panel.gameObject.activeSelf));
+            // the prefab's song list is as high as the screen; the blank placeholder's is 100
+            ((RectTransform)panel.Find("optionBox")).sizeDelta = CCanvas.uiScreenSize;
+            EngineLoop.RunFrames(1);
+            Assert.Equal(new[] { "小星星", "童年" }, FindAll(panel, "songName").Select(e => e.GetComponent<Text>().text));
+            Assert.Equal(new[] { "1", "2" }, FindAll(panel, "songIndex").Select(e => e.GetComponent<Text>().text));
+
+            var manage = NextCoursePlayer();
+            Click(FindAll(panel, "songAudition")[1]);
+            Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame != null && manage().igArrData.currGame.currIsPlay, 20));
+            Assert.Equal("s2-1", manage().igArrData.currGame.currInitData.id);
         }
     }
 }

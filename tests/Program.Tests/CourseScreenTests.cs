@@ -56,6 +56,37 @@ namespace Program.Tests
             Assert.True(ExecuteEvents.Execute(control.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler));
         }
 
+        [Fact]
+        public void NotCompleteCoursePanel_ALessonPackageIsDownloadedFirst_ThenOpensInTheLessonPlayerScene()
+        {
+            var panel = OpenLessonPractice();
+            var progress = new List<string>();
+            Singleton<CEventManager>.Instance.Register("OnLessonDownloading", null, args => progress.Add(args[0] + "/" + args[1]));
+            Click(FindAll(panel, "goPractice")[2]);
+            Assert.True(Frames.RunUntil(() => progress.Contains("True/1")));
+            Assert.Equal(new[] { "False/0.5", "False/1", "True/1" }, progress);
+            var lessonDir = Application.persistentDataPath + "/lesson/B1/";
+            Assert.True(File.Exists(lessonDir + "lesson_b1/lesson.json"));
+            Assert.True(File.Exists(lessonDir + "lesson1.mp4"));
+            Assert.False(LessonDownloadManager.Instance.isDownloading);
+            Assert.Equal("", AIMusic.AISceneManager.Instance.currentSceneName);
+
+            // downloaded: the next tap opens the lesson with its one picked module
+            Click(FindAll(panel, "goPractice")[2]);
+            var scenes = AIMusic.AISceneManager.Instance;
+            Assert.True(Frames.RunUntil(() => scenes.currentSceneName == "BITPlayer"));
+            Assert.Equal("B1", scenes.GetParams("lessonId"));
+            Assert.Equal("0", scenes.GetParams("combine"));
+            Assert.Equal("b1", (string)JSON.Parse(scenes.GetParams("lessonJs"))["modules"][0]["id"]);
+        }
+
+        /// <summary>The main scene's UI root (made with the UI layers on their first use).</summary>
+        static Transform MainUiRoot()
+        {
+            Assert.NotNull(UIBase.uiLayer3_ui);
+            return U3dNoSingleton<MainUIScene>.Instance.uiRoot.transform;
+        }
+
         /// <summary>The list manager of the next course-player session (the one that follows the current one).</summary>
         static Func<GSimple1001_InteractGameManage> NextCoursePlayer()
         {
@@ -134,6 +165,26 @@ namespace Program.Tests
             Assert.Equal("L1", Singleton<LessonData>.Instance.lessonId);
         }
 
+        [Fact]
+        public void MobileDetailCourseListPanel_ALessonTap_AsksToLogIn_AndAnUnpaidLessonGoesToPayment()
+        {
+            var detail = OpenFirstCourse();
+            var lua = U3dSingleton<LuaManager>.Instance.luaenv;
+            lua.DoString("function lua_OpenGoPayCompulsoryNewPanel(type, payPath) payOpened = payPath end");
+            Frames.RunUntil(() => Time.time > 1);
+            Click(detail.lessonCourseCard[0].m_rootRt);
+            Assert.Equal("LoginPanel", Singleton<PanelManager>.Instance.panelStack.Last().name);
+
+            // (the list drops taps within a second of the last)
+            Singleton<UserHelper>.Instance.isLogin = true;
+            float tapped = Time.time;
+            Frames.RunUntil(() => Time.time > tapped + 1);
+            var unpaid = detail.lessonCourseCard.First(e => e.itemData.data["id"] == "L3");
+            Assert.True(unpaid.lockObj.activeSelf);
+            Click(unpaid.m_rootRt);
+            Assert.Equal("5_1071", (string)lua.DoString("return payOpened")[0]);
+        }
+
         /// <summary>The shown objects of that name under root, in hierarchy order.</summary>
         static List<Transform> FindAll(Transform root, string name)
         {
@@ -153,13 +204,13 @@ namespace Program.Tests
             return found;
         }
 
-        [Fact]
-        public void NotCompleteCoursePanel_ListsTheLessonPractice_AndAPickedModuleAloneRunsInTheCoursePlayer()
+        /// <summary>The practice of lesson L1, opened from its card's practice button in the lesson list.</summary>
+        Transform OpenLessonPractice()
         {
             var detail = OpenFirstCourse();
             Singleton<UserHelper>.Instance.isLogin = true;
             Click(detail.lessonCourseCard[0].practiceBtn.transform);
-            var uiRoot = U3dNoSingleton<MainUIScene>.Instance.uiRoot.transform;
+            var uiRoot = MainUiRoot();
             Transform panel = null;
             Assert.True(Frames.RunUntil(() => (panel = uiRoot.Find("NotCompleteCoursePanel")) != null && panel.gameObject.activeSelf));
             // the prefab's list fills the screen below the top bar (the code moves its top edge); the blank placeholder is 100 x 100
@@ -169,9 +220,16 @@ namespace Program.Tests
             optionBox.offsetMin = Vector2.zero;
             ((RectTransform)panel).sizeDelta = CCanvas.uiScreenSize;
             EngineLoop.RunFrames(2);
+            return panel;
+        }
+
+        [Fact]
+        public void NotCompleteCoursePanel_ListsTheLessonPractice_AndAPickedModuleAloneRunsInTheCoursePlayer()
+        {
+            var panel = OpenLessonPractice();
             Assert.Equal("课程练习", panel.Find("top/title").GetComponent<Text>().text);
             Assert.False(panel.Find("top/Text").gameObject.activeSelf);
-            Assert.Equal(new[] { "看视频复习", "选择题" }, FindAll(panel, "name").Select(e => e.GetComponent<Text>().text));
+            Assert.Equal(new[] { "看视频复习", "选择题", "跟着唱" }, FindAll(panel, "name").Select(e => e.GetComponent<Text>().text));
 
             var manage = NextCoursePlayer();
             Click(FindAll(panel, "goPractice")[1]);
@@ -188,7 +246,7 @@ namespace Program.Tests
             var songCard = detail.lessonCourseCard.First(e => e.itemData.type == "3");
             Assert.Equal("x2", songCard.songNumText.text);
             Click(songCard.m_rootRt);
-            var uiRoot = U3dNoSingleton<MainUIScene>.Instance.uiRoot.transform;
+            var uiRoot = MainUiRoot();
             Transform panel = null;
             Assert.True(Frames.RunUntil(() => (panel = uiRoot.Find("SongExtendPanel")) != null && panel.gameObject.activeSelf));
             // the prefab's song list is as high as the screen; the blank placeholder's is 100
@@ -201,6 +259,88 @@ namespace Program.Tests
             Click(FindAll(panel, "songAudition")[1]);
             Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame != null && manage().igArrData.currGame.currIsPlay, 20));
             Assert.Equal("s2-1", manage().igArrData.currGame.currInitData.id);
+        }
+
+        static string PlayingClip()
+        {
+            var source = AudioManager.Instance.GetComponents<AudioSource>().FirstOrDefault(e => e.isPlaying);
+            return source == null ? null : source.clip.name;
+        }
+
+        /// <summary>The report after lesson L1 of course 101, opened as the lesson list opens it when the lesson ends (next lesson L3).</summary>
+        UIBase OpenLessonReport(int nextLesson)
+        {
+            var lessonEnd = JSON.Parse("{\"lesson_id\":\"L1\",\"course_id\":\"101\",\"course_name\":\"入门课\",\"completed_lesson_count\":1,\"lesson_count\":12,\"lesson_star\":3,"
+                + "\"getpast_tips_audio_url\":\"" + server.baseUrl + "/media/level_finish.mp3\",\"next_lesson_id\":\"L3\",\"is_need_select_song\":0,\"songs\":[],"
+                + "\"is_next_lesson_purchased\":1,\"free_experience\":0,\"hint_content\":[\"认识了吉他的构造\",\"右手拨弦更稳了\"]}");
+            var lesson = JSON.Parse("{\"data\":{\"id\":\"L1\",\"name\":\"第一课 认识吉他\",\"sub_name\":\"吉他的构造\"}}");
+            var levelSongs = JSON.Parse("{\"level\":1,\"course_id\":\"101\",\"song_count\":2}");
+            return UIManage.OpenObj("LessonSharePanel", "data", lessonEnd, "songData", levelSongs, "isUnlock", 1, "currLessonData", lesson, "nextLesson", nextLesson,
+                "isNotChoiceSong", false, "parent", MainUiRoot(), "is_customization", 0);
+        }
+
+        [Fact]
+        public void LessonSharePanel_ReportsTheLesson_AndAfterItsCountDownLoadsTheNextLesson()
+        {
+            Singleton<UserHelper>.Instance.isLogin = true;
+            var report = OpenLessonReport(1);
+            Func<string, string> text = path => report.m_rootRt.Find(path).GetComponent<Text>().text;
+            Assert.Equal("第一课 认识吉他  吉他的构造", text("lessonName"));
+            Assert.Equal("1/12", text("progress/Text"));
+            Assert.Equal("恭喜你通过本节课程", text("complete"));
+            Assert.Equal(new[] { "认识了吉他的构造", "右手拨弦更稳了" }, FindAll(report.m_rootRt.Find("tip"), "content").Select(e => e.GetComponent<Text>().text));
+            Assert.True(Frames.RunUntil(() => PlayingClip() == "level_finish"));
+            Assert.Equal("L3", Singleton<LessonData>.Instance.next_lesson_id);
+
+            float opened = Time.time;
+            Assert.True(Frames.RunUntil(() => text("continue/Text") == "继续学习 (4)"));
+            var scenes = AIMusic.AISceneManager.Instance;
+            Assert.True(Frames.RunUntil(() => scenes.currentSceneName == "LoadResourceScene"));
+            Assert.InRange(Time.time - opened, 5.9f, 6.2f);
+            Assert.Equal("MainNewUIScene", scenes.GetParams("redirect"));
+            Assert.Equal("L3", scenes.GetParams("lessonId"));
+            Assert.Equal("101", scenes.GetParams("courseId"));
+            Assert.True(Frames.RunUntil(() => !report.isOpen));
+        }
+
+        [Fact]
+        public void LessonSharePanel_Buttons_SaveRestartBack_AndContinueNeedsLoginAndANextLesson()
+        {
+            // save: the shot of the UI camera (the host scene's "Canvas_cam") goes to Screenshot.png, without the buttons, which come back after 0.5 s
+            new GameObject("Canvas_cam").AddComponent<Camera>();
+            var report = OpenLessonReport(1);
+            Click(report.m_rootRt.Find("preservation"));
+            Assert.False(report.m_rootRt.Find("restart").gameObject.activeSelf);
+            Assert.True(File.Exists(Application.persistentDataPath + "/Screenshot.png"));
+            Assert.True(Frames.RunUntil(() => report.m_rootRt.Find("restart").gameObject.activeSelf));
+
+            var sent = new List<object>();
+            Singleton<CEventManager>.Instance.Register("OpenLessonCourse", null, args => sent.Add(args[0]));
+            Click(report.m_rootRt.Find("restart"));
+            Assert.False(report.isOpen);
+            Assert.Equal("L1", (string)((JSONNode)sent.Single())["data"]["id"]);
+
+            // back: the level reached, with its unlocked songs
+            OpenLessonReport(1);
+            Click(report.m_rootRt.Find("back"));
+            var tip = MainUiRoot().Find("LightingCourseTipPanel") ?? UIBase.uiLayer3_ui.Find("LightingCourseTipPanel");
+            Assert.True(tip.gameObject.activeSelf);
+            Assert.Equal("恭喜达到1级成就", tip.Find("center/achievementBg/describeText").GetComponent<Text>().text);
+
+            // continue, not logged in: the login page, and the report closes
+            OpenLessonReport(1);
+            Click(report.m_rootRt.Find("continue"));
+            Assert.Equal("LoginPanel", Singleton<PanelManager>.Instance.panelStack.Last().name);
+            Assert.False(report.isOpen);
+
+            // continue with no next lesson: a tip, and the report closes
+            Singleton<UserHelper>.Instance.isLogin = true;
+            OpenLessonReport(0);
+            Assert.False(report.m_rootRt.Find("progress").gameObject.activeSelf);
+            Click(report.m_rootRt.Find("continue"));
+            Assert.Equal("没有下一课了", SystemTipsUI.uiRoot.Find("Toast/msg").GetComponent<Text>().text);
+            Assert.False(report.isOpen);
+            Assert.Equal("", AIMusic.AISceneManager.Instance.currentSceneName);
         }
     }
 }

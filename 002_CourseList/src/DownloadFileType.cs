@@ -1,5 +1,5 @@
 /// <summary>
-/// 课时下载文件的种类：Normal 是单个文件(存为 lesson/课时id/文件名)，其余是解压成目录的 zip
+/// 课件文件的下载种类：Normal 是单个文件，存到 LessonUtil.URLtoLessonPath(地址, 课时id, true)
 /// </summary>
 public enum DownloadFileType
 {

@@ -1,5 +1,6 @@
 // Stand-in for the host app's scene manager (AIMusic.AISceneManager): no Unity scenes are loaded; it keeps the stack of
-// opened scenes with their parameters ("a=1&b=2"), so the current scene's parameters can be read and BackScene returns.
+// opened scenes with their parameters ("a=1&b=2" or a dictionary), so the current scene and its parameters can be read
+// and BackScene returns.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

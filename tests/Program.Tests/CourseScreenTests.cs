@@ -56,28 +56,30 @@ namespace Program.Tests
             Assert.True(ExecuteEvents.Execute(control.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler));
         }
 
-        [Fact]
-        public void NotCompleteCoursePanel_ALessonPackageIsDownloadedFirst_ThenOpensInTheLessonPlayerScene()
+        /// <summary>The shown objects of that name under root, in hierarchy order.</summary>
+        static List<Transform> FindAll(Transform root, string name)
         {
-            var panel = OpenLessonPractice();
-            var progress = new List<string>();
-            Singleton<CEventManager>.Instance.Register("OnLessonDownloading", null, args => progress.Add(args[0] + "/" + args[1]));
-            Click(FindAll(panel, "goPractice")[2]);
-            Assert.True(Frames.RunUntil(() => progress.Contains("True/1")));
-            Assert.Equal(new[] { "False/0.5", "False/1", "True/1" }, progress);
-            var lessonDir = Application.persistentDataPath + "/lesson/B1/";
-            Assert.True(File.Exists(lessonDir + "lesson_b1/lesson.json"));
-            Assert.True(File.Exists(lessonDir + "lesson1.mp4"));
-            Assert.False(LessonDownloadManager.Instance.isDownloading);
-            Assert.Equal("", AIMusic.AISceneManager.Instance.currentSceneName);
+            var found = new List<Transform>();
+            if (!root.gameObject.activeSelf)
+            {
+                return found;
+            }
+            if (root.name == name)
+            {
+                found.Add(root);
+            }
+            for (int i = 0; i < root.childCount; i++)
+            {
+                found.AddRange(FindAll(root.GetChild(i), name));
+            }
+            return found;
+        }
 
-            // downloaded: the next tap opens the lesson with its one picked module
-            Click(FindAll(panel, "goPractice")[2]);
-            var scenes = AIMusic.AISceneManager.Instance;
-            Assert.True(Frames.RunUntil(() => scenes.currentSceneName == "BITPlayer"));
-            Assert.Equal("B1", scenes.GetParams("lessonId"));
-            Assert.Equal("0", scenes.GetParams("combine"));
-            Assert.Equal("b1", (string)JSON.Parse(scenes.GetParams("lessonJs"))["modules"][0]["id"]);
+        /// <summary>The shown screen of that prefab name on the UI layer, or null.</summary>
+        static Transform Shown(string name)
+        {
+            var screen = UIBase.uiLayer3_ui.Find(name);
+            return screen != null && screen.gameObject.activeSelf ? screen : null;
         }
 
         /// <summary>The main scene's UI root (made with the UI layers on their first use).</summary>
@@ -94,11 +96,10 @@ namespace Program.Tests
             return () => IGListData.gamePool.baseGame == before ? null : IGListData.gamePool.baseGame as GSimple1001_InteractGameManage;
         }
 
-        /// <summary>The shown screen of that prefab name on the UI layer, or null.</summary>
-        static Transform Shown(string name)
+        static string PlayingClip()
         {
-            var screen = UIBase.uiLayer3_ui.Find(name);
-            return screen != null && screen.gameObject.activeSelf ? screen : null;
+            var source = AudioManager.Instance.GetComponents<AudioSource>().FirstOrDefault(e => e.isPlaying);
+            return source == null ? null : source.clip.name;
         }
 
         [Fact]
@@ -185,25 +186,6 @@ namespace Program.Tests
             Assert.Equal("5_1071", (string)lua.DoString("return payOpened")[0]);
         }
 
-        /// <summary>The shown objects of that name under root, in hierarchy order.</summary>
-        static List<Transform> FindAll(Transform root, string name)
-        {
-            var found = new List<Transform>();
-            if (!root.gameObject.activeSelf)
-            {
-                return found;
-            }
-            if (root.name == name)
-            {
-                found.Add(root);
-            }
-            for (int i = 0; i < root.childCount; i++)
-            {
-                found.AddRange(FindAll(root.GetChild(i), name));
-            }
-            return found;
-        }
-
         /// <summary>The practice of lesson L1, opened from its card's practice button in the lesson list.</summary>
         Transform OpenLessonPractice()
         {
@@ -240,6 +222,30 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void NotCompleteCoursePanel_ALessonPackageIsDownloadedFirst_ThenOpensInTheLessonPlayerScene()
+        {
+            var panel = OpenLessonPractice();
+            var progress = new List<string>();
+            Singleton<CEventManager>.Instance.Register("OnLessonDownloading", null, args => progress.Add(args[0] + "/" + args[1]));
+            Click(FindAll(panel, "goPractice")[2]);
+            Assert.True(Frames.RunUntil(() => progress.Contains("True/1")));
+            Assert.Equal(new[] { "False/0.5", "False/1", "True/1" }, progress);
+            var lessonDir = Application.persistentDataPath + "/lesson/B1/";
+            Assert.True(File.Exists(lessonDir + "lesson_b1/lesson.json"));
+            Assert.True(File.Exists(lessonDir + "lesson1.mp4"));
+            Assert.False(LessonDownloadManager.Instance.isDownloading);
+            Assert.Equal("", AIMusic.AISceneManager.Instance.currentSceneName);
+
+            // downloaded: the next tap opens the lesson with its one picked module
+            Click(FindAll(panel, "goPractice")[2]);
+            var scenes = AIMusic.AISceneManager.Instance;
+            Assert.True(Frames.RunUntil(() => scenes.currentSceneName == "BITPlayer"));
+            Assert.Equal("B1", scenes.GetParams("lessonId"));
+            Assert.Equal("0", scenes.GetParams("combine"));
+            Assert.Equal("b1", (string)JSON.Parse(scenes.GetParams("lessonJs"))["modules"][0]["id"]);
+        }
+
+        [Fact]
         public void SongExtendPanel_ListsTheLevelSongs_AndASongOpensItsLessonInTheCoursePlayer()
         {
             var detail = OpenFirstCourse();
@@ -259,12 +265,6 @@ namespace Program.Tests
             Click(FindAll(panel, "songAudition")[1]);
             Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame != null && manage().igArrData.currGame.currIsPlay, 20));
             Assert.Equal("s2-1", manage().igArrData.currGame.currInitData.id);
-        }
-
-        static string PlayingClip()
-        {
-            var source = AudioManager.Instance.GetComponents<AudioSource>().FirstOrDefault(e => e.isPlaying);
-            return source == null ? null : source.clip.name;
         }
 
         /// <summary>The report after lesson L1 of course 101, opened as the lesson list opens it when the lesson ends (next lesson L3).</summary>
@@ -323,8 +323,7 @@ namespace Program.Tests
             // back: the level reached, with its unlocked songs
             OpenLessonReport(1);
             Click(report.m_rootRt.Find("back"));
-            var tip = MainUiRoot().Find("LightingCourseTipPanel") ?? UIBase.uiLayer3_ui.Find("LightingCourseTipPanel");
-            Assert.True(tip.gameObject.activeSelf);
+            var tip = Shown("LightingCourseTipPanel");
             Assert.Equal("恭喜达到1级成就", tip.Find("center/achievementBg/describeText").GetComponent<Text>().text);
 
             // continue, not logged in: the login page, and the report closes

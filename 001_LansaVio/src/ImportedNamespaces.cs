@@ -12,3 +12,4 @@ namespace AutoCodeConfig { }
 namespace UIFrame { }
 namespace CSExcelTools { }
 namespace CSJsonTools { }
+namespace CSUtils.txt { }

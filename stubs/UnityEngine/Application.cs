@@ -1,4 +1,6 @@
 // Stand-in for UnityEngine.Application, SystemInfo and GL: run-folder paths, a Linux player platform, no device.
+// Booted for the editor's part (EngineLoop.BootEditor) it answers as the Unity Editor does in edit mode: isEditor,
+// not playing, dataPath = <project>/Assets.
 using System;
 using System.IO;
 
@@ -40,9 +42,11 @@ namespace UnityEngine
             get { return "Program"; }
         }
 
+        internal static bool s_isEditor;
+
         public static RuntimePlatform platform
         {
-            get { return RuntimePlatform.LinuxPlayer; }
+            get { return s_isEditor ? RuntimePlatform.LinuxEditor : RuntimePlatform.LinuxPlayer; }
         }
 
         public static bool isMobilePlatform
@@ -52,12 +56,12 @@ namespace UnityEngine
 
         public static bool isEditor
         {
-            get { return false; }
+            get { return s_isEditor; }
         }
 
         public static bool isPlaying
         {
-            get { return true; }
+            get { return !s_isEditor; }
         }
 
         public static NetworkReachability internetReachability
@@ -89,6 +93,18 @@ namespace UnityEngine
             persistentDataPath = MakeDir(runFolder, "Persistent");
             temporaryCachePath = MakeDir(runFolder, "Temp");
             targetFrameRate = -1;
+            s_isEditor = false;
+        }
+
+        // The editor's paths: the project's Assets folder and its StreamingAssets.
+        internal static void SetEditorPaths(string projectFolder)
+        {
+            dataPath = MakeDir(projectFolder, "Assets");
+            streamingAssetsPath = MakeDir(dataPath, "StreamingAssets");
+            persistentDataPath = MakeDir(projectFolder, "Persistent");
+            temporaryCachePath = MakeDir(projectFolder, "Temp");
+            targetFrameRate = -1;
+            s_isEditor = true;
         }
 
         private static string MakeDir(string root, string name)

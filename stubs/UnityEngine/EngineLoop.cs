@@ -65,6 +65,19 @@ namespace UnityEngine
 
         public static void Boot(string runFolder)
         {
+            BootCore(runFolder, false);
+        }
+
+        // The Unity Editor's part: a fresh engine whose project folder is projectFolder (the working
+        // folder, as the Editor runs in its project), Application answering as in edit mode.
+        public static void BootEditor(string projectFolder)
+        {
+            BootCore(projectFolder, true);
+            Directory.SetCurrentDirectory(Path.GetFullPath(projectFolder));
+        }
+
+        private static void BootCore(string runFolder, bool isEditor)
+        {
             string root = Path.GetFullPath(runFolder);
             Directory.CreateDirectory(root);
             foreach (GameObject go in new List<GameObject>(s_gameObjects))
@@ -89,13 +102,21 @@ namespace UnityEngine
             s_phase = Phase.Outside;
             isQuit = false;
             Time.Reset();
-            Application.SetPaths(root);
+            if (isEditor)
+            {
+                Application.SetEditorPaths(root);
+            }
+            else
+            {
+                Application.SetPaths(root);
+            }
             Screen.Reset();
             Random.InitState(12345);
             PlayerPrefs.Reset();
             Resources.Reset();
             RenderTexture.active = null;
             EventSystems.EventSystem.current = null;
+            UnityEditor.EditorSession.Reset();
         }
 
         public static void RunFrame()

@@ -2,25 +2,31 @@
 // boots the stand-in engine, puts the shipped StreamingAssets in place, starts the course server, calls the
 // [RuntimeInitializeOnLoadMethod] methods of the Program assembly, then U3dHotFixMain.Init() by name, and
 // runs frames until the program quits or the frame/second limit runs out.
+// With --menu "<menu path>" it does the Unity Editor's part instead: the run folder is the project folder (each
+// part's res/Assets and res/StreamingAssets copied into its Assets), the [InitializeOnLoad] classes' static
+// constructors run, then the [MenuItem] method of that path, as the Editor's menu runs it.
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Runtime.CompilerServices;
 using CourseServer;
+using UnityEditor;
 using UnityEngine;
 
 namespace UnityPlayer
 {
     public static class Player
     {
-        const string usage = "usage: UnityPlayer [--run <folder>] [--frames N] [--seconds S] [key=value ...]";
+        const string usage = "usage: UnityPlayer [--run <folder>] [--frames N] [--seconds S] [--menu \"<menu path>\"] [key=value ...]";
 
         public static int Main(string[] args)
         {
             string runFolder = "run";
             long maxFrames = long.MaxValue;
+            string menuPath = null;
             var settings = new System.Collections.Generic.List<string[]>();
             for (int i = 0; i < args.Length; i++)
             {
@@ -29,6 +35,7 @@ namespace UnityPlayer
                     case "--run": runFolder = args[++i]; break;
                     case "--frames": maxFrames = long.Parse(args[++i]); break;
                     case "--seconds": maxFrames = (long)Math.Ceiling(float.Parse(args[++i]) / EngineLoop.frameStep); break;
+                    case "--menu": menuPath = args[++i]; break;
                     default:
                         int eq = args[i].IndexOf('=');
                         if (eq <= 0)
@@ -43,6 +50,10 @@ namespace UnityPlayer
 
             var repo = FindRepo();
             var parts = Directory.GetDirectories(repo, "00?_*").OrderBy(p => p).ToArray();
+            if (menuPath != null)
+            {
+                return RunMenu(menuPath, runFolder, parts, settings);
+            }
             EngineLoop.Boot(Path.GetFullPath(runFolder));
             foreach (var part in parts)
             {
@@ -72,6 +83,37 @@ namespace UnityPlayer
                 RunFrames(maxFrames);
             }
             return 0;
+        }
+
+        /// <summary>
+        /// The Editor's part: the project is the run folder; 0 when the menu ran, 1 when there is no such menu.
+        /// </summary>
+        static int RunMenu(string menuPath, string runFolder, string[] parts, System.Collections.Generic.List<string[]> settings)
+        {
+            EngineLoop.BootEditor(Path.GetFullPath(runFolder));
+            foreach (var part in parts)
+            {
+                CopyDir(Path.Combine(part, "res", "Assets"), Application.dataPath);
+                CopyDir(Path.Combine(part, "res", "StreamingAssets"), Application.streamingAssetsPath);
+            }
+            var program = Assembly.Load("Program");
+            var appConfig = program.GetType("AppConfig", true);
+            foreach (var kv in settings)
+            {
+                appConfig.GetMethod("RegisterData").Invoke(null, new object[] { kv[0], kv[1] });
+            }
+            foreach (var type in program.GetTypes().Where(t => t.GetCustomAttribute<InitializeOnLoadAttribute>() != null))
+            {
+                try
+                {
+                    RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                }
+                catch (TypeInitializationException e)
+                {
+                    UnityEngine.Debug.LogException(e.InnerException);
+                }
+            }
+            return EditorApplication.ExecuteMenuItem(menuPath) ? 0 : 1;
         }
 
         /// <summary>

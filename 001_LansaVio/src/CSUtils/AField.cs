@@ -73,6 +73,17 @@ namespace CSUtils
             this.eMatType = eMatType;
         }
 
+        /// <summary>
+        /// 元素类型是简单值(数、布尔、字符串、枚举、CInt4)，不是记录
+        /// </summary>
+        public bool fieldSubTypeIsSimpleType
+        {
+            get
+            {
+                return fieldSubType != null && (fieldSubType.IsPrimitive || fieldSubType.IsEnum || fieldSubType == typeof(string) || fieldSubType == typeof(CInt4));
+            }
+        }
+
         public override string ToString()
         {
             return fieldName + "(" + index + ")";

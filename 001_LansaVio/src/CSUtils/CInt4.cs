@@ -86,6 +86,30 @@ namespace CSUtils
             return null;
         }
 
+        /// <summary>
+        /// 排序号：按 a、b、c、d 依次比较的次序(a 8位、b 16位、c 24位、d 16位)
+        /// </summary>
+        public long orderId
+        {
+            get { return ((long)(a & 0xFF) << 56) | ((long)(b & 0xFFFF) << 40) | ((long)(c & 0xFFFFFF) << 16) | (long)(d & 0xFFFF); }
+        }
+
+        /// <summary>
+        /// 字符串Id "a_b_c_d"：资源名、.txtData 文件名的前缀，CInt4.Get(strId) 还原
+        /// </summary>
+        public string strId
+        {
+            get { return CInt4NameUtils.GetName(this); }
+        }
+
+        /// <summary>
+        /// 名字，同 strId
+        /// </summary>
+        public string name
+        {
+            get { return CInt4NameUtils.GetName(this); }
+        }
+
         public override bool Equals(object obj)
         {
             var o = obj as CInt4;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 
 namespace CSUtils
 {
@@ -30,6 +31,11 @@ namespace CSUtils
 
         public static void WriteAllText(string path, string text, string logTag = "")
         {
+            WriteAllText(path, text, new UTF8Encoding(false), logTag);
+        }
+
+        public static void WriteAllText(string path, string text, Encoding encoding, string logTag = "")
+        {
             if (string.IsNullOrEmpty(path))
             {
                 CLog.E(_tag, logTag + "..WriteAllText...路径为空");
@@ -42,11 +48,29 @@ namespace CSUtils
                 {
                     Directory.CreateDirectory(dir);
                 }
-                File.WriteAllText(path, text ?? "");
+                File.WriteAllText(path, text ?? "", encoding);
             }
             catch (Exception ex)
             {
                 CLog.Ex(_tag, logTag + "..WriteAllText...写入失败......" + path, ex);
+            }
+        }
+
+        /// <summary>
+        /// 删除文件；不存在时什么也不做
+        /// </summary>
+        public static void DeleteFile(string path, string logTag = "")
+        {
+            try
+            {
+                if (File.Exists(path))
+                {
+                    File.Delete(path);
+                }
+            }
+            catch (Exception ex)
+            {
+                CLog.Ex(_tag, logTag + "..DeleteFile...删除失败......" + path, ex);
             }
         }
     }

@@ -28,9 +28,27 @@ namespace CSUtils.WeProtoCore
         static Dictionary<CInt4, WeProto> s_typeId_protoDic = new Dictionary<CInt4, WeProto>();
         static Dictionary<Type, WeProto> s_type_protoDic = new Dictionary<Type, WeProto>();
 
+        /// <summary>
+        /// 框架自带的记录类型(CWeArr)先注册
+        /// </summary>
+        static WeProto()
+        {
+            RegisterWeProtoType(0, 0, 0, 0, new CWeArr(), CWeArr.m__TypeTag, null, null);
+        }
+
         protected WeProto()
         {
             Clear();
+        }
+
+        /// <summary>
+        /// 序列化编号：打包工具按次序给每个记录编的号(Editor_TxtDataToByte 从100起)
+        /// </summary>
+        public int serializableId { get; private set; }
+
+        public void SetSerializableId(int id)
+        {
+            serializableId = id;
         }
 
         public virtual CInt4 m__typeId
@@ -199,12 +217,19 @@ namespace CSUtils.WeProtoCore
             return isNewObj ? proto.GetNewObj() : proto;
         }
 
+        /// <summary>
+        /// 按类型新建对象：注册过的用原型新建；不是可新建的记录类型(数组、抽象类、非记录)返回null
+        /// </summary>
         public static WeProto GetNewObj(Type type)
         {
             WeProto proto;
             if (s_type_protoDic.TryGetValue(type, out proto))
             {
                 return proto.GetNewObj();
+            }
+            if (type == null || !type.IsSubclassOf(typeof(WeProto)) || type.IsAbstract)
+            {
+                return null;
             }
             return (WeProto)Activator.CreateInstance(type);
         }

@@ -10,7 +10,7 @@ namespace UnityEditor
     public static class EditorApplication
     {
         /// <summary>
-        /// Looks the path up among the [MenuItem] methods of the loaded assemblies (validate functions
+        /// Looks the path up among the [MenuItem] methods of the project's assemblies (validate functions
         /// aside) and runs it. An exception the menu throws is logged, as the Editor does.
         /// </summary>
         public static bool ExecuteMenuItem(string menuItemPath)
@@ -32,11 +32,13 @@ namespace UnityEditor
             return true;
         }
 
+        // The project's script assemblies: the loaded ones compiled against the editor.
         internal static MethodInfo FindMenuItem(string menuItemPath)
         {
+            string editorName = typeof(MenuItem).Assembly.GetName().Name;
             foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (asm.IsDynamic)
+                if (asm.IsDynamic || !asm.GetReferencedAssemblies().Any(n => n.Name == editorName))
                 {
                     continue;
                 }

@@ -88,7 +88,7 @@ namespace Editor_ExcelTools
 
     /// <summary>
     /// 读写表格文件：.xlsx(NPOI)；读 .csv(UTF8，逗号分开，双引号括起含逗号、引号、换行的格子)
-    /// 读的时候没有内容的工作表不算表
+    /// 读的时候没有内容的工作表不算表(报错)
     /// </summary>
     public static class ExcelHelper
     {
@@ -123,6 +123,10 @@ namespace Editor_ExcelTools
                     if (hasValue)
                     {
                         lib.tableList.Add(table);
+                    }
+                    else
+                    {
+                        CLog.E(_tag, string.Format("空表......{0}......{1}", path, sheet.SheetName));
                     }
                 }
             }

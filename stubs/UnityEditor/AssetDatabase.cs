@@ -121,7 +121,8 @@ namespace UnityEditor
         }
 
         /// <summary>
-        /// The file an asset path names, each part matched without regard to case; null when there is none.
+        /// The file an asset path names, each part matched without regard to case (trying each folder that
+        /// matches); null when there is none.
         /// </summary>
         private static string FindFile(string assetPath)
         {
@@ -129,25 +130,36 @@ namespace UnityEditor
             {
                 return null;
             }
-            string[] parts = assetPath.Replace('\\', '/').Split('/');
-            string current = Directory.GetCurrentDirectory();
-            for (int i = 0; i < parts.Length; i++)
+            return FindFile(Directory.GetCurrentDirectory(), assetPath.Replace('\\', '/').Split('/'), 0);
+        }
+
+        private static string FindFile(string dir, string[] parts, int i)
+        {
+            bool last = i == parts.Length - 1;
+            foreach (string entry in Directory.GetFileSystemEntries(dir).OrderBy(e => e, StringComparer.Ordinal))
             {
-                if (!Directory.Exists(current))
+                if (!string.Equals(Path.GetFileName(entry), parts[i], StringComparison.OrdinalIgnoreCase))
                 {
-                    return null;
+                    continue;
                 }
-                bool last = i == parts.Length - 1;
-                string next = Directory.GetFileSystemEntries(current)
-                    .FirstOrDefault(e => string.Equals(Path.GetFileName(e), parts[i], StringComparison.OrdinalIgnoreCase)
-                                         && (last ? File.Exists(e) : Directory.Exists(e)));
-                if (next == null)
+                if (last)
                 {
-                    return null;
+                    if (File.Exists(entry))
+                    {
+                        return entry;
+                    }
+                    continue;
                 }
-                current = next;
+                if (Directory.Exists(entry))
+                {
+                    string found = FindFile(entry, parts, i + 1);
+                    if (found != null)
+                    {
+                        return found;
+                    }
+                }
             }
-            return current;
+            return null;
         }
     }
 }

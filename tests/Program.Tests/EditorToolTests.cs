@@ -3,8 +3,13 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Collections.Generic;
 using CSUtils;
+using CSUtils.WeProtoCore;
+using Editor_U3dUtils;
+using U3dGame;
 using U3dHotfix.IGames;
+using U3dUtils;
 using UnityEditor;
 using UnityEngine;
 using Xunit;
@@ -87,6 +92,67 @@ namespace Program.Tests
             var all = File.ReadAllText(Path.Combine(dir, "igData_http.json"));
             Assert.Equal(records.Count(t => ((CSUtils.WeProtoCore.WeProto)Activator.CreateInstance(t)).m__typeId.c > 1002), all.Split("\"formJsonList\":").Length - 1);
         }
+
+        [Fact]
+        public void GlobalAssets_ScanWritesTheIndex_AndThePlayerReadsItBack()
+        {
+            var project = EditorRun.Start();
+            EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_1_1_2_Hero.prefab");
+            EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_1_1_1_Hero.prefab");
+            EditorRun.Asset("Assets/Game/ResourcesAB/Icon/1_3_1_1_Icon.png");
+            EditorRun.Asset("Assets/Game/ResourcesAB/Editor/1_1_9_9_Tool.prefab");
+            EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/NoId.prefab");
+            EditorRun.Asset("Assets/Game/ResourcesAB/readme.md");
+            EditorRun.Asset("Assets/Game/Scenes/1_1_8_8_Scene.prefab");
+
+            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
+
+            var lines = File.ReadAllLines(Path.Combine(project, "Assets/StreamingAssets/_assetArr.txt"));
+            Assert.Equal(new[]
+            {
+                "▅1_1_1_1▅1", "\t▌1▌assets/game/resourcesab/prefab/1_1_1_1_hero.prefab▌1_1_1_1_Hero▌0",
+                "▅1_1_1_2▅1", "\t▌1▌assets/game/resourcesab/prefab/1_1_1_2_hero.prefab▌1_1_1_2_Hero▌0",
+                "▅1_3_1_1▅3", "\t▌3▌assets/game/resourcesab/icon/1_3_1_1_icon.png▌1_3_1_1_Icon▌0",
+            }, lines);
+            // The second "Hero" (in orderId order) gets its own strId.
+            Assert.Equal(CInt4.Get(1, 1, 1, 1), Editor_GlobalAssetsUtils.strId_objDic["Hero"].parentObj.onlyPath);
+            Assert.Equal(CInt4.Get(1, 1, 1, 2), Editor_GlobalAssetsUtils.strId_objDic["Hero%2"].parentObj.onlyPath);
+            Assert.Equal("1_1_1_2_Hero%2", Editor_GlobalAssetsUtils.assetsPath_fileInfoDic["assets/game/resourcesab/prefab/1_1_1_2_hero.prefab"].newName);
+
+            // The player reads the index from its StreamingAssets.
+            var runFolder = Frames.Boot();
+            File.Copy(Path.Combine(project, "Assets/StreamingAssets/_assetArr.txt"), Path.Combine(Application.streamingAssetsPath, "_assetArr.txt"));
+            GlobalAssetsUtils.onlyPath_globalObjDic.Clear();
+            GlobalAssetsUtils.LoadData();
+            Assert.Equal(new[] { "1_1_1_1", "1_1_1_2", "1_3_1_1" }, GlobalAssetsUtils.onlyPath_globalObjDic.Keys.Select(k => k.strId));
+            var icon = GlobalAssetsUtils.GetGlobalObj(CInt4.Get(1, 3, 1, 1));
+            Assert.Equal(EAssetType.Sprite, icon.assetType);
+            Assert.Equal("1_3_1_1_Icon", icon.name);
+            Assert.Equal("assets/game/resourcesab/icon/1_3_1_1_icon.png", icon.assetsPath);
+        }
+
+        [Fact]
+        public void PrefabTxtData_SavesAnAssetsConfigs_AndTheNextScanLoadsThem()
+        {
+            EditorRun.Start();
+            EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_1_1_1_Hero.prefab");
+            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
+            var hero = GlobalObj.GetObj(CInt4.Get(1, 1, 1, 1));
+            hero.InitCheck();
+            hero.m_prefabTxtData.AddPartArr(new PartCfg[] { TestCfg.New(5, 1.5f, "a", "b") });
+            hero.m_prefabTxtData.SaveData();
+            Assert.Equal("assets/game/ResourcesAB/.txtData/1_1_1_1.txt", hero.m_prefabTxtData.saveTxtDataAssetsPath);
+
+            EditorRun.Menu("U3dCore/TxtData/工具/刷新修复.TxtData.txt");
+
+            var again = GlobalObj.GetObj(CInt4.Get(1, 1, 1, 1));
+            Assert.NotSame(hero, again);
+            var cfg = Assert.IsType<TestCfg>(Assert.Single(again.m_prefabTxtData.typeId_partCfgDic.Values));
+            Assert.Equal(CInt4.Get(1, 1, 1, 1), cfg.onlyPath);
+            Assert.Equal(5, cfg.hp);
+            Assert.Equal(1.5f, cfg.speed);
+            Assert.Equal(new[] { "a", "b" }, cfg.tags);
+        }
     }
 
     /// <summary>
@@ -110,6 +176,13 @@ namespace Program.Tests
                 RuntimeHelpers.RunClassConstructor(t.TypeHandle);
             }
             return project;
+        }
+
+        /// <summary>An asset file of the project (its content does not matter to the tools).</summary>
+        public static void Asset(string path)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, "asset");
         }
 
         /// <summary>Runs the menu item; its log must hold no exception.</summary>
@@ -151,5 +224,87 @@ namespace Program.Tests
                 File.Copy(file, target, true);
             }
         }
+    }
+
+    /// <summary>
+    /// A config record of the test (type 10_4_99_1), in the generated form of the app's records: hp, speed, tags.
+    /// </summary>
+    public class TestCfg : PartCfg
+    {
+        public static readonly CInt4 m__TypeId = CInt4.Get(10, 4, 99, 1);
+
+        static TestCfg()
+        {
+            WeProto.RegisterWeProtoType(10, 4, 99, 1, new TestCfg(), "测试配置", null, null);
+        }
+
+        public static TestCfg New(int hp, float speed, params string[] tags)
+        {
+            return new TestCfg { hp = hp, speed = speed, tags = tags };
+        }
+
+        public override CInt4 m__typeId => m__TypeId;
+
+        public override string m__typeTag => "测试配置";
+
+        public override WeProto GetNewObj() => new TestCfg();
+
+        protected override void ClearData0()
+        {
+            hp = 0;
+            speed = 0f;
+            tags = new string[0];
+            GetWeFieldDic();
+            a_hp.__defaultValue = hp;
+            a_speed.__defaultValue = speed;
+            a_tags.__defaultValue = tags;
+        }
+
+        static AField a_hp, a_speed, a_tags;
+
+        public override Dictionary<int, WeField> GetWeFieldDic()
+        {
+            if (__fieldIndex_fieldDic.Count > 0)
+                return __fieldIndex_fieldDic;
+            if (a_hp == null)
+            {
+                a_hp = new AField(1, "hp", "生命", "", typeof(int), EBaseType.Int32);
+                a_speed = new AField(2, "speed", "速度", "", typeof(float), EBaseType.Float);
+                a_tags = new AField(3, "tags", "标签", "", typeof(string[]), EBaseType.Array, typeof(string), EBaseType.String);
+            }
+            foreach (var a in new[] { a_hp, a_speed, a_tags })
+            {
+                __fieldIndex_fieldDic[a.index] = new WeField(this, a);
+                __fieldName_fieldDic[a.fieldName] = __fieldIndex_fieldDic[a.index];
+            }
+            return __fieldIndex_fieldDic;
+        }
+
+        public override object this[int fieldIndex]
+        {
+            get
+            {
+                switch (fieldIndex)
+                {
+                    case 1: return hp;
+                    case 2: return speed;
+                    case 3: return tags;
+                    default: return 0;
+                }
+            }
+            set
+            {
+                switch (fieldIndex)
+                {
+                    case 1: hp = Convert.ToInt32(value); break;
+                    case 2: speed = Convert.ToSingle(value); break;
+                    case 3: tags = CArray.CopyNewArr<string>(value); break;
+                }
+            }
+        }
+
+        public int hp;
+        public float speed;
+        public string[] tags;
     }
 }

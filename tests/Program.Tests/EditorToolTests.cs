@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using CSUtils;
 using CSUtils.WeProtoCore;
 using Editor_U3dUtils;
+using NPOI.XSSF.UserModel;
 using U3dGame;
 using U3dHotfix.IGames;
 using U3dUtils;
@@ -153,6 +154,76 @@ namespace Program.Tests
             Assert.Equal(1.5f, cfg.speed);
             Assert.Equal(new[] { "a", "b" }, cfg.tags);
         }
+
+        [Fact]
+        public void ObjExcel_TxtDataToExcel_ToTxtDataAndBytes_RoundTrip()
+        {
+            var project = EditorRun.Start();
+            EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_1_1_1_Hero.prefab");
+            EditorRun.Asset("Assets/Game/ResourcesAB/Icon/1_3_1_1_Icon.png");
+            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
+            var hero = GlobalObj.GetObj(CInt4.Get(1, 1, 1, 1));
+            hero.InitCheck();
+            hero.m_prefabTxtData.AddPartArr(new PartCfg[] { TestCfg.New(5, 1.5f, "a", "b") });
+            hero.m_prefabTxtData.SaveData();
+
+            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 生成Excel-强制覆盖");
+
+            // The workbook sits in the package project beside this one; a user edits a cell and adds a row.
+            var xlsx = Path.GetFullPath(Path.Combine(project, "../U3d_Packages/Assets/U3dCore/ResourcesAB/ObjExcel/Excel_ObjCfg.xlsx"));
+            var sheet = EditorRun.Sheet(xlsx, "TestCfg");
+            Assert.Equal(new[] { "10_4_99_1", "测试配置" }, sheet[0]);
+            Assert.Equal(new[] { "onlyPath", "hp", "speed", "tags" }, sheet[1]);
+            Assert.Equal(new[] { "1_1_1_1", "5", "1.5", "a|b" }, sheet[4]);
+            EditorRun.EditSheet(xlsx, "TestCfg", (4, 1, "7"), (5, 0, "1_3_1_1"), (5, 1, "9"), (5, 2, "0.5"), (5, 3, "c"));
+
+            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/Excel ---> TxtData.txt 和 bytes.txt");
+
+            var heroCfg = (TestCfg)Assert.Single(WeProto.DeSerializationString<WeProto[]>(File.ReadAllText(Path.Combine(project, "assets/game/ResourcesAB/.txtData/1_1_1_1.txt"))));
+            Assert.Equal(7, heroCfg.hp);
+            Assert.Equal(new[] { "a", "b" }, heroCfg.tags);
+            var iconCfg = (TestCfg)Assert.Single(WeProto.DeSerializationString<WeProto[]>(File.ReadAllText(Path.Combine(project, "assets/game/ResourcesAB/.txtData/1_3_1_1.txt"))));
+            Assert.Equal(9, iconCfg.hp);
+            Assert.Equal(0.5f, iconCfg.speed);
+            var packed = File.ReadAllBytes(xlsx + ".byte.txt");
+            var arr = (WeProto[])WeProto.DeSerializationByte(packed, out bool isList);
+            Assert.Equal(new[] { "1_1_1_1", "1_3_1_1" }, arr.Cast<CWeArr>().Select(a => a.onlyPath.strId));
+            Assert.Equal(7, ((TestCfg)Assert.Single(((CWeArr)arr[0]).weProtoArr)).hp);
+            Assert.Equal(9, ((TestCfg)Assert.Single(((CWeArr)arr[1]).weProtoArr)).hp);
+
+            // Packing the .txtData files after a rescan gives the same file.
+            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
+            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 --> AlltxtData.byte.txt");
+            Assert.Equal(packed, File.ReadAllBytes(xlsx + ".byte.txt"));
+        }
+
+        [Fact]
+        public void ObjExcel_ReportsEmptyAndMalformedSheets_AndPacksTheGoodRows()
+        {
+            var project = EditorRun.Start();
+            var xlsx = Path.GetFullPath(Path.Combine(project, "../U3d_Packages/Assets/U3dCore/ResourcesAB/ObjExcel/Excel_ObjCfg.xlsx"));
+            EditorRun.Workbook(xlsx,
+                ("Empty", new string[0][]),
+                ("Notes", new[] { new[] { "说明" }, new[] { "随便写的" } }),
+                ("TestCfg", new[]
+                {
+                    new[] { "10_4_99_1", "测试配置" }, new[] { "onlyPath", "hp", "speed", "power" }, new[] { "CInt4", "int", "float", "int" }, new[] { "", "", "", "" },
+                    new[] { "1_1_1_1", "x", "2.5", "3" },
+                    new[] { "hero", "4", "1", "1" },
+                }));
+
+            var log = EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/Excel ---> bytes.txt");
+
+            Assert.Contains("空表......" + xlsx + "......Empty", log);
+            Assert.Contains("不是记录表......Notes......A1=说明", log);
+            Assert.Contains("没有字段......TestCfg......power", log);
+            Assert.Contains("数据错误......TestCfg......第5行第2列......hp='x'", log);
+            Assert.Contains("资源Id错误......TestCfg......第6行......'hero'", log);
+            var arr = (WeProto[])WeProto.DeSerializationByte(File.ReadAllBytes(xlsx + ".byte.txt"), out bool isList);
+            var cfg = (TestCfg)Assert.Single(((CWeArr)Assert.Single(arr)).weProtoArr);
+            Assert.Equal(0, cfg.hp);
+            Assert.Equal(2.5f, cfg.speed);
+        }
     }
 
     /// <summary>
@@ -183,6 +254,61 @@ namespace Program.Tests
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, "asset");
+        }
+
+        /// <summary>A sheet's cells as text, row by row.</summary>
+        public static string[][] Sheet(string xlsx, string name)
+        {
+            using (var fs = File.OpenRead(xlsx))
+            {
+                var sheet = new XSSFWorkbook(fs).GetSheet(name);
+                return Enumerable.Range(0, sheet.LastRowNum + 1).Select(r => sheet.GetRow(r))
+                    .Select(row => row == null ? new string[0] : Enumerable.Range(0, row.LastCellNum).Select(c => row.GetCell(c)?.ToString() ?? "").ToArray())
+                    .ToArray();
+            }
+        }
+
+        /// <summary>Writes cells (row, column, text) into a sheet, as a user does.</summary>
+        public static void EditSheet(string xlsx, string name, params (int row, int col, string text)[] cells)
+        {
+            XSSFWorkbook wb;
+            using (var fs = File.OpenRead(xlsx))
+            {
+                wb = new XSSFWorkbook(fs);
+            }
+            var sheet = wb.GetSheet(name);
+            foreach (var c in cells)
+            {
+                var row = sheet.GetRow(c.row) ?? sheet.CreateRow(c.row);
+                (row.GetCell(c.col) ?? row.CreateCell(c.col)).SetCellValue(c.text);
+            }
+            using (var fs = File.Create(xlsx))
+            {
+                wb.Write(fs, false);
+            }
+        }
+
+        /// <summary>A new workbook of sheets, each given by its rows of text.</summary>
+        public static void Workbook(string xlsx, params (string name, string[][] rows)[] sheets)
+        {
+            var wb = new XSSFWorkbook();
+            foreach (var s in sheets)
+            {
+                var sheet = wb.CreateSheet(s.name);
+                for (int r = 0; r < s.rows.Length; r++)
+                {
+                    var row = sheet.CreateRow(r);
+                    for (int c = 0; c < s.rows[r].Length; c++)
+                    {
+                        row.CreateCell(c).SetCellValue(s.rows[r][c]);
+                    }
+                }
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(xlsx));
+            using (var fs = File.Create(xlsx))
+            {
+                wb.Write(fs, false);
+            }
         }
 
         /// <summary>Runs the menu item; its log must hold no exception.</summary>

@@ -224,6 +224,79 @@ namespace Program.Tests
             Assert.Equal(0, cfg.hp);
             Assert.Equal(2.5f, cfg.speed);
         }
+
+        [Fact]
+        public void CfgEditorWindow_GeneratesTheRecordClassAndItsData()
+        {
+            var project = EditorRun.Start();
+            EditorRun.Workbook(Path.Combine(project, "Assets/Cfg/Template.xlsx"), ("Template_Prefab", new[]
+            {
+                new[] { "10_4_22_5", "模板.Cfg物体" }, new[] { "onlyPath", "o_constant", "o_explain" }, new[] { "CInt4", "string", "string" }, new[] { "物体编号", "常量", "解释" },
+                new[] { "1_1_1_1", "A", "甲" },
+                new[] { "1_1_1_2", "B", "乙" },
+            }));
+            EditorRun.Workbook(Path.Combine(project, "Assets/Cfg/Game.UI_Language.xlsx"), ("Login", new[] { new[] { "登录" } }));
+
+            EditorRun.Menu("U3dCore/TxtData/Excel生成Config--窗口");
+            var window = EditorWindow.GetWindow(typeof(M3ExcelToConfig.Editor_CfgEditorWindow), false, null);
+            Assert.False(window.Click("Game.UI_Language"));
+            Assert.True(window.Click("Template"));
+            Assert.True(window.Click("生成 cs 和 txt"));
+            Assert.True(window.Click("生成  bytes"));
+
+            var code = File.ReadAllText(Path.Combine(project, "Assets/Cfg/Template_Prefab.cs"));
+            Assert.Contains("[ATitle4(10,4,22,5,\"模板.Cfg物体\")]\n    public class Template_Prefab : WeProto", code);
+            Assert.Contains("public static readonly CInt4 m__TypeId = CInt4.Get(10,4,22,5);", code);
+            Assert.Contains("[AField(3,\"解释\", \"\",12)]\n        public string o_explain;", code);
+            Assert.Contains("a_onlyPath = new AField(1, \"onlyPath\", \"物体编号\", \"\", typeof(CSUtils.CInt4), EBaseType.CInt4", code);
+            Assert.Contains("case 2:\n                            this.o_constant = Convert.ToString(value);", code);
+            // Read back as the app reads them, after its registration.
+            AutoCodeWeProto.Register_U3dFixCommon.RegisterWeProtoType();
+            var txt = WeProto.DeSerializationString<WeProto[]>(File.ReadAllText(Path.Combine(project, "Assets/Cfg/Template_Prefab.txt")));
+            var bytes = (WeProto[])WeProto.DeSerializationByte(File.ReadAllBytes(Path.Combine(project, "Assets/Cfg/Template_Prefab.bytes")), out bool isList);
+            foreach (var records in new[] { txt, bytes })
+            {
+                var arr = records.Cast<M3ExcelToConfig.Template_Prefab>().ToArray();
+                Assert.Equal(new[] { "1_1_1_1", "1_1_1_2" }, arr.Select(r => r.onlyPath.strId));
+                Assert.Equal(new[] { "甲", "乙" }, arr.Select(r => r.o_explain));
+            }
+
+            // Closing the window keeps its folders for the next time.
+            window.Close();
+            var settings = File.ReadAllLines(Path.Combine(Application.persistentDataPath, "EditorData/CExcelEditorWindow.txt"));
+            Assert.Equal("█" + Application.dataPath, settings[0]);
+        }
+
+        [Fact]
+        public void Excel2LanguageEditor_WritesTheLanguageClass_AndReportsBadWorkbooks()
+        {
+            var project = EditorRun.Start();
+            var lang = Path.Combine(project, "Assets/Lang");
+            EditorRun.Workbook(Path.Combine(lang, "Game.UILanguage.xlsx"),
+                ("Login", new[] { new[] { "登录界面的文字" }, new[] { "key", "zh", "en" }, new[] { "string", "string", "string" }, new[] { "键", "中文", "英文" }, new[] { "title", "登录", "Login" } }),
+                ("Shop", new[] { new[] { "商店" }, new[] { "key", "zh" } }));
+            EditorRun.Workbook(Path.Combine(lang, "Empty.Language.xlsx"), ("Sheet1", new string[0][]));
+            EditorRun.Workbook(Path.Combine(lang, "NoNamespaceLanguage.xlsx"), ("Login", new[] { new[] { "登录" } }));
+
+            EditorRun.Menu("U3dCore/TxtData/Excel生成Config--窗口");
+            var window = EditorWindow.GetWindow(typeof(M3ExcelToConfig.Editor_CfgEditorWindow), false, null);
+            Assert.True(window.Click("Excel-Language"));
+            Assert.True(window.Click("Game.UILanguage"));
+            Assert.True(window.Click("Empty.Language"));
+            Assert.True(window.Click("NoNamespaceLanguage"));
+            var log = EditorRun.Capture(() => Assert.True(window.Click("生成 cs 和 txt")));
+
+            var code = File.ReadAllText(Path.Combine(lang, "Game.UILanguage.cs"));
+            Assert.Contains("namespace Game {\n    public class UILanguage : CLanguageBase {", code.Replace("\r", ""));
+            Assert.Contains("protected override string GetLanguageDataPath() { return @\"Lang/Game.UILanguage\"; }", code);
+            Assert.Contains("\t\t\tif (dataDicDic.ContainsKey(\"Shop\")) {\n\t\t\t\tShop.S_LcadLanguageData(dataDicDic[\"Shop\"]);\n", code);
+            Assert.Contains("/// 登录界面的文字 \n        /// <para>key</para>\n        /// </summary>\n\t\tpublic _Login Login = new _Login();", code.Replace("\r", ""));
+            Assert.Contains("\t\t\t\tLogin.S_自动赋值到Text(root.Find(\"Login\"));", code);
+            Assert.Contains("\t\tpublic class _Shop {\n\t\t}\n", code);
+            Assert.Contains("[ExcelTable] ==null-------------" + Path.Combine(lang, "Empty.Language.xlsx"), log);
+            Assert.Contains("[ExcelTable] " + Path.Combine(lang, "NoNamespaceLanguage.xlsx") + "__出错_ArgumentOutOfRangeException", log);
+            Assert.Equal(new[] { "Game.UILanguage.cs" }, Directory.GetFiles(lang, "*.cs").Select(Path.GetFileName));
+        }
     }
 
     /// <summary>
@@ -355,6 +428,7 @@ namespace Program.Tests
     /// <summary>
     /// A config record of the test (type 10_4_99_1), in the generated form of the app's records: hp, speed, tags.
     /// </summary>
+    [ATitle4(10, 4, 99, 1, "测试配置")]
     public class TestCfg : PartCfg
     {
         public static readonly CInt4 m__TypeId = CInt4.Get(10, 4, 99, 1);

@@ -107,7 +107,7 @@ namespace Editor_ExcelTools
         public string typeTag;
 
         /// <summary>
-        /// 注册过的记录类型的原型；没有时为null，行里就没有记录对象
+        /// 记录类型的原型(见 FindRecordType)；没有时为null，行里就没有记录对象
         /// </summary>
         public WeProto weType;
 
@@ -127,7 +127,7 @@ namespace Editor_ExcelTools
             typeTag = table.GetValue(rowTitle, 1);
             if (!typeId.isNull())
             {
-                weType = WeProto.GetWeProtoObj(typeId, false);
+                weType = FindRecordType(typeId);
             }
             int colCount = table.rowList.Count > rowFieldName ? table.rowList[rowFieldName].Length : 0;
             fieldNames = Enumerable.Range(0, colCount).Select(c => table.GetValue(rowFieldName, c).Trim()).ToArray();
@@ -154,6 +154,35 @@ namespace Editor_ExcelTools
                 allId_rowDataDic[id] = rowData;
             }
             return this;
+        }
+
+        /// <summary>
+        /// 类型Id的记录类型：编译进来的、标着 [ATitle4(a,b,c,d)] 的记录类(代码还没编译进来时为null)，新建一个作原型
+        /// </summary>
+        public static WeProto FindRecordType(CInt4 id)
+        {
+            var weAssembly = typeof(WeProto).Assembly;
+            var weName = weAssembly.GetName().Name;
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (asm.IsDynamic || (asm != weAssembly && !asm.GetReferencedAssemblies().Any(n => n.Name == weName)))
+                {
+                    continue;
+                }
+                foreach (var t in asm.GetTypes())
+                {
+                    if (!t.IsSubclassOf(typeof(WeProto)) || t.IsAbstract)
+                    {
+                        continue;
+                    }
+                    var title = (ATitle4)Attribute.GetCustomAttribute(t, typeof(ATitle4), false);
+                    if (title != null && title.typeId == id)
+                    {
+                        return WeProto.GetNewObj(t);
+                    }
+                }
+            }
+            return null;
         }
 
         /// <summary>
@@ -204,7 +233,7 @@ namespace Editor_ExcelTools
         public CInt4 onlyPath;
 
         /// <summary>
-        /// 这一行的记录；表不是注册过的记录类型时为null
+        /// 这一行的记录；表的记录类型还没编译进来时为null
         /// </summary>
         public WeProto weObj;
 

@@ -13,7 +13,7 @@ namespace Editor_ExcelTools
     /// cs    → 每个表一个记录类 &lt;表名&gt;.cs(M3ExcelToConfig 命名空间，字段按列的次序编号 1,2,3…)，再生成 txt；
     /// txt   → &lt;表名&gt;.txt：表里的记录数组(WeProto 字符串形式)；
     /// bytes → &lt;表名&gt;.bytes：表里的记录数组(WeProto 二进制)。
-    /// 数据要用记录类型：表的类型Id没注册(代码还没编译进来)时报错，不生成数据。
+    /// 数据要用记录类型：表的类型Id的记录类还没编译进来时报错，不生成数据。
     /// 生成到 codeDir 下、与表格文件在 srcDir 下相同的子目录；codeDir 为空时生成在表格文件旁边
     /// </summary>
     public static class WeCfg_ExcelToWeProto
@@ -54,7 +54,7 @@ namespace Editor_ExcelTools
                     }
                     if (table.weType == null)
                     {
-                        CLog.E(_tag, string.Format("类型未注册(代码还没编译)，没有生成数据......{0}......{1}", table.TableName, table.typeId));
+                        CLog.E(_tag, string.Format("记录类还没编译进来，没有生成数据......{0}......{1}", table.TableName, table.typeId));
                         continue;
                     }
                     var records = table.allId_rowDataDic.Values.OrderBy(n => n.row).Select(n => n.weObj).ToArray();

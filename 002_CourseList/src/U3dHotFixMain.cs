@@ -22,6 +22,7 @@ public class U3dHotFixMain
             AutoCodeUI.RegisterUI_CMusicInteract.RegisterUIType();
             AutoCode.RegisterGame_CMusicInteract.RegisterUIType();
             AutoCodeWeProto.Register_CMusicInteract.RegisterWeProtoType();
+            AutoCodeWeProto.Register_U3dFixCommon.RegisterWeProtoType();
             
             Debug.LogError("热更新代码....Start完成");
             Init_UI();

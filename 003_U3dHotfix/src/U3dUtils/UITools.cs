@@ -8,7 +8,7 @@ namespace U3dUtils
         private const string _tag = "UITools";
 
         /// <summary>
-        /// 按路径 "a/b" 找子物体上的组件 T；路径 "" 是自己。includeInactive=false 时不在显示中的物体算找不到
+        /// 按路径 "a/b" 找子物体上的组件 T；路径 "" 是自己。includeInactive=false 时自己隐藏着(activeSelf=false)的物体算找不到(父级隐藏不算：卡片在游戏显示前就建好)
         /// 找不到返回 null(isLog 时写日志)
         /// </summary>
         public static T GetControl<T>(this Component parent, string path = "", bool isLog = true, bool includeInactive = true) where T : Component
@@ -22,7 +22,7 @@ namespace U3dUtils
                 return null;
             }
             var child = string.IsNullOrEmpty(path) ? parent.transform : parent.transform.Find(path);
-            if (child != null && !includeInactive && !child.gameObject.activeInHierarchy)
+            if (child != null && !includeInactive && !child.gameObject.activeSelf)
             {
                 child = null;
             }

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using CourseServer;
+using CSimpleJSON;
+using com.jaltavex.Audio;
+using U3dHotfix.IGames;
+using U3dHotfix.IGames.GRhythm1014;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests
+{
+    public class Rhythm1014Tests : IDisposable
+    {
+        readonly CourseServerHost server;
+
+        public Rhythm1014Tests()
+        {
+            server = Games.Start();
+            // a device that has shown the headset hint before
+            PlayerPrefs.SetInt("HeadsetTipsPanel", 1);
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        [Fact]
+        public void RhythmPlaySing_ScrollsOnTheClock_ScoresFedNotes_AndUploadsTheScore()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            OpenCourse(module, null);
+            // the count-in measure, then 9 right notes and 3 wrong ones (C# where E, G, C are due)
+            PlayAlong(new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 }, () => IGPlayer.serverReturnData != null, 20);
+            var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
+            Assert.Equal("75", (string)data["score"]);   // 9 x 60 of 12 x 60, no error return
+            Assert.Equal("1", (string)data["completed"]); // error rate 3/12 under error_back_ratio 0.4
+        }
+
+        /// <summary>
+        /// The player at the microphone: from when the score starts scrolling, beat k's pitch (0 = rest) sounds
+        /// from 50 ms before its time (k x 0.5 s at tempo 120) to 250 ms after.
+        /// </summary>
+        static double PlayAlong(int[] pitches, Func<bool> done, double seconds)
+        {
+            double t0 = -1;
+            Frames.RunUntil(() =>
+            {
+                double t = Time.realtimeSinceStartup;
+                if (t0 < 0 && GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying())
+                {
+                    t0 = t;
+                }
+                if (t0 >= 0)
+                {
+                    int k = (int)Math.Floor((t - t0 + 0.05) / 0.5);
+                    if (k < pitches.Length && t - t0 - k * 0.5 <= 0.25 && pitches[k] > 0)
+                    {
+                        AudioProcess.FeedPitches(pitches[k]);
+                    }
+                }
+                return done();
+            }, seconds);
+            return t0;
+        }
+
+        /// <summary>The course player over a one-module course of this module, as OpenIVPlayer opens it.</summary>
+        static void OpenCourse(JSONNode module, Action<bool, string> onBack)
+        {
+            var course = JSON.Parse("{\"data\":{\"id\":\"L1014\",\"course_id\":\"C1014\",\"interact_type\":1001,\"modules\":[]}}");
+            course["data"]["modules"].Add(module);
+            new IGPlayer().OpenObj("jsonNode", course, "onBackEvent", onBack);
+        }
+    }
+
+    /// <summary>
+    /// The parts of the 1014 prefab art its code reads by position or by sprite (the art is not
+    /// shipped; the rest of the prefab is the engine's blank placeholder).
+    /// </summary>
+    static class Art1014
+    {
+        public static void Arrange()
+        {
+            var root = Resources.Load<GameObject>("musicinteract/games/grhythm1014_scorerhythm/grhythm1014_scorerhythm").transform;
+            var tex = new Texture2D(10, 10);
+            foreach (var name in new[] { "tileSprite", "slideSprite", "hammerOnOrPullOff1Sprite", "hammerOnOrPullOff2Sprite", "bend_1", "bend_2", "bend_3", "bend_4", "bend_5" })
+            {
+                root.Find("sprite/" + name).gameObject.AddComponent<SpriteRenderer>().sprite = Sprite.Create(tex, new Rect(0, 0, 10, 10), Vector2.zero);
+            }
+            root.Find("m_rhythmPlaySing/m_testView/audioFlow/type0");
+            root.Find("m_rhythmPlaySing/m_testView/audioFlow/type1");
+            root.Find("m_rhythmPlaySing/m_testView/m_metronomeBtn/Text");
+        }
+    }
+}

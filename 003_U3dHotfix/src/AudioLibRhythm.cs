@@ -12,7 +12,7 @@ public delegate void OnRecognizeCallback(bool isSuccess, int state, int beatInde
 /// <summary>
 /// 节奏识别：拍子走到判定线时 Collision 把这一拍交给引擎(AudioProcess.audioDispatch)，
 /// 引擎按拍子时间前后听到的音回调结果，换算成 state/分数 回调给游戏
-/// recognizeType 0 = 清掉判定记录；1 = 要听到这一拍的音；其它(扫弦 4 ...) = 听到声音就算
+/// recognizeType 0 = 清掉判定记录；1 = 要听到这一拍的音；其它(扫弦 4 ...) = 听到声音就算；送出拍子时引擎开始计算(AudioLib.Stop 之后也是)
 /// 点屏识别(isClickScreen)：不听声音，拍子到判定线后 0.3 秒内点一下屏幕算弹了最早一个还没判定的拍子，没点算错
 /// </summary>
 public class AudioLibRhythm
@@ -115,6 +115,9 @@ public class AudioLibRhythm
         audioEvent.sfft_referFreArr = AudioProcess.convertPitchArrToFreArr(pitchList.ToArray());
         audioEvent.sfft_tieFreArr = AudioProcess.convertPitchArrToFreArr(tieList.ToArray());
         audioEvent.sfft_validFreArr = new float[0];
+        // 暂停(AudioLib.Stop)后接着走的拍子(错误回退倒计时后)也要识别：送拍子时引擎开始计算
+        AudioProcess.enableOnsetCal(1);
+        AudioProcess.enableCal(1);
         AudioProcess.audioDispatch(audioEvent);
     }
 

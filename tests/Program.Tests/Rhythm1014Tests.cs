@@ -39,21 +39,42 @@ namespace Program.Tests
             Assert.Equal("1", (string)data["completed"]); // error rate 3/12 under error_back_ratio 0.4
         }
 
+        [Fact]
+        public void RhythmPlaySing_ErrorRatioPastErrorBackRatio_ReturnsToTheMeasure_AndCostsFive()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["data_rhythmPlay"]["error_back_type"] = 1;   // fixed ranges of error_back_bar (1) measure
+            OpenCourse(module, null);
+            // measure 1 all wrong: back to its first beat (4) after a count-in, then every note right
+            PlayAlong(new[] { 0, 0, 0, 0, 61, 61, 61, 61, 64, 67, 60, 62, 64, 67, 60, 62 }, () => IGPlayer.serverReturnData != null, 30,
+                4, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
+            Assert.Equal("95", (string)data["score"]);   // 12 right, less 5 for the one error return
+            Assert.Equal("1", (string)data["completed"]);
+        }
+
         /// <summary>
         /// The player at the microphone: from when the score starts scrolling, beat k's pitch (0 = rest) sounds
-        /// from 50 ms before its time (k x 0.5 s at tempo 120) to 250 ms after.
+        /// from 50 ms before its time (k x 0.5 s at tempo 120) to 250 ms after. When the score scrolls again
+        /// after a stop (an error return), it goes on from beat resumeBeat with the replay pitches.
         /// </summary>
-        static double PlayAlong(int[] pitches, Func<bool> done, double seconds)
+        static void PlayAlong(int[] pitches, Func<bool> done, double seconds, int resumeBeat = 0, int[] replay = null)
         {
             double t0 = -1;
+            bool playing = false;
+            int starts = 0;
             Frames.RunUntil(() =>
             {
                 double t = Time.realtimeSinceStartup;
-                if (t0 < 0 && GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying())
+                bool now = GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying();
+                if (now && !playing)
                 {
-                    t0 = t;
+                    t0 = starts++ == 0 ? t : t - resumeBeat * 0.5;
+                    pitches = starts > 1 ? replay : pitches;
                 }
-                if (t0 >= 0)
+                playing = now;
+                if (t0 >= 0 && playing)
                 {
                     int k = (int)Math.Floor((t - t0 + 0.05) / 0.5);
                     if (k < pitches.Length && t - t0 - k * 0.5 <= 0.25 && pitches[k] > 0)
@@ -63,7 +84,6 @@ namespace Program.Tests
                 }
                 return done();
             }, seconds);
-            return t0;
         }
 
         /// <summary>The course player over a one-module course of this module, as OpenIVPlayer opens it.</summary>

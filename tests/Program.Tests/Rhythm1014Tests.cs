@@ -6,6 +6,7 @@ using com.jaltavex.Audio;
 using U3dHotfix.IGames;
 using U3dHotfix.IGames.GRhythm1014;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Program.Tests
@@ -54,6 +55,55 @@ namespace Program.Tests
             Assert.Equal("1", (string)data["completed"]);
         }
 
+        [Fact]
+        public void SingleToneWait_AdvancesCardByCardOnTheRightNote()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = 1;
+            IGameResultData result = null;
+            StartTest(module, r => result = r);
+            // one note each 0.3 s from 1.5 s on; a wrong note (C#) held on the fifth card: it waits for its G
+            var notes = new[] { 64, 67, 60, 62, 64, 61, 61, 67, 60, 62, 64, 67, 60, 62 };
+            double t0 = Time.realtimeSinceStartup + 1.5;
+            Assert.True(Frames.RunUntil(() =>
+            {
+                int k = (int)Math.Floor((Time.realtimeSinceStartup - t0) / 0.3);
+                if (k >= 0 && k < notes.Length)
+                {
+                    AudioProcess.FeedPitches(notes[k]);
+                }
+                return result != null;
+            }));
+            Assert.True(result.isPlayComplete);
+            Assert.True(result.isGetPast);
+            var log = JSON.Parse(result.study_log);
+            Assert.Equal(12, log.Count);
+            for (int i = 0; i < log.Count; i++)
+            {
+                Assert.Equal(4 + i, log[i]["index"].AsInt);
+                Assert.Equal((int)EPlaySingState.success, log[i]["result_type"].AsInt);
+            }
+        }
+
+        [Fact]
+        public void SingleToneWait_NothingPlayedFor30s_ShowsTheSkipButton_WhichEndsTheGame()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = 1;
+            IGameResultData result = null;
+            StartTest(module, r => result = r);
+            var skip = Games.Find(PartIGameBtn.GetPartIGameBtn().rootRt, "m_skipBtn").GetComponent<Button>();
+            RunFor(29);
+            Assert.False(skip.gameObject.activeSelf);
+            RunFor(2);
+            Assert.True(skip.gameObject.activeSelf);
+            skip.onClick.Invoke();
+            Assert.True(Frames.RunUntil(() => result != null));
+            Assert.False(result.isGetPast);
+        }
+
         /// <summary>
         /// The player at the microphone: from when the score starts scrolling, beat k's pitch (0 = rest) sounds
         /// from 50 ms before its time (k x 0.5 s at tempo 120) to 250 ms after. When the score scrolls again
@@ -84,6 +134,24 @@ namespace Program.Tests
                 }
                 return done();
             }, seconds);
+        }
+
+        /// <summary>Runs frames for this many seconds on the frame clock.</summary>
+        static void RunFor(double seconds)
+        {
+            double end = Time.realtimeSinceStartup + seconds;
+            Assert.True(Frames.RunUntil(() => Time.realtimeSinceStartup >= end, 60));
+        }
+
+        /// <summary>As MusicInteract_test starts 1014: the recognition session first, freed at the end.</summary>
+        static void StartTest(JSONNode module, Action<IGameResultData> onEnd)
+        {
+            AudioLib.initAudioProcess();
+            Games.CreateIGame(1014, module, r =>
+            {
+                AudioLib.freeAudioProcess();
+                onEnd(r);
+            });
         }
 
         /// <summary>The course player over a one-module course of this module, as OpenIVPlayer opens it.</summary>

@@ -34,7 +34,7 @@ namespace Program.Tests
             var module = Games.Fetch("Games/test_1014.json");
             OpenCourse(module, null);
             // the count-in measure, then 9 right notes and 3 wrong ones (C# where E, G, C are due)
-            PlayAlong(new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 }, () => IGPlayer.serverReturnData != null, 20);
+            PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 });
             var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
             Assert.Equal("75", (string)data["score"]);   // 9 x 60 of 12 x 60, no error return
             Assert.Equal("1", (string)data["completed"]); // error rate 3/12 under error_back_ratio 0.4
@@ -48,8 +48,9 @@ namespace Program.Tests
             module["data_rhythmPlay"]["error_back_type"] = 1;   // fixed ranges of error_back_bar (1) measure
             OpenCourse(module, null);
             // measure 1 all wrong: back to its first beat (4) after a count-in, then every note right
-            PlayAlong(new[] { 0, 0, 0, 0, 61, 61, 61, 61, 64, 67, 60, 62, 64, 67, 60, 62 }, () => IGPlayer.serverReturnData != null, 30,
-                4, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            PlayAlong(RhythmClock(4), Uploaded,
+                new[] { 0, 0, 0, 0, 61, 61, 61, 61 },
+                new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
             var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
             Assert.Equal("95", (string)data["score"]);   // 12 right, less 5 for the one error return
             Assert.Equal("1", (string)data["completed"]);
@@ -104,36 +105,65 @@ namespace Program.Tests
             Assert.False(result.isGetPast);
         }
 
-        /// <summary>
-        /// The player at the microphone: from when the score starts scrolling, beat k's pitch (0 = rest) sounds
-        /// from 50 ms before its time (k x 0.5 s at tempo 120) to 250 ms after. When the score scrolls again
-        /// after a stop (an error return), it goes on from beat resumeBeat with the replay pitches.
-        /// </summary>
-        static void PlayAlong(int[] pitches, Func<bool> done, double seconds, int resumeBeat = 0, int[] replay = null)
+        [Fact]
+        public void StavePractice_PlaysTheTabToItsEnd_AndUploadsTheScoreOfFedNotes()
         {
-            double t0 = -1;
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.stavePractice;
+            OpenCourse(module, null);
+            PlayAlong(() => (CCStaveLayer1014._instance == null ? -1 : CCStaveLayer1014._instance.curPlayTime, 0), Uploaded,
+                new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 });
+            var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
+            Assert.Equal("75", (string)data["score"]);   // judgeRhythm.CalcScore, as in the rhythm view
+            Assert.Equal("1", (string)data["completed"]);
+        }
+
+        /// <summary>
+        /// The player at the microphone, on the score's clock (seconds into the score, below 0 before it scrolls;
+        /// and which take, counting the times it started scrolling): beat k's pitch of that take (0 = rest)
+        /// sounds from 50 ms before the beat (k x 0.5 s at tempo 120) to 250 ms after.
+        /// </summary>
+        static void PlayAlong(Func<(double time, int take)> clock, Func<bool> done, params int[][] takes)
+        {
+            Assert.True(Frames.RunUntil(() =>
+            {
+                var (t, take) = clock();
+                int[] pitches = takes[Math.Clamp(take, 0, takes.Length - 1)];
+                int k = (int)Math.Floor((t + 0.05) / 0.5);
+                if (t >= -0.05 && k < pitches.Length && t - k * 0.5 <= 0.25 && pitches[k] > 0)
+                {
+                    AudioProcess.FeedPitches(pitches[k]);
+                }
+                return done();
+            }, 30));
+        }
+
+        /// <summary>
+        /// The rhythm view's clock: it starts when the score scrolls (after the count-in) and, after an error
+        /// return, goes on from resumeBeat.
+        /// </summary>
+        static Func<(double, int)> RhythmClock(int resumeBeat)
+        {
+            double t0 = 0;
             bool playing = false;
             int starts = 0;
-            Frames.RunUntil(() =>
+            return () =>
             {
                 double t = Time.realtimeSinceStartup;
                 bool now = GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying();
                 if (now && !playing)
                 {
                     t0 = starts++ == 0 ? t : t - resumeBeat * 0.5;
-                    pitches = starts > 1 ? replay : pitches;
                 }
                 playing = now;
-                if (t0 >= 0 && playing)
-                {
-                    int k = (int)Math.Floor((t - t0 + 0.05) / 0.5);
-                    if (k < pitches.Length && t - t0 - k * 0.5 <= 0.25 && pitches[k] > 0)
-                    {
-                        AudioProcess.FeedPitches(pitches[k]);
-                    }
-                }
-                return done();
-            }, seconds);
+                return (playing ? t - t0 : -1, starts - 1);
+            };
+        }
+
+        static bool Uploaded()
+        {
+            return IGPlayer.serverReturnData != null;
         }
 
         /// <summary>Runs frames for this many seconds on the frame clock.</summary>
@@ -180,6 +210,12 @@ namespace Program.Tests
             root.Find("m_rhythmPlaySing/m_testView/audioFlow/type0");
             root.Find("m_rhythmPlaySing/m_testView/audioFlow/type1");
             root.Find("m_rhythmPlaySing/m_testView/m_metronomeBtn/Text");
+            // the stave practice part: its layer component, with the vertical-mode button the prefab links to
+            // (the asset stays inactive, so only its instances wake)
+            var stave = Resources.Load<GameObject>("MusicInteract/Games/GRhythm1014_ScoreRhythm/Part/GRhythm1014_StavePractice");
+            stave.SetActive(false);
+            var layer = stave.transform.Find("StavePraticeLayer").gameObject.AddComponent<GRhythm1014_StavePractice>();
+            layer._verticalModeButton = stave.transform.Find("VerticalModeButton").gameObject;
         }
     }
 }

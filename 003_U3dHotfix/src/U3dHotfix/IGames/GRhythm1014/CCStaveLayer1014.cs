@@ -162,6 +162,10 @@ namespace U3dHotfix.IGames.GRhythm1014
         private bool _isPlaying;
         private bool _isReturning;
         private bool _isEnding;
+        /// <summary>
+        /// 播完后谱子再走的时间(秒)：和 GR1014 一样再走 200 单位(按最后一拍的速度)才结束，最后一拍的识别结果那时已经回来
+        /// </summary>
+        private float _runOutTime;
         private bool _isGameOver;
         private bool _endVoiceIsOK = true;
         private int _nextBeatIndex;
@@ -553,6 +557,7 @@ namespace U3dHotfix.IGames.GRhythm1014
             _isPlaying = false;
             _isReturning = false;
             _isEnding = false;
+            _runOutTime = 0;
             _endVoiceIsOK = true;
             MoveToTime(0, 0);
         }
@@ -620,6 +625,16 @@ namespace U3dHotfix.IGames.GRhythm1014
 
         private void Update()
         {
+            if (_isEnding && _runOutTime > 0)
+            {
+                _runOutTime -= Time.deltaTime * _speed;
+                // 最后一小节的结束语音播完再结束
+                if (_runOutTime <= 0 && _endVoiceIsOK)
+                {
+                    GameOver();
+                }
+                return;
+            }
             if (!_isPlaying || _isReturning)
             {
                 return;
@@ -662,11 +677,8 @@ namespace U3dHotfix.IGames.GRhythm1014
                 {
                     _endCallback(this);
                 }
-                // 最后一小节的结束语音播完再结束
-                if (_endVoiceIsOK)
-                {
-                    GameOver();
-                }
+                BeatRender lastBeat = _beatDataArr[_beatDataArr.Length - 1].beatRender;
+                _runOutTime = lastBeat.beatWidth > 0 ? 200f * lastBeat.beatTime / lastBeat.beatWidth : 0.0001f;
             }
             UpdatePosition();
         }
@@ -699,7 +711,7 @@ namespace U3dHotfix.IGames.GRhythm1014
                 int returnIndex = judgeRhythm.MeasureEndJudgeCheck(measureIndex, ref _endVoiceIsOK, () =>
                 {
                     _endVoiceIsOK = true;
-                    if (_isEnding)
+                    if (_isEnding && _runOutTime <= 0)
                     {
                         GameOver();
                     }

@@ -7,6 +7,7 @@ using U3dHotfix.IGames;
 using U3dHotfix.IGames.GRhythm1014;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace Program.Tests
@@ -119,6 +120,21 @@ namespace Program.Tests
             Assert.Equal("1", (string)data["completed"]);
         }
 
+        [Fact]
+        public void MusicNotation_PlaysTheStaffToItsEnd_AndUploadsTheShareOfHeardBeats()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.musicNotation;
+            module["data_rhythmPlay"]["error_back_type"] = 1;   // its count-in reads the low-speed data an error-return type makes
+            OpenCourse(module, null);
+            PlayAlong(ScoreClock(() => Object.FindObjectOfType<MultiScore.MultiScoreLayer>()?.IsRun == 1), Uploaded,
+                new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 });   // no count-in measure here
+            var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
+            Assert.Equal("75", (string)data["score"]);   // 9 of 12 beats heard
+            Assert.Equal("1", (string)data["completed"]);
+        }
+
         /// <summary>
         /// The player at the microphone, on the score's clock (seconds into the score, below 0 before it scrolls;
         /// and which take, counting the times it started scrolling): beat k's pitch of that take (0 = rest)
@@ -145,13 +161,19 @@ namespace Program.Tests
         /// </summary>
         static Func<(double, int)> RhythmClock(int resumeBeat)
         {
+            return ScoreClock(() => GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying(), resumeBeat);
+        }
+
+        /// <summary>A score clock that runs while scrolling() holds, from 0, and from resumeBeat when it starts again.</summary>
+        static Func<(double, int)> ScoreClock(Func<bool> scrolling, int resumeBeat = 0)
+        {
             double t0 = 0;
             bool playing = false;
             int starts = 0;
             return () =>
             {
                 double t = Time.realtimeSinceStartup;
-                bool now = GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying();
+                bool now = scrolling();
                 if (now && !playing)
                 {
                     t0 = starts++ == 0 ? t : t - resumeBeat * 0.5;

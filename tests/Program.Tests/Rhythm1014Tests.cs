@@ -135,6 +135,46 @@ namespace Program.Tests
             Assert.Equal("1", (string)data["completed"]);
         }
 
+        [Fact]
+        public void LowSpeed_SecondErrorReturnOffersSlowerSpeeds_AndTheMeasureReplaysAtTheChosenOne()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["data_rhythmPlay"]["error_back_type"] = 1;
+            OpenCourse(module, null);
+            // measure 1 wrong twice (the first return goes on at 1X), then right at 0.6X
+            var wrong = new[] { 0, 0, 0, 0, 61, 61, 61, 61 };
+            var takes = new[] { wrong, wrong, new[] { 0, 0, 0, 0, 64, 67, 60, 62 } };
+            var clock = RhythmClock(4, 1, 1, 0.6);
+            PlayAlong(clock, () => LowSpeedView()?.gameObject.activeSelf == true, takes);
+            var view = LowSpeedView();
+            Assert.Equal("还不太熟悉，我们降低点速度练习一下！", Games.Find(view, "m_title1Text").GetComponent<Text>().text);
+            var speeds = new List<string>();
+            Button slowest = null;
+            var box = Games.Find(view, "m_speedSelectBox");
+            for (int i = 0; i < box.childCount; i++)
+            {
+                var btn = box.GetChild(i);
+                if (btn.gameObject.activeSelf)
+                {
+                    speeds.Add(btn.Find("Text").GetComponent<Text>().text);
+                    slowest = btn.Find("Text").GetComponent<Text>().text == "0.6X" ? btn.GetComponent<Button>() : slowest;
+                }
+            }
+            Assert.Equal(new[] { "0.6X", "0.8X", "1X" }, speeds);
+            slowest.onClick.Invoke();
+            Games.Find(view, "m_comfirmBtn").GetComponent<Button>().onClick.Invoke();
+            Assert.False(view.gameObject.activeSelf);
+            // passed at 0.6X: the view offers a faster speed
+            PlayAlong(clock, () => view.gameObject.activeSelf, takes);
+            Assert.Equal("非常好，现在提升点速度练习一下吧！", Games.Find(view, "m_title1Text").GetComponent<Text>().text);
+        }
+
+        static Transform LowSpeedView()
+        {
+            return IGPlayer.Instance == null ? null : Games.Find(IGPlayer.Instance.m_rootRt, "GRhythmLowSpeed");
+        }
+
         /// <summary>
         /// The player at the microphone, on the score's clock (seconds into the score, below 0 before it scrolls;
         /// and which take, counting the times it started scrolling): beat k's pitch of that take (0 = rest)
@@ -159,13 +199,16 @@ namespace Program.Tests
         /// The rhythm view's clock: it starts when the score scrolls (after the count-in) and, after an error
         /// return, goes on from resumeBeat.
         /// </summary>
-        static Func<(double, int)> RhythmClock(int resumeBeat)
+        static Func<(double, int)> RhythmClock(int resumeBeat, params double[] speeds)
         {
-            return ScoreClock(() => GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying(), resumeBeat);
+            return ScoreClock(() => GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying(), resumeBeat, speeds);
         }
 
-        /// <summary>A score clock that runs while scrolling() holds, from 0, and from resumeBeat when it starts again.</summary>
-        static Func<(double, int)> ScoreClock(Func<bool> scrolling, int resumeBeat = 0)
+        /// <summary>
+        /// A score clock that runs while scrolling() holds, from 0, and from resumeBeat when it starts again; take i
+        /// runs at speeds[i] (1 when not given).
+        /// </summary>
+        static Func<(double, int)> ScoreClock(Func<bool> scrolling, int resumeBeat = 0, params double[] speeds)
         {
             double t0 = 0;
             bool playing = false;
@@ -176,10 +219,13 @@ namespace Program.Tests
                 bool now = scrolling();
                 if (now && !playing)
                 {
-                    t0 = starts++ == 0 ? t : t - resumeBeat * 0.5;
+                    t0 = t;
+                    starts++;
                 }
                 playing = now;
-                return (playing ? t - t0 : -1, starts - 1);
+                int take = starts - 1;
+                double speed = take >= 0 && take < speeds.Length ? speeds[take] : 1;
+                return (playing ? (take == 0 ? 0 : resumeBeat * 0.5) + (t - t0) * speed : -1, take);
             };
         }
 

@@ -170,6 +170,21 @@ namespace Program.Tests
             Assert.Equal("非常好，现在提升点速度练习一下吧！", Games.Find(view, "m_title1Text").GetComponent<Text>().text);
         }
 
+        [Fact]
+        public void VariableSpeed_TheScoreScrollsAtEachBeatsOwnTempo()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            // a measure at 120, then one at 60 (its quarter beats last 1 s)
+            module["bgt_ms_url"] = "";
+            module["ms_data"] = "{\"tracks\":[{\"measures\":[{\"tempo\":120,\"beats\":[{\"notes\":[{\"string\":1,\"fret\":0}]},{\"notes\":[{\"string\":1,\"fret\":3}]},"
+                + "{\"notes\":[{\"string\":2,\"fret\":1}]},{\"notes\":[{\"string\":2,\"fret\":3}]}]},"
+                + "{\"tempo\":60,\"numerator\":2,\"beats\":[{\"notes\":[{\"string\":1,\"fret\":0}]},{\"notes\":[{\"string\":1,\"fret\":3}]}]}]}]}";
+            OpenCourse(module, null);
+            PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67 }, new[] { 0, 0.5, 1, 1.5, 2, 2.5, 3, 3.5, 4, 5 });
+            Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
         static Transform LowSpeedView()
         {
             return IGPlayer.Instance == null ? null : Games.Find(IGPlayer.Instance.m_rootRt, "GRhythmLowSpeed");
@@ -182,12 +197,28 @@ namespace Program.Tests
         /// </summary>
         static void PlayAlong(Func<(double time, int take)> clock, Func<bool> done, params int[][] takes)
         {
+            PlayAlong(clock, done, takes, null);
+        }
+
+        /// <summary>As above, for one take with beat k starting at starts[k] seconds.</summary>
+        static void PlayAlong(Func<(double time, int take)> clock, Func<bool> done, int[] pitches, double[] starts)
+        {
+            PlayAlong(clock, done, new[] { pitches }, starts);
+        }
+
+        static void PlayAlong(Func<(double time, int take)> clock, Func<bool> done, int[][] takes, double[] starts)
+        {
             Assert.True(Frames.RunUntil(() =>
             {
                 var (t, take) = clock();
                 int[] pitches = takes[Math.Clamp(take, 0, takes.Length - 1)];
                 int k = (int)Math.Floor((t + 0.05) / 0.5);
-                if (t >= -0.05 && k < pitches.Length && t - k * 0.5 <= 0.25 && pitches[k] > 0)
+                if (starts != null)
+                {
+                    k = Array.FindLastIndex(starts, start => start <= t + 0.05);
+                }
+                double start = starts != null && k >= 0 ? starts[k] : k * 0.5;
+                if (t >= -0.05 && k >= 0 && k < pitches.Length && t - start <= 0.25 && pitches[k] > 0)
                 {
                     AudioProcess.FeedPitches(pitches[k]);
                 }

@@ -5,6 +5,7 @@ using CSimpleJSON;
 using com.jaltavex.Audio;
 using U3dHotfix.IGames;
 using U3dHotfix.IGames.GRhythm1014;
+using U3dUtils;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -183,6 +184,32 @@ namespace Program.Tests
             OpenCourse(module, null);
             PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67 }, new[] { 0, 0.5, 1, 1.5, 2, 2.5, 3, 3.5, 4, 5 });
             Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
+        [Fact]
+        public void KtvLyrics_TheMaskUncoversTheLineBeatByBeat_TwoMeasuresALine()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["data_rhythmPlay"]["lyricsType"] = 0;   // KTV
+            OpenCourse(module, null);
+            var clock = RhythmClock(0);
+            Frames.RunUntil(() => GRhythm1014_RhythmPlaySing._instance != null);
+            var box = Games.Find(IGPlayer.Instance.m_rootRt, "m_lyricsBoxText").GetComponent<Text>();
+            var mask = (RectTransform)box.transform.Find("m_mask");
+            float line = box.GetTextStringLength("一闪一闪");
+            float first = box.GetTextStringLength("一");
+            Assert.True(line > 0);
+            // the count-in and measure 1 share a line; half-way through beat 4 ("一") half of it is uncovered
+            Assert.True(Frames.RunUntil(() => clock().Item1 >= 2.25));
+            Assert.Equal("一闪一闪", box.text);
+            Assert.InRange(mask.sizeDelta.x, line - first * 0.75f, line - first * 0.25f);
+            // the line is sung to its end with measure 1
+            Assert.True(Frames.RunUntil(() => clock().Item1 >= 3.92));
+            Assert.InRange(mask.sizeDelta.x, 0, first * 0.25f);
+            // measures 2 and 3 are the next line
+            Assert.True(Frames.RunUntil(() => clock().Item1 >= 4.1));
+            Assert.Equal("亮晶晶", box.text);
         }
 
         static Transform LowSpeedView()

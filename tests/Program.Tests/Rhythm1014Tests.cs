@@ -212,6 +212,55 @@ namespace Program.Tests
             Assert.Equal("亮晶晶", box.text);
         }
 
+        [Fact]
+        public void VideoAnchors_PractiseTheirMeasureAtTheirVideoTime_ThenTheVideoGoesOnFromItsEndTime()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["bgt_video_url"] = server.baseUrl + "/media/rhythm1014.mp4";   // 6 s
+            module["data_rhythmPlay"]["is_play_bg_audio"] = true;   // the video plays as the backing
+            module["data_rhythmPlay"]["error_back_type"] = 1;
+            // at 1 s of video: practise measure 1 (the video from 1 s), then go on from 4 s
+            module["data_rhythmPlay"]["duration_play_index"] = "[{\"video_duration\":1.0,\"index\":[1,1],\"need_practise\":1,\"video_practise_duration\":1.0,\"video_end_duration\":4.0}]";
+            OpenCourse(module, null);
+            Assert.True(Frames.RunUntil(() => RhythmView() != null));
+            var video = Games.Find(RhythmView(), "m_videoPlayer").GetComponent<CSVideoPlayer>();
+            var bottom = Games.Find(RhythmView(), "m_bottom");
+            // the score waits for the video
+            Assert.True(Frames.RunUntil(() => video.currTime() >= 0.8f));
+            Assert.Equal(0, bottom.localPosition.x);
+            // measure 1 practised (right notes): the video goes on from 4 s, the score moves on to measure 2
+            PlayAtCursor(bottom, () => video.currTime() >= 3.9f, new[] { 0, 0, 0, 0, 64, 67, 60, 62 });
+            Assert.InRange(video.currTime(), 4f, 4.1f);
+            Assert.True(Frames.RunUntil(() => bottom.localPosition.x <= -384));   // after a 0.5 s move
+            // the video's end ends the game
+            Assert.True(Frames.RunUntil(Uploaded));
+            Assert.Equal("1", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["completed"]);
+        }
+
+        static Transform RhythmView()
+        {
+            return IGPlayer.Instance == null ? null : Games.Find(IGPlayer.Instance.m_rootRt, "m_rhythmPlaySing");
+        }
+
+        /// <summary>
+        /// The player watching the rhythm view: beat k's pitch (0 = rest) sounds while its card is from 5 units
+        /// before the cursor to 24 after (a quarter note is 48 units: -0.05 s to +0.25 s at tempo 120).
+        /// </summary>
+        static void PlayAtCursor(Transform bottom, Func<bool> done, int[] pitches)
+        {
+            Assert.True(Frames.RunUntil(() =>
+            {
+                float x = -bottom.localPosition.x;
+                int k = (int)Math.Floor((x + 5) / 48);
+                if (k >= 0 && k < pitches.Length && x - k * 48 <= 24 && pitches[k] > 0)
+                {
+                    AudioProcess.FeedPitches(pitches[k]);
+                }
+                return done();
+            }, 30));
+        }
+
         static Transform LowSpeedView()
         {
             return IGPlayer.Instance == null ? null : Games.Find(IGPlayer.Instance.m_rootRt, "GRhythmLowSpeed");

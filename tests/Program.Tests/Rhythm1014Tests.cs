@@ -261,6 +261,31 @@ namespace Program.Tests
             }, 30));
         }
 
+        [Fact]
+        public void GameSwitch_TogglesTheRhythmViewAndTheStavePractice_WhichEachRunTheScore()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            OpenCourse(module, null);
+            Assert.True(Frames.RunUntil(() => GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying()));
+            var buttons = PartIGameBtn.GetPartIGameBtn().rootRt;
+            var switchBtn = Games.Find(buttons, "m_gameSwitchBtn");
+            // paused, the switch button offers the stave ("hexag" is the rhythm view's own icon)
+            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
+            Assert.True(switchBtn.gameObject.activeInHierarchy);
+            Assert.True(switchBtn.Find("game").gameObject.activeSelf);
+            switchBtn.GetComponent<Button>().onClick.Invoke();
+            Assert.False(RhythmView().gameObject.activeSelf);
+            Assert.True(Frames.RunUntil(() => CCStaveLayer1014._instance != null && CCStaveLayer1014._instance.curPlayTime > 1));
+            // and back
+            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
+            Assert.True(switchBtn.Find("hexag").gameObject.activeSelf);
+            switchBtn.GetComponent<Button>().onClick.Invoke();
+            Assert.True(RhythmView().gameObject.activeSelf);
+            PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
         static Transform LowSpeedView()
         {
             return IGPlayer.Instance == null ? null : Games.Find(IGPlayer.Instance.m_rootRt, "GRhythmLowSpeed");

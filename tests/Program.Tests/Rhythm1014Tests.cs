@@ -240,7 +240,17 @@ namespace Program.Tests
 
         static Transform RhythmView()
         {
-            return IGPlayer.Instance == null ? null : Games.Find(IGPlayer.Instance.m_rootRt, "m_rhythmPlaySing");
+            return RhythmView("m_rhythmPlaySing")();
+        }
+
+        /// <summary>A mode view of the game, by its name in the prefab.</summary>
+        static Func<Transform> RhythmView(string name)
+        {
+            return () =>
+            {
+                var game = IGPlayer.Instance == null ? null : Games.Find(IGPlayer.Instance.m_rootRt, "@.grhythm1014");
+                return game == null ? null : game.Find(name);
+            };
         }
 
         /// <summary>
@@ -284,6 +294,36 @@ namespace Program.Tests
             Assert.True(RhythmView().gameObject.activeSelf);
             PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
             Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
+        [Fact]
+        public void GameSwitch_SingleToneWait_ToTheStaveWait_WhichWaitsOnTheSameNotes()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.singleToneWait;
+            OpenCourse(module, null);
+            var waitView = RhythmView("m_singleToneWaitPlaySing");
+            Assert.True(Frames.RunUntil(() => waitView() != null && waitView().gameObject.activeInHierarchy));
+            var buttons = PartIGameBtn.GetPartIGameBtn().rootRt;
+            var switchBtn = Games.Find(buttons, "m_gameSwitchBtn");
+            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
+            Assert.True(switchBtn.Find("hexag").gameObject.activeSelf);
+            switchBtn.GetComponent<Button>().onClick.Invoke();
+            Assert.False(waitView().gameObject.activeSelf);
+            Assert.True(RhythmView("m_singleToneWaitPlaySing_hexag6")().gameObject.activeSelf);
+            var notes = new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 };
+            double t0 = Time.realtimeSinceStartup + 1.5;
+            Assert.True(Frames.RunUntil(() =>
+            {
+                int k = (int)Math.Floor((Time.realtimeSinceStartup - t0) / 0.3);
+                if (k >= 0 && k < notes.Length)
+                {
+                    AudioProcess.FeedPitches(notes[k]);
+                }
+                return Uploaded();
+            }));
+            Assert.Equal("1", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["completed"]);
         }
 
         static Transform LowSpeedView()

@@ -326,6 +326,35 @@ namespace Program.Tests
             Assert.Equal("1", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["completed"]);
         }
 
+        [Fact]
+        public void Scoring_LateNotesScore50Of60_AndAnErrorRateAtErrorBackRatioDoesNotPass()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["data_rhythmPlay"]["error_back_ratio"] = 0.25;
+            OpenCourse(module, null);
+            // every note 120-300 ms late (the engine's "late"), the last three wrong
+            PlayAlong(RhythmClock(0), Uploaded, new[] { new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 } }, null, -0.12, 0.3);
+            var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
+            Assert.Equal("62", (string)data["score"]);      // 9 x 50 of 12 x 60
+            Assert.Equal("2", (string)data["completed"]);  // 3/12 is not under 0.25
+        }
+
+        [Fact]
+        public void ErrorReturn_ChecksRangesOfErrorBackBarMeasures_AndReturnsToTheRangeStart()
+        {
+            Art1014.Arrange();
+            var module = Games.Fetch("Games/test_1014.json");
+            module["data_rhythmPlay"]["error_back_type"] = 1;
+            module["data_rhythmPlay"]["error_back_bar"] = 2;   // ranges: measures 0-1 and 2-3
+            OpenCourse(module, null);
+            // measure 2 wrong, measure 3 right: 4/8 at the end of measure 3, back to measure 2 (beat 8)
+            PlayAlong(RhythmClock(8), Uploaded,
+                new[] { 0, 0, 0, 0, 64, 67, 60, 62, 61, 61, 61, 61, 64, 67, 60, 62 },
+                new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            Assert.Equal("95", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
         static Transform LowSpeedView()
         {
             return IGPlayer.Instance == null ? null : Games.Find(IGPlayer.Instance.m_rootRt, "GRhythmLowSpeed");
@@ -334,7 +363,7 @@ namespace Program.Tests
         /// <summary>
         /// The player at the microphone, on the score's clock (seconds into the score, below 0 before it scrolls;
         /// and which take, counting the times it started scrolling): beat k's pitch of that take (0 = rest)
-        /// sounds from 50 ms before the beat (k x 0.5 s at tempo 120) to 250 ms after.
+        /// sounds from 50 ms before the beat (k x 0.5 s at tempo 120) to 250 ms after (or from -lead to +hold).
         /// </summary>
         static void PlayAlong(Func<(double time, int take)> clock, Func<bool> done, params int[][] takes)
         {
@@ -347,19 +376,19 @@ namespace Program.Tests
             PlayAlong(clock, done, new[] { pitches }, starts);
         }
 
-        static void PlayAlong(Func<(double time, int take)> clock, Func<bool> done, int[][] takes, double[] starts)
+        static void PlayAlong(Func<(double time, int take)> clock, Func<bool> done, int[][] takes, double[] starts, double lead = 0.05, double hold = 0.25)
         {
             Assert.True(Frames.RunUntil(() =>
             {
                 var (t, take) = clock();
                 int[] pitches = takes[Math.Clamp(take, 0, takes.Length - 1)];
-                int k = (int)Math.Floor((t + 0.05) / 0.5);
+                int k = (int)Math.Floor((t + lead) / 0.5);
                 if (starts != null)
                 {
-                    k = Array.FindLastIndex(starts, start => start <= t + 0.05);
+                    k = Array.FindLastIndex(starts, start => start <= t + lead);
                 }
                 double start = starts != null && k >= 0 ? starts[k] : k * 0.5;
-                if (t >= -0.05 && k >= 0 && k < pitches.Length && t - start <= 0.25 && pitches[k] > 0)
+                if (t >= -lead && k >= 0 && k < pitches.Length && t - start <= hold && pitches[k] > 0)
                 {
                     AudioProcess.FeedPitches(pitches[k]);
                 }

@@ -13,6 +13,12 @@ using Xunit;
 
 namespace Program.Tests
 {
+    /// <summary>
+    /// Game 1014 (the score game) in its modes: the rhythm view, the modes the course player must run (their
+    /// code reaches its manager as GSimple1001), started in the course player over a one-module course of
+    /// Games/test_1014.json; the single-tone wait as MusicInteract_test starts it. The notes are fed to the
+    /// AudioProcess stand-in as the score comes to them.
+    /// </summary>
     public class Rhythm1014Tests : IDisposable
     {
         readonly CourseServerHost server;
@@ -20,6 +26,7 @@ namespace Program.Tests
         public Rhythm1014Tests()
         {
             server = Games.Start();
+            Art1014.Arrange();
             // a device that has shown the headset hint before
             PlayerPrefs.SetInt("HeadsetTipsPanel", 1);
         }
@@ -32,9 +39,8 @@ namespace Program.Tests
         [Fact]
         public void RhythmPlaySing_ScrollsOnTheClock_ScoresFedNotes_AndUploadsTheScore()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
-            OpenCourse(module, null);
+            OpenCourse(module);
             // the count-in measure, then 9 right notes and 3 wrong ones (C# where E, G, C are due)
             PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 });
             var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
@@ -45,10 +51,9 @@ namespace Program.Tests
         [Fact]
         public void RhythmPlaySing_ErrorRatioPastErrorBackRatio_ReturnsToTheMeasure_AndCostsFive()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             module["data_rhythmPlay"]["error_back_type"] = 1;   // fixed ranges of error_back_bar (1) measure
-            OpenCourse(module, null);
+            OpenCourse(module);
             // measure 1 all wrong: back to its first beat (4) after a count-in, then every note right
             PlayAlong(RhythmClock(4), Uploaded,
                 new[] { 0, 0, 0, 0, 61, 61, 61, 61 },
@@ -61,7 +66,6 @@ namespace Program.Tests
         [Fact]
         public void SingleToneWait_AdvancesCardByCardOnTheRightNote()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             module["mode"] = 1;
             IGameResultData result = null;
@@ -92,7 +96,6 @@ namespace Program.Tests
         [Fact]
         public void SingleToneWait_NothingPlayedFor30s_ShowsTheSkipButton_WhichEndsTheGame()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             module["mode"] = 1;
             IGameResultData result = null;
@@ -110,10 +113,9 @@ namespace Program.Tests
         [Fact]
         public void StavePractice_PlaysTheTabToItsEnd_AndUploadsTheScoreOfFedNotes()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             module["mode"] = (int)EGRhythm1014_Mode.stavePractice;
-            OpenCourse(module, null);
+            OpenCourse(module);
             PlayAlong(() => (CCStaveLayer1014._instance == null ? -1 : CCStaveLayer1014._instance.curPlayTime, 0), Uploaded,
                 new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 });
             var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
@@ -124,11 +126,10 @@ namespace Program.Tests
         [Fact]
         public void MusicNotation_PlaysTheStaffToItsEnd_AndUploadsTheShareOfHeardBeats()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             module["mode"] = (int)EGRhythm1014_Mode.musicNotation;
             module["data_rhythmPlay"]["error_back_type"] = 1;   // its count-in reads the low-speed data an error-return type makes
-            OpenCourse(module, null);
+            OpenCourse(module);
             PlayAlong(ScoreClock(() => Object.FindObjectOfType<MultiScore.MultiScoreLayer>()?.IsRun == 1), Uploaded,
                 new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 });   // no count-in measure here
             var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
@@ -139,10 +140,9 @@ namespace Program.Tests
         [Fact]
         public void LowSpeed_SecondErrorReturnOffersSlowerSpeeds_AndTheMeasureReplaysAtTheChosenOne()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             module["data_rhythmPlay"]["error_back_type"] = 1;
-            OpenCourse(module, null);
+            OpenCourse(module);
             // measure 1 wrong twice (the first return goes on at 1X), then right at 0.6X
             var wrong = new[] { 0, 0, 0, 0, 61, 61, 61, 61 };
             var takes = new[] { wrong, wrong, new[] { 0, 0, 0, 0, 64, 67, 60, 62 } };
@@ -174,14 +174,13 @@ namespace Program.Tests
         [Fact]
         public void VariableSpeed_TheScoreScrollsAtEachBeatsOwnTempo()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             // a measure at 120, then one at 60 (its quarter beats last 1 s)
             module["bgt_ms_url"] = "";
             module["ms_data"] = "{\"tracks\":[{\"measures\":[{\"tempo\":120,\"beats\":[{\"notes\":[{\"string\":1,\"fret\":0}]},{\"notes\":[{\"string\":1,\"fret\":3}]},"
                 + "{\"notes\":[{\"string\":2,\"fret\":1}]},{\"notes\":[{\"string\":2,\"fret\":3}]}]},"
                 + "{\"tempo\":60,\"numerator\":2,\"beats\":[{\"notes\":[{\"string\":1,\"fret\":0}]},{\"notes\":[{\"string\":1,\"fret\":3}]}]}]}]}";
-            OpenCourse(module, null);
+            OpenCourse(module);
             PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67 }, new[] { 0, 0.5, 1, 1.5, 2, 2.5, 3, 3.5, 4, 5 });
             Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
         }
@@ -189,10 +188,9 @@ namespace Program.Tests
         [Fact]
         public void KtvLyrics_TheMaskUncoversTheLineBeatByBeat_TwoMeasuresALine()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             module["data_rhythmPlay"]["lyricsType"] = 0;   // KTV
-            OpenCourse(module, null);
+            OpenCourse(module);
             var clock = RhythmClock(0);
             Frames.RunUntil(() => GRhythm1014_RhythmPlaySing._instance != null);
             var box = Games.Find(IGPlayer.Instance.m_rootRt, "m_lyricsBoxText").GetComponent<Text>();
@@ -215,14 +213,13 @@ namespace Program.Tests
         [Fact]
         public void VideoAnchors_PractiseTheirMeasureAtTheirVideoTime_ThenTheVideoGoesOnFromItsEndTime()
         {
-            Art1014.Arrange();
             var module = Games.Fetch("Games/test_1014.json");
             module["bgt_video_url"] = server.baseUrl + "/media/rhythm1014.mp4";   // 6 s
             module["data_rhythmPlay"]["is_play_bg_audio"] = true;   // the video plays as the backing
             module["data_rhythmPlay"]["error_back_type"] = 1;
             // at 1 s of video: practise measure 1 (the video from 1 s), then go on from 4 s
             module["data_rhythmPlay"]["duration_play_index"] = "[{\"video_duration\":1.0,\"index\":[1,1],\"need_practise\":1,\"video_practise_duration\":1.0,\"video_end_duration\":4.0}]";
-            OpenCourse(module, null);
+            OpenCourse(module);
             Assert.True(Frames.RunUntil(() => RhythmView() != null));
             var video = Games.Find(RhythmView(), "m_videoPlayer").GetComponent<CSVideoPlayer>();
             var bottom = Games.Find(RhythmView(), "m_bottom");
@@ -236,6 +233,86 @@ namespace Program.Tests
             // the video's end ends the game
             Assert.True(Frames.RunUntil(Uploaded));
             Assert.Equal("1", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["completed"]);
+        }
+
+        [Fact]
+        public void GameSwitch_TogglesTheRhythmViewAndTheStavePractice_WhichEachRunTheScore()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            OpenCourse(module);
+            Assert.True(Frames.RunUntil(() => GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying()));
+            var buttons = PartIGameBtn.GetPartIGameBtn().rootRt;
+            var switchBtn = Games.Find(buttons, "m_gameSwitchBtn");
+            // paused, the switch button offers the stave ("hexag" is the rhythm view's own icon)
+            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
+            Assert.True(switchBtn.gameObject.activeInHierarchy);
+            Assert.True(switchBtn.Find("game").gameObject.activeSelf);
+            switchBtn.GetComponent<Button>().onClick.Invoke();
+            Assert.False(RhythmView().gameObject.activeSelf);
+            Assert.True(Frames.RunUntil(() => CCStaveLayer1014._instance != null && CCStaveLayer1014._instance.curPlayTime > 1));
+            // and back
+            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
+            Assert.True(switchBtn.Find("hexag").gameObject.activeSelf);
+            switchBtn.GetComponent<Button>().onClick.Invoke();
+            Assert.True(RhythmView().gameObject.activeSelf);
+            PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
+        [Fact]
+        public void GameSwitch_SingleToneWait_ToTheStaveWait_WhichWaitsOnTheSameNotes()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.singleToneWait;
+            OpenCourse(module);
+            var waitView = RhythmView("m_singleToneWaitPlaySing");
+            Assert.True(Frames.RunUntil(() => waitView() != null && waitView().gameObject.activeInHierarchy));
+            var buttons = PartIGameBtn.GetPartIGameBtn().rootRt;
+            var switchBtn = Games.Find(buttons, "m_gameSwitchBtn");
+            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
+            Assert.True(switchBtn.Find("hexag").gameObject.activeSelf);
+            switchBtn.GetComponent<Button>().onClick.Invoke();
+            Assert.False(waitView().gameObject.activeSelf);
+            Assert.True(RhythmView("m_singleToneWaitPlaySing_hexag6")().gameObject.activeSelf);
+            var notes = new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 };
+            double t0 = Time.realtimeSinceStartup + 1.5;
+            Assert.True(Frames.RunUntil(() =>
+            {
+                int k = (int)Math.Floor((Time.realtimeSinceStartup - t0) / 0.3);
+                if (k >= 0 && k < notes.Length)
+                {
+                    AudioProcess.FeedPitches(notes[k]);
+                }
+                return Uploaded();
+            }));
+            Assert.Equal("1", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["completed"]);
+        }
+
+        [Fact]
+        public void Scoring_LateNotesScore50Of60_AndAnErrorRateAtErrorBackRatioDoesNotPass()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["data_rhythmPlay"]["error_back_ratio"] = 0.25;
+            OpenCourse(module);
+            // every note 120-300 ms late (the engine's "late"), the last three wrong
+            PlayAlong(RhythmClock(0), Uploaded, new[] { new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 } }, null, -0.12, 0.3);
+            var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
+            Assert.Equal("62", (string)data["score"]);      // 9 x 50 of 12 x 60
+            Assert.Equal("2", (string)data["completed"]);  // 3/12 is not under 0.25
+        }
+
+        [Fact]
+        public void ErrorReturn_ChecksRangesOfErrorBackBarMeasures_AndReturnsToTheRangeStart()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["data_rhythmPlay"]["error_back_type"] = 1;
+            module["data_rhythmPlay"]["error_back_bar"] = 2;   // ranges: measures 0-1 and 2-3
+            OpenCourse(module);
+            // measure 2 wrong, measure 3 right: 4/8 at the end of measure 3, back to measure 2 (beat 8)
+            PlayAlong(RhythmClock(8), Uploaded,
+                new[] { 0, 0, 0, 0, 64, 67, 60, 62, 61, 61, 61, 61, 64, 67, 60, 62 },
+                new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            Assert.Equal("95", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
         }
 
         static Transform RhythmView()
@@ -269,90 +346,6 @@ namespace Program.Tests
                 }
                 return done();
             }, 30));
-        }
-
-        [Fact]
-        public void GameSwitch_TogglesTheRhythmViewAndTheStavePractice_WhichEachRunTheScore()
-        {
-            Art1014.Arrange();
-            var module = Games.Fetch("Games/test_1014.json");
-            OpenCourse(module, null);
-            Assert.True(Frames.RunUntil(() => GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying()));
-            var buttons = PartIGameBtn.GetPartIGameBtn().rootRt;
-            var switchBtn = Games.Find(buttons, "m_gameSwitchBtn");
-            // paused, the switch button offers the stave ("hexag" is the rhythm view's own icon)
-            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
-            Assert.True(switchBtn.gameObject.activeInHierarchy);
-            Assert.True(switchBtn.Find("game").gameObject.activeSelf);
-            switchBtn.GetComponent<Button>().onClick.Invoke();
-            Assert.False(RhythmView().gameObject.activeSelf);
-            Assert.True(Frames.RunUntil(() => CCStaveLayer1014._instance != null && CCStaveLayer1014._instance.curPlayTime > 1));
-            // and back
-            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
-            Assert.True(switchBtn.Find("hexag").gameObject.activeSelf);
-            switchBtn.GetComponent<Button>().onClick.Invoke();
-            Assert.True(RhythmView().gameObject.activeSelf);
-            PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
-            Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
-        }
-
-        [Fact]
-        public void GameSwitch_SingleToneWait_ToTheStaveWait_WhichWaitsOnTheSameNotes()
-        {
-            Art1014.Arrange();
-            var module = Games.Fetch("Games/test_1014.json");
-            module["mode"] = (int)EGRhythm1014_Mode.singleToneWait;
-            OpenCourse(module, null);
-            var waitView = RhythmView("m_singleToneWaitPlaySing");
-            Assert.True(Frames.RunUntil(() => waitView() != null && waitView().gameObject.activeInHierarchy));
-            var buttons = PartIGameBtn.GetPartIGameBtn().rootRt;
-            var switchBtn = Games.Find(buttons, "m_gameSwitchBtn");
-            Games.Find(buttons, "m_pauseBtn").GetComponent<Button>().onClick.Invoke();
-            Assert.True(switchBtn.Find("hexag").gameObject.activeSelf);
-            switchBtn.GetComponent<Button>().onClick.Invoke();
-            Assert.False(waitView().gameObject.activeSelf);
-            Assert.True(RhythmView("m_singleToneWaitPlaySing_hexag6")().gameObject.activeSelf);
-            var notes = new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 };
-            double t0 = Time.realtimeSinceStartup + 1.5;
-            Assert.True(Frames.RunUntil(() =>
-            {
-                int k = (int)Math.Floor((Time.realtimeSinceStartup - t0) / 0.3);
-                if (k >= 0 && k < notes.Length)
-                {
-                    AudioProcess.FeedPitches(notes[k]);
-                }
-                return Uploaded();
-            }));
-            Assert.Equal("1", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["completed"]);
-        }
-
-        [Fact]
-        public void Scoring_LateNotesScore50Of60_AndAnErrorRateAtErrorBackRatioDoesNotPass()
-        {
-            Art1014.Arrange();
-            var module = Games.Fetch("Games/test_1014.json");
-            module["data_rhythmPlay"]["error_back_ratio"] = 0.25;
-            OpenCourse(module, null);
-            // every note 120-300 ms late (the engine's "late"), the last three wrong
-            PlayAlong(RhythmClock(0), Uploaded, new[] { new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 } }, null, -0.12, 0.3);
-            var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
-            Assert.Equal("62", (string)data["score"]);      // 9 x 50 of 12 x 60
-            Assert.Equal("2", (string)data["completed"]);  // 3/12 is not under 0.25
-        }
-
-        [Fact]
-        public void ErrorReturn_ChecksRangesOfErrorBackBarMeasures_AndReturnsToTheRangeStart()
-        {
-            Art1014.Arrange();
-            var module = Games.Fetch("Games/test_1014.json");
-            module["data_rhythmPlay"]["error_back_type"] = 1;
-            module["data_rhythmPlay"]["error_back_bar"] = 2;   // ranges: measures 0-1 and 2-3
-            OpenCourse(module, null);
-            // measure 2 wrong, measure 3 right: 4/8 at the end of measure 3, back to measure 2 (beat 8)
-            PlayAlong(RhythmClock(8), Uploaded,
-                new[] { 0, 0, 0, 0, 64, 67, 60, 62, 61, 61, 61, 61, 64, 67, 60, 62 },
-                new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
-            Assert.Equal("95", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
         }
 
         static Transform LowSpeedView()
@@ -454,11 +447,11 @@ namespace Program.Tests
         }
 
         /// <summary>The course player over a one-module course of this module, as OpenIVPlayer opens it.</summary>
-        static void OpenCourse(JSONNode module, Action<bool, string> onBack)
+        static void OpenCourse(JSONNode module)
         {
             var course = JSON.Parse("{\"data\":{\"id\":\"L1014\",\"course_id\":\"C1014\",\"interact_type\":1001,\"modules\":[]}}");
             course["data"]["modules"].Add(module);
-            new IGPlayer().OpenObj("jsonNode", course, "onBackEvent", onBack);
+            new IGPlayer().OpenObj("jsonNode", course, "onBackEvent", null);
         }
     }
 

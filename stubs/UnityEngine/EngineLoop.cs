@@ -123,6 +123,7 @@ namespace UnityEngine
         {
             WaitForInflight();
             Time.Advance(frameStep);
+            Input.NextFrame();
             int frame = Time.frameCount;
             try
             {

@@ -1,4 +1,7 @@
-// Stand-in for UnityEngine.Input: there is no keyboard, mouse or touch, so nothing is ever pressed.
+// Stand-in for UnityEngine.Input: there is no mouse or touch. The keyboard is the host's: a key the host
+// presses (the player reads key names from its console) is down and held during the next frame.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public enum KeyCode
@@ -55,14 +58,36 @@ namespace UnityEngine
 
     public static class Input
     {
+        private static readonly object s_lock = new object();
+        private static HashSet<KeyCode> s_pressed = new HashSet<KeyCode>();
+        private static HashSet<KeyCode> s_frameKeys = new HashSet<KeyCode>();
+
+        /// <summary>The host presses a key: it counts as down during the next frame.</summary>
+        public static void PressKey(KeyCode key)
+        {
+            lock (s_lock)
+            {
+                s_pressed.Add(key);
+            }
+        }
+
+        internal static void NextFrame()
+        {
+            lock (s_lock)
+            {
+                s_frameKeys = s_pressed;
+                s_pressed = new HashSet<KeyCode>();
+            }
+        }
+
         public static bool GetKey(KeyCode key)
         {
-            return false;
+            return s_frameKeys.Contains(key);
         }
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return false;
+            return s_frameKeys.Contains(key);
         }
 
         public static bool GetKeyUp(KeyCode key)

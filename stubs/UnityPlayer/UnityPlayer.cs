@@ -1,7 +1,8 @@
 // Stand-in for the Unity host (the player): it does the host's part and no more. It sets the run folder,
 // boots the stand-in engine, puts the shipped StreamingAssets in place, starts the course server, calls the
 // [RuntimeInitializeOnLoadMethod] methods of the Program assembly, then U3dHotFixMain.Init() by name, and
-// runs frames until the program quits or the frame/second limit runs out.
+// runs frames until the program quits or the frame/second limit runs out. Key names typed in its console
+// are key presses.
 // With --menu "<menu path>" it does the Unity Editor's part instead: the run folder is the project folder (each
 // part's res/Assets and res/StreamingAssets copied into its Assets), the [InitializeOnLoad] classes' static
 // constructors run, then the [MenuItem] method of that path, as the Editor's menu runs it.
@@ -80,6 +81,7 @@ namespace UnityPlayer
                     return 2;
                 }
                 main.GetMethod("Init", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+                ReadKeys();
                 RunFrames(maxFrames);
             }
             return 0;
@@ -114,6 +116,30 @@ namespace UnityPlayer
                 }
             }
             return EditorApplication.ExecuteMenuItem(menuPath) ? 0 : 1;
+        }
+
+        /// <summary>
+        /// The console is the keyboard: each line names a key (a KeyCode, e.g. Escape), pressed in the next frame.
+        /// </summary>
+        static void ReadKeys()
+        {
+            var reader = new Thread(() =>
+            {
+                string line;
+                while ((line = Console.In.ReadLine()) != null)
+                {
+                    if (Enum.TryParse(line.Trim(), true, out KeyCode key))
+                    {
+                        Input.PressKey(key);
+                    }
+                    else if (line.Trim().Length > 0)
+                    {
+                        Console.Error.WriteLine("UnityPlayer: no key named " + line.Trim());
+                    }
+                }
+            });
+            reader.IsBackground = true;
+            reader.Start();
         }
 
         /// <summary>

@@ -66,6 +66,44 @@ namespace Program.Tests
             Assert.Equal(new[] { "C:1:1", "G:0:1" }, Enumerable.Range(0, 2).Select(i =>
                 $"{(string)log[i]["chord"]}:{log[i]["error_count"].AsInt}:{log[i]["result_type"].AsInt}"));
         }
+
+        [Fact]
+        public void Game1102_ChordsOneByOne_EachRightChordMovesOn_ToTheEnd()
+        {
+            IGameResultData result = null;
+            var game = Course.Play(1102, r => result = r);
+            Art.Wait(1);
+            AudioProcess.FeedPitches(C);
+            Art.Wait(1);
+            AudioProcess.FeedPitches(G);
+            Assert.True(Frames.RunUntil(() => result != null));
+            Assert.True(result.isGetPast);
+        }
+    }
+
+    /// <summary>
+    /// The games reached only through a course: each module of IGPlayer/IVPlayer_gameData2.json is created,
+    /// given its data and played as the course manager does with its sub-games.
+    /// </summary>
+    static class Course
+    {
+        public static InteractGameBase Play(int typeId, Action<IGameResultData> onEnd)
+        {
+            var modules = Games.Fetch("IGPlayer/IVPlayer_gameData2.json")["data"]["modules"];
+            JSONNode module = null;
+            for (int i = 0; i < modules.Count; i++)
+            {
+                if (modules[i]["interact_type"].AsInt == typeId)
+                {
+                    module = modules[i];
+                }
+            }
+            AudioLib.initAudioProcess();
+            var game = InteractGameBase.Create(typeId, null, null, onEnd);
+            game.BranchSetData(module, null);
+            game.BranchSetIsPlay(true);
+            return game;
+        }
     }
 
     /// <summary>The placeholder prefabs of the games, given the children their code counts on.</summary>

@@ -36,9 +36,7 @@ namespace Program.Tests
         [Fact]
         public void Game1013_ChordWait_RightChordMovesOn_WrongIsJudgedWrong()
         {
-            var board = Art.Prefab(1013).Find("Fingerboard/StringPoint6");
-            Art.Children(board.Find("String"), 6);
-            Art.Children(board.Find("stringExtend"), 6);
+            Art.Strings(1013);
             IGameResultData result = null;
             AudioLib.initAudioProcess();
             var player = Games.CreateIGame(1013, Games.Fetch("Games/test_1013.json"), r => result = r);
@@ -79,11 +77,72 @@ namespace Program.Tests
             Assert.True(Frames.RunUntil(() => result != null));
             Assert.True(result.isGetPast);
         }
+
+        [Fact]
+        public void Game1201_WholeScore_PlaysToItsEnd()
+        {
+            IGameResultData result = null;
+            float start = Time.time;
+            Course.Play(1201, r => result = r);
+            Assert.True(Frames.RunUntil(() => result != null));
+            Assert.True(result.isGetPast);
+            // one count-in measure and the two measures of the score at 120 bpm
+            Assert.InRange(Time.time - start, 6f, 6.5f);
+        }
+
+        [Fact]
+        public void Game1101_ScoreOverview_GuideRunsToItsEnd()
+        {
+            IGameResultData result = null;
+            Course.Play(1101, r => result = r);
+            Assert.True(Frames.RunUntil(() => result != null));
+            Assert.True(result.isGetPast);
+        }
+
+        [Fact]
+        public void Game1100_ExplanationVideo_GuideRunsToItsEnd()
+        {
+            IGameResultData result = null;
+            Course.Play(1100, r => result = r);
+            Assert.True(Frames.RunUntil(() => result != null));
+            Assert.True(result.isGetPast);
+        }
+
+        [Fact]
+        public void Game1202_RhythmScoreWithVideo_RunsItsRounds()
+        {
+            IGameResultData result = null;
+            Course.Play(1202, r => result = r);
+            Assert.True(Frames.RunUntil(() => result != null));
+            Assert.True(result.isGetPast);
+        }
+
+        [Fact]
+        public void Game1200_RhythmFollow_RightChordIsJudgedRight_WrongIsJudgedWrong()
+        {
+            Art.Strings(1200);
+            IGameResultData result = null;
+            Course.Play(1200, r => result = r);
+            float start = Time.time;
+            // C G C at 120 bpm, a card a beat: the G reaches the line at 2 s, the last C at 4 s
+            Art.Wait(start + 1.9f - Time.time);
+            Art.Play(Wrong, 0.5f);
+            Art.Wait(start + 3.95f - Time.time);
+            Art.Play(C, 0.3f);
+            Assert.True(Frames.RunUntil(() => result != null));
+
+            Assert.False(result.isGetPast);
+            var log = JSON.Parse(result.study_log);
+            Assert.Equal(new[] { "4:G:0", "8:C:60" }, Enumerable.Range(0, log.Count).Select(i =>
+                $"{log[i]["index"].AsInt}:{(string)log[i]["chord"]}:{log[i]["score"].AsInt}"));
+            Assert.Equal(50, result.score);
+        }
     }
 
     /// <summary>
     /// The games reached only through a course: each module of IGPlayer/IVPlayer_gameData2.json is created,
-    /// given its data and played as the course manager does with its sub-games.
+    /// given its data and played as the course manager does with its sub-games, under the manager's control
+    /// bar (PartIGameBtn, which the games reach through GetPartIGameBtn).
     /// </summary>
     static class Course
     {
@@ -99,6 +158,7 @@ namespace Program.Tests
                 }
             }
             AudioLib.initAudioProcess();
+            PartIGameBtn.GetObj(null);
             var game = InteractGameBase.Create(typeId, null, null, onEnd);
             game.BranchSetData(module, null);
             game.BranchSetIsPlay(true);
@@ -114,6 +174,17 @@ namespace Program.Tests
             return Resources.Load<GameObject>(GameTypeList.gameType_gameInfoDic[typeId].prefabPath).transform;
         }
 
+        /// <summary>Feeds these pitches to the engine every frame for that many seconds.</summary>
+        public static void Play(int[] pitches, float seconds)
+        {
+            float end = Time.time + seconds;
+            while (Time.time < end)
+            {
+                AudioProcess.FeedPitches(pitches);
+                EngineLoop.RunFrame();
+            }
+        }
+
         /// <summary>Runs frames for that many seconds of game time.</summary>
         public static void Wait(float seconds)
         {
@@ -121,7 +192,15 @@ namespace Program.Tests
             Frames.RunUntil(() => Time.time >= end, 60);
         }
 
-        public static void Children(Transform node, int count)
+        /// <summary>The six strings of the fingerboard (the chord games index them).</summary>
+        public static void Strings(int typeId)
+        {
+            var board = Prefab(typeId).Find("Fingerboard/StringPoint6");
+            Children(board.Find("String"), 6);
+            Children(board.Find("stringExtend"), 6);
+        }
+
+        static void Children(Transform node, int count)
         {
             for (int i = node.childCount; i < count; i++)
             {

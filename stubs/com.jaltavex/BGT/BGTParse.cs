@@ -619,7 +619,8 @@ namespace com.jaltavex.BGT
                         }
                     }
                     br.noteRenderLinearArr = (NoteRender[])br.noteRenderArr.Clone();
-                    br.markName = bd.chord;
+                    // A beat that starts no chord has no mark (null, as the native engine gives it).
+                    br.markName = string.IsNullOrEmpty(bd.chord) ? null : bd.chord;
                     if (!string.IsNullOrEmpty(bd.chord))
                     {
                         chordName = bd.chord;

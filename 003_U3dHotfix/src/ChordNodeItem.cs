@@ -208,6 +208,11 @@ public class ChordNodeItem : MonoBehaviour
     {
         GameObject highlight = GetChild(gameObject, "Highlight");
         highlight.SetActive(isShow);
+        //高亮是一张按 color 着色的图
+        if (highlight.GetComponent<Graphic>() == null)
+        {
+            highlight.AddComponent<Image>();
+        }
         highlight.setColor(color);
     }
 

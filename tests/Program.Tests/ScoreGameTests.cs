@@ -82,8 +82,8 @@ namespace Program.Tests
         public void Game1201_WholeScore_PlaysToItsEnd()
         {
             IGameResultData result = null;
-            float start = Time.time;
             Course.Play(1201, r => result = r);
+            float start = Time.time;
             Assert.True(Frames.RunUntil(() => result != null));
             Assert.True(result.isGetPast);
             // one count-in measure and the two measures of the score at 120 bpm
@@ -91,30 +91,67 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void Game1101_ScoreOverview_GuideRunsToItsEnd()
+        public void Game1101_ScoreOverview_ShowsTheScore_TheGuideHighlightsItsChordAndMeasure()
         {
             IGameResultData result = null;
-            Course.Play(1101, r => result = r);
+            var game = Course.Play(1101, r => result = r);
+            // the preview sits at the top of the score (SetTopPanel)
+            var preview = Games.Find(game.root, "ScorePreviewPanel");
+            var measures = game.root.Find("MultiScoreLayer/Content/measures");
+            Assert.Equal("120", preview.Find("InforPanel/tempoText").GetComponent<Text>().text);
+            Assert.Equal(new[] { "C", "G" }, Enumerable.Range(0, 2).Select(i =>
+                preview.Find("ChordPanel/ChordNodeItem" + i + "/ChordName").GetComponent<Text>().text));
+
+            // the first clip has been spoken: chord 1 and measure 1 are highlighted while the second plays
+            Art.Wait(0.7f);
+            Assert.False(preview.Find("ChordPanel/ChordNodeItem0/Highlight").gameObject.activeSelf);
+            Assert.True(preview.Find("ChordPanel/ChordNodeItem1/Highlight").gameObject.activeSelf);
+            Assert.Equal(Color.clear, measures.Find("measure0").GetComponent<Image>().color);
+            Assert.NotEqual(Color.clear, measures.Find("measure1").GetComponent<Image>().color);
+            Assert.Null(result);
+
             Assert.True(Frames.RunUntil(() => result != null));
             Assert.True(result.isGetPast);
         }
 
         [Fact]
-        public void Game1100_ExplanationVideo_GuideRunsToItsEnd()
+        public void Game1100_Summary_GuideShowsTheChords_ThenTheRhythm_ToItsEnd()
         {
             IGameResultData result = null;
-            Course.Play(1100, r => result = r);
+            var game = Course.Play(1100, r => result = r);
+            var panel = game.root.Find("BottomChordsPanel");
+
+            // group 1: the chord strip; after its first clip chord G is highlighted
+            Art.Wait(0.7f);
+            Assert.True(panel.gameObject.activeSelf);
+            Assert.True(panel.Find("ChordsScrollPanel").gameObject.activeSelf);
+            var chords = panel.Find("ChordsScrollPanel").GetComponentsInChildren<ChordNodeItem>();
+            Func<string, Color> highlight = name => chords.First(c => c.transform.Find("ChordName").GetComponent<Text>().text == name)
+                .transform.Find("Highlight").GetComponent<Image>().color;
+            Assert.NotEqual(highlight("C"), highlight("G"));
+            Assert.False(panel.Find("RhyThmScorllPanel").gameObject.activeSelf);
+
+            // group 2: the rhythm stave
+            Art.Wait(0.5f);
+            Assert.True(panel.Find("RhyThmScorllPanel").gameObject.activeSelf);
             Assert.True(Frames.RunUntil(() => result != null));
             Assert.True(result.isGetPast);
         }
 
         [Fact]
-        public void Game1202_RhythmScoreWithVideo_RunsItsRounds()
+        public void Game1202_RhythmExercise_JudgesEachBeatOfTheRound()
         {
             IGameResultData result = null;
             Course.Play(1202, r => result = r);
+            // four C strums at 120 bpm: the first two are played, the last two are not
+            Art.Play(C, 0.6f);
             Assert.True(Frames.RunUntil(() => result != null));
+
             Assert.True(result.isGetPast);
+            var rounds = JSON.Parse(result.study_log);
+            Assert.Equal(1, rounds.Count);
+            Assert.Equal(new[] { "0:1", "1:1", "2:0", "3:0" }, Enumerable.Range(0, rounds[0].Count).Select(i =>
+                $"{rounds[0][i]["index"].AsInt}:{rounds[0][i]["isSucess"].AsInt}"));
         }
 
         [Fact]

@@ -174,6 +174,49 @@ namespace Program.Tests
                 $"{log[i]["index"].AsInt}:{(string)log[i]["chord"]}:{log[i]["score"].AsInt}"));
             Assert.Equal(50, result.score);
         }
+
+        /// <summary>
+        /// Rhythm follow (1013 through the single-exercise player, whose control bar shows the return and counts in
+        /// again): nine chords, nothing played on the first pass, so at the eighth chord the errors reach the
+        /// return threshold (8 x error_back_ratio = 4) and the strip goes back to the start; the second pass is
+        /// strummed on every beat. The score is the share of the judged chords' points, less 5 per return.
+        /// </summary>
+        [Fact]
+        public void Rule1013_RhythmFollow_TooManyWrongChordsReturnToTheStart_EachReturnCostsFivePoints()
+        {
+            Art.Strings(1013);
+            IGameResultData result = null;
+            AudioLib.initAudioProcess();
+            var player = Games.CreateIGame(1013, Games.Fetch("Games/test_1013_rhythm.json"), r => result = r);
+            var follow = Games.Find(player.root, "@.grhythm1013").Find("ChordFollow");
+            var strip = follow.Find("Move/optionBox/courseList");
+            var beatPulse = follow.Find("DecisionLine/Anim").gameObject;
+            float lastX = strip.localPosition.x;
+            bool returned = false, pulse = false;
+            var both = C.Concat(G).ToArray();
+            Assert.True(Frames.RunUntil(() =>
+            {
+                // the strip slides back on a return; after it every beat (the decision line's pulse) is strummed
+                returned |= strip.localPosition.x > lastX;
+                lastX = strip.localPosition.x;
+                if (returned && beatPulse.activeSelf && !pulse)
+                {
+                    AudioProcess.FeedPitches(both);
+                }
+                pulse = beatPulse.activeSelf;
+                return result != null;
+            }, 30));
+
+            Assert.True(returned);
+            Assert.Equal(1, result.back_count);
+            var returns = JSON.Parse((string)result.paraDataDic["error_return_log"]);
+            Assert.Equal(1, returns.Count);
+            Assert.Equal(0, returns[0]["start_index"].AsInt);
+            Assert.Equal("[0,0,0,0,0,0,0,0,0]", returns[0]["score_arr"].ToString());
+            var log = JSON.Parse(result.study_log);
+            Assert.Equal(Enumerable.Repeat(60, 9), Enumerable.Range(0, log.Count).Select(i => log[i]["score"].AsInt));
+            Assert.Equal(100 - 5, result.score);
+        }
     }
 
     /// <summary>

@@ -176,6 +176,36 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// Chord wait (1013 through the single-exercise player): a chord left unplayed for 30 s brings up the
+        /// control bar's "skip this one" button; skipping marks the chord red and moves on, and the study log
+        /// keeps it unplayed.
+        /// </summary>
+        [Fact]
+        public void Rule1013_ChordWait_UnplayedFor30s_SkipMarksItRed_AndMovesOn()
+        {
+            Art.Strings(1013);
+            IGameResultData result = null;
+            AudioLib.initAudioProcess();
+            var player = Games.CreateIGame(1013, Games.Fetch("Games/test_1013.json"), r => result = r);
+            var content = Games.Find(player.root, "@.grhythm1013").Find("ScrollPanel/Viewport/Content");
+            var skip = Games.Find(player.root, "m_skipCurrBtn").GetComponent<Button>();
+            Art.Wait(2);
+            float waitStart = Time.time;
+
+            Assert.True(Frames.RunUntil(() => skip.gameObject.activeSelf, 30));
+            Assert.InRange(Time.time - waitStart, 28f, 31f);
+            skip.onClick.Invoke();
+            Art.Wait(2);
+            Assert.Equal(GRhythm1013_StudyChord.color_fail, content.GetChild(1).Find("chordName").GetComponent<Text>().color);
+
+            AudioProcess.FeedPitches(G);
+            Assert.True(Frames.RunUntil(() => result != null));
+            var log = JSON.Parse(result.study_log);
+            Assert.Equal(new[] { "C:0", "G:1" }, Enumerable.Range(0, 2).Select(i =>
+                $"{(string)log[i]["chord"]}:{log[i]["result_type"].AsInt}"));
+        }
+
+        /// <summary>
         /// Rhythm follow (1013 through the single-exercise player, whose control bar shows the return and counts in
         /// again): nine chords, nothing played on the first pass, so at the eighth chord the errors reach the
         /// return threshold (8 x error_back_ratio = 4) and the strip goes back to the start; the second pass is

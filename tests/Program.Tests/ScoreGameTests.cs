@@ -69,7 +69,7 @@ namespace Program.Tests
         public void Game1102_ChordsOneByOne_EachRightChordMovesOn_ToTheEnd()
         {
             IGameResultData result = null;
-            var game = Course.Play(1102, r => result = r);
+            Course.Play(1102, r => result = r);
             Art.Wait(1);
             AudioProcess.FeedPitches(C);
             Art.Wait(1);
@@ -176,6 +176,36 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// The whole second course in the course player: each module starts through the control bar (start tips,
+        /// count-in), ends, and is reported to the server complete; after the last the player goes back complete.
+        /// The player strums C and G in turn, one a frame; the device has seen the headset hint before.
+        /// </summary>
+        [Fact]
+        public void Course2_PlaysThroughInTheCoursePlayer_EachModuleReportedComplete()
+        {
+            Art.Strings(1200);
+            PlayerPrefs.SetInt("HeadsetTipsPanel", 1);
+            bool? complete = null;
+            var reported = new List<string>();
+            IGPlayer.OpenIVPlayer("IGPlayer/IVPlayer_gameData2.json", (isComplete, reply) => complete = isComplete);
+            int frame = 0;
+            Assert.True(Frames.RunUntil(() =>
+            {
+                AudioProcess.FeedPitches(++frame % 2 == 0 ? C : G);
+                var reply = IGPlayer.serverReturnData == null ? null : JSON.Parse(IGPlayer.serverReturnData)["data"];
+                var module = reply == null ? null : $"{(string)reply["module_id"]}:{(string)reply["completed"]}";
+                if (module != null && !reported.Contains(module))
+                {
+                    reported.Add(module);
+                }
+                return complete != null;
+            }, 30));
+
+            Assert.True(complete);
+            Assert.Equal(new[] { "m1100:1", "m1101:1", "m1102:1", "m1200:1", "m1201:1", "m1202:1" }, reported);
+        }
+
+        /// <summary>
         /// Chord wait (1013 through the single-exercise player): a chord left unplayed for 30 s brings up the
         /// control bar's "skip this one" button; skipping marks the chord red and moves on, and the study log
         /// keeps it unplayed.
@@ -276,7 +306,9 @@ namespace Program.Tests
         }
     }
 
-    /// <summary>The placeholder prefabs of the games, given the children their code counts on.</summary>
+    /// <summary>
+    /// Frames with notes fed, and the placeholder prefabs of the games given the children their code counts on.
+    /// </summary>
     static class Art
     {
         public static Transform Prefab(int typeId)

@@ -1,4 +1,6 @@
 // Stand-in for UnityEngine.Resources: real text files under Data/Resources, and a blank placeholder for any asset that is not there.
+// A placeholder prefab gets the blank children its layout file lists, when there is one: Data/Resources/<path>.layout.txt (the
+// path in lower case), a child path a line, optionally followed by SpriteRenderer for a child that holds a blank sprite of its name.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -128,6 +130,7 @@ namespace UnityEngine
             {
                 GameObject go = new GameObject(assetName);
                 go.isPlaceholder = true;
+                AddLayout(go, path);
                 return go;
             }
             if (typeof(Component).IsAssignableFrom(type))
@@ -137,6 +140,32 @@ namespace UnityEngine
                 return go.GetComponent(type);
             }
             return null;
+        }
+
+        // The prefab's parts that its code counts or lists, which a blank placeholder can't answer by lookup.
+        private static void AddLayout(GameObject go, string path)
+        {
+            string file = FindFile(path.ToLowerInvariant(), new[] { ".layout.txt" });
+            if (file == null)
+            {
+                return;
+            }
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] parts = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length == 0 || parts[0].StartsWith("#"))
+                {
+                    continue;
+                }
+                Transform child = go.transform.Find(parts[0]);
+                if (parts.Length > 1 && parts[1] == "SpriteRenderer")
+                {
+                    Texture2D tex = new Texture2D(100, 100);
+                    Sprite sprite = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                    sprite.name = child.name;
+                    child.gameObject.AddComponent<SpriteRenderer>().sprite = sprite;
+                }
+            }
         }
 
         // A real image under Data/Resources gives its size; otherwise a blank 100x100.

@@ -218,8 +218,17 @@ namespace UnityEngine
             return false;
         }
 
+        // On a placeholder GameObject, asking for a child beyond the last creates blank placeholder children
+        // up to that index (named by their index), as Find creates a missing child.
         public Transform GetChild(int index)
         {
+            if (index >= m_children.Count && index >= 0 && m_gameObject.isPlaceholder && !m_destroyed)
+            {
+                while (m_children.Count <= index)
+                {
+                    GameObject.NewPlaceholder(m_children.Count.ToString(), this);
+                }
+            }
             if (index < 0 || index >= m_children.Count)
             {
                 throw new UnityException("Transform child out of bounds");

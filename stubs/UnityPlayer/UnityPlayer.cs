@@ -1,5 +1,5 @@
 // Stand-in for the Unity host (the player): it does the host's part and no more. It sets the run folder,
-// boots the stand-in engine, puts the shipped StreamingAssets in place, starts the course server, calls the
+// boots the stand-in engine, puts the shipped StreamingAssets and Resources in place, starts the course server, calls the
 // [RuntimeInitializeOnLoadMethod] methods of the Program assembly, then U3dHotFixMain.Init() by name, and
 // runs frames until the program quits or the frame/second limit runs out. Key names typed in its console
 // are key presses.
@@ -59,6 +59,7 @@ namespace UnityPlayer
             foreach (var part in parts)
             {
                 CopyDir(Path.Combine(part, "res", "StreamingAssets"), Application.streamingAssetsPath);
+                CopyDir(Path.Combine(part, "res", "Resources"), Application.dataPath + "/Resources");
             }
 
             var program = Assembly.Load("Program");

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 
@@ -46,19 +47,20 @@ namespace Program.Tests
             return Path.Combine(dir.FullName, relative);
         }
 
-        /// <summary>Copies each part's res/StreamingAssets into the run folder, as the player does.</summary>
+        /// <summary>Copies each part's res/StreamingAssets and res/Resources into the run folder, as the player does.</summary>
         public static void CopyStreamingAssets()
         {
-            foreach (var part in new[] { "001_LansaVio", "002_CourseList", "003_U3dHotfix" })
+            foreach (var (part, dir, into) in new[] { "001_LansaVio", "002_CourseList", "003_U3dHotfix" }
+                .SelectMany(p => new[] { (p, "StreamingAssets", Application.streamingAssetsPath), (p, "Resources", Application.dataPath + "/Resources") }))
             {
-                var from = RepoDir(Path.Combine(part, "res", "StreamingAssets"));
+                var from = RepoDir(Path.Combine(part, "res", dir));
                 if (!Directory.Exists(from))
                 {
                     continue;
                 }
                 foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
                 {
-                    var to = Path.Combine(Application.streamingAssetsPath, Path.GetRelativePath(from, file));
+                    var to = Path.Combine(into, Path.GetRelativePath(from, file));
                     Directory.CreateDirectory(Path.GetDirectoryName(to));
                     File.Copy(file, to, true);
                 }

@@ -26,7 +26,6 @@ namespace Program.Tests
         public Rhythm1014Tests()
         {
             server = Games.Start();
-            Art1014.Arrange();
             // a device that has shown the headset hint before
             PlayerPrefs.SetInt("HeadsetTipsPanel", 1);
         }
@@ -40,6 +39,7 @@ namespace Program.Tests
         public void RhythmPlaySing_ScrollsOnTheClock_ScoresFedNotes_AndUploadsTheScore()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             OpenCourse(module);
             // the count-in measure, then 9 right notes and 3 wrong ones (C# where E, G, C are due)
             PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 61, 61, 61 });
@@ -52,6 +52,7 @@ namespace Program.Tests
         public void RhythmPlaySing_ErrorRatioPastErrorBackRatio_ReturnsToTheMeasure_AndCostsFive()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             module["data_rhythmPlay"]["error_back_type"] = 1;   // fixed ranges of error_back_bar (1) measure
             OpenCourse(module);
             // measure 1 all wrong: back to its first beat (4) after a count-in, then every note right
@@ -141,6 +142,7 @@ namespace Program.Tests
         public void LowSpeed_SecondErrorReturnOffersSlowerSpeeds_AndTheMeasureReplaysAtTheChosenOne()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             module["data_rhythmPlay"]["error_back_type"] = 1;
             OpenCourse(module);
             // measure 1 wrong twice (the first return goes on at 1X), then right at 0.6X
@@ -175,6 +177,7 @@ namespace Program.Tests
         public void VariableSpeed_TheScoreScrollsAtEachBeatsOwnTempo()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             // a measure at 120, then one at 60 (its quarter beats last 1 s)
             module["bgt_ms_url"] = "";
             module["ms_data"] = "{\"tracks\":[{\"measures\":[{\"tempo\":120,\"beats\":[{\"notes\":[{\"string\":1,\"fret\":0}]},{\"notes\":[{\"string\":1,\"fret\":3}]},"
@@ -189,6 +192,7 @@ namespace Program.Tests
         public void KtvLyrics_TheMaskUncoversTheLineBeatByBeat_TwoMeasuresALine()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             module["data_rhythmPlay"]["lyricsType"] = 0;   // KTV
             OpenCourse(module);
             var clock = RhythmClock(0);
@@ -214,6 +218,7 @@ namespace Program.Tests
         public void VideoAnchors_PractiseTheirMeasureAtTheirVideoTime_ThenTheVideoGoesOnFromItsEndTime()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             module["bgt_video_url"] = server.baseUrl + "/media/rhythm1014.mp4";   // 6 s
             module["data_rhythmPlay"]["is_play_bg_audio"] = true;   // the video plays as the backing
             module["data_rhythmPlay"]["error_back_type"] = 1;
@@ -239,6 +244,7 @@ namespace Program.Tests
         public void GameSwitch_TogglesTheRhythmViewAndTheStavePractice_WhichEachRunTheScore()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             OpenCourse(module);
             Assert.True(Frames.RunUntil(() => GRhythm1014_RhythmPlaySing._instance != null && GRhythm1014_RhythmPlaySing._instance.IsPlaying()));
             var buttons = PartIGameBtn.GetPartIGameBtn().rootRt;
@@ -292,6 +298,7 @@ namespace Program.Tests
         public void Scoring_LateNotesScore50Of60_AndAnErrorRateAtErrorBackRatioDoesNotPass()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             module["data_rhythmPlay"]["error_back_ratio"] = 0.25;
             OpenCourse(module);
             // every note 120-300 ms late (the engine's "late"), the last three wrong
@@ -305,6 +312,7 @@ namespace Program.Tests
         public void ErrorReturn_ChecksRangesOfErrorBackBarMeasures_AndReturnsToTheRangeStart()
         {
             var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
             module["data_rhythmPlay"]["error_back_type"] = 1;
             module["data_rhythmPlay"]["error_back_bar"] = 2;   // ranges: measures 0-1 and 2-3
             OpenCourse(module);
@@ -452,32 +460,6 @@ namespace Program.Tests
             var course = JSON.Parse("{\"data\":{\"id\":\"L1014\",\"course_id\":\"C1014\",\"interact_type\":1001,\"modules\":[]}}");
             course["data"]["modules"].Add(module);
             new IGPlayer().OpenObj("jsonNode", course, "onBackEvent", null);
-        }
-    }
-
-    /// <summary>
-    /// The parts of the 1014 prefab art its code reads by position or by sprite (the art is not
-    /// shipped; the rest of the prefab is the engine's blank placeholder).
-    /// </summary>
-    static class Art1014
-    {
-        public static void Arrange()
-        {
-            var root = Resources.Load<GameObject>("musicinteract/games/grhythm1014_scorerhythm/grhythm1014_scorerhythm").transform;
-            var tex = new Texture2D(10, 10);
-            foreach (var name in new[] { "tileSprite", "slideSprite", "hammerOnOrPullOff1Sprite", "hammerOnOrPullOff2Sprite", "bend_1", "bend_2", "bend_3", "bend_4", "bend_5" })
-            {
-                root.Find("sprite/" + name).gameObject.AddComponent<SpriteRenderer>().sprite = Sprite.Create(tex, new Rect(0, 0, 10, 10), Vector2.zero);
-            }
-            root.Find("m_rhythmPlaySing/m_testView/audioFlow/type0");
-            root.Find("m_rhythmPlaySing/m_testView/audioFlow/type1");
-            root.Find("m_rhythmPlaySing/m_testView/m_metronomeBtn/Text");
-            // the stave practice part: its layer component, with the vertical-mode button the prefab links to
-            // (the asset stays inactive, so only its instances wake)
-            var stave = Resources.Load<GameObject>("MusicInteract/Games/GRhythm1014_ScoreRhythm/Part/GRhythm1014_StavePractice");
-            stave.SetActive(false);
-            var layer = stave.transform.Find("StavePraticeLayer").gameObject.AddComponent<GRhythm1014_StavePractice>();
-            layer._verticalModeButton = stave.transform.Find("VerticalModeButton").gameObject;
         }
     }
 }

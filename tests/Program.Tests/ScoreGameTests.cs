@@ -36,7 +36,6 @@ namespace Program.Tests
         [Fact]
         public void Game1013_ChordWait_RightChordMovesOn_WrongIsJudgedWrong()
         {
-            Art.Strings(1013);
             IGameResultData result = null;
             AudioLib.initAudioProcess();
             var player = Games.CreateIGame(1013, Games.Fetch("Games/test_1013.json"), r => result = r);
@@ -157,7 +156,6 @@ namespace Program.Tests
         [Fact]
         public void Game1200_RhythmFollow_RightChordIsJudgedRight_WrongIsJudgedWrong()
         {
-            Art.Strings(1200);
             IGameResultData result = null;
             Course.Play(1200, r => result = r);
             float start = Time.time;
@@ -183,7 +181,6 @@ namespace Program.Tests
         [Fact]
         public void Course2_PlaysThroughInTheCoursePlayer_EachModuleReportedComplete()
         {
-            Art.Strings(1200);
             PlayerPrefs.SetInt("HeadsetTipsPanel", 1);
             bool? complete = null;
             var reported = new List<string>();
@@ -213,7 +210,6 @@ namespace Program.Tests
         [Fact]
         public void Rule1013_ChordWait_UnplayedFor30s_SkipMarksItRed_AndMovesOn()
         {
-            Art.Strings(1013);
             IGameResultData result = null;
             AudioLib.initAudioProcess();
             var player = Games.CreateIGame(1013, Games.Fetch("Games/test_1013.json"), r => result = r);
@@ -244,7 +240,6 @@ namespace Program.Tests
         [Fact]
         public void Rule1013_RhythmFollow_TooManyWrongChordsReturnToTheStart_EachReturnCostsFivePoints()
         {
-            Art.Strings(1013);
             IGameResultData result = null;
             AudioLib.initAudioProcess();
             var player = Games.CreateIGame(1013, Games.Fetch("Games/test_1013_rhythm.json"), r => result = r);
@@ -332,24 +327,6 @@ namespace Program.Tests
         {
             float end = Time.time + seconds;
             Frames.RunUntil(() => Time.time >= end, 60);
-        }
-
-        /// <summary>The six strings of the fingerboard (the chord games index them).</summary>
-        public static void Strings(int typeId)
-        {
-            var board = Prefab(typeId).Find("Fingerboard/StringPoint6");
-            Children(board.Find("String"), 6);
-            Children(board.Find("stringExtend"), 6);
-        }
-
-        static void Children(Transform node, int count)
-        {
-            for (int i = node.childCount; i < count; i++)
-            {
-                var child = new GameObject(node.name + i);
-                child.isPlaceholder = true;
-                child.transform.SetParent(node, false);
-            }
         }
     }
 }

@@ -211,6 +211,7 @@ namespace Program.Tests
             RegisterUI_CMusicInteract.RegisterUIType();
             RegisterGame_CMusicInteract.RegisterUIType();
             Register_CMusicInteract.RegisterWeProtoType();
+            IGPlayer.serverReturnData = null; // the reply an earlier test's course player left
             return server;
         }
 

@@ -84,7 +84,7 @@ public class ChordNodeItem : MonoBehaviour
         nameText.color = TEXT_COLOR;
         nameText.gameObject.SetActive(SHOW_CHORD_NAME);
 
-        GameObject bgNode = GetChild(gameObject, "ChordBgNode");
+        GameObject bgNode = PanelExtends.getOrNewChild(gameObject, "ChordBgNode");
         bgNode.SetActive(!SHOW_CHORD_NAME_ONLY);
         bgNode.setContentSize(new Vector2(CHORD_SIZE.x - BORDER_MARGIN_LEFT - BORDER_MARGIN_RIGHT, CHORD_SIZE.y - BORDER_MARGIN_TOP - BORDER_MARGIN_BOTTOM));
         bgNode.setColor(BORDER_BG_COLOR);
@@ -94,8 +94,8 @@ public class ChordNodeItem : MonoBehaviour
         baseFretText.color = TEXT_COLOR;
         baseFretText.gameObject.SetActive(_baseFret > 1 && !SHOW_CHORD_NAME_ONLY);
 
-        GameObject fingerNode = GetChild(gameObject, "ChordFingerNode");
-        GameObject ooxxNode = GetChild(gameObject, "ChordOOXXNode");
+        GameObject fingerNode = PanelExtends.getOrNewChild(gameObject, "ChordFingerNode");
+        GameObject ooxxNode = PanelExtends.getOrNewChild(gameObject, "ChordOOXXNode");
         fingerNode.SetActive(!SHOW_CHORD_NAME_ONLY);
         ooxxNode.SetActive(!SHOW_CHORD_NAME_ONLY);
         fingerNode.removeAllChildren();
@@ -112,7 +112,7 @@ public class ChordNodeItem : MonoBehaviour
             if (fret <= 0)
             {
                 //空弦 O，弃弦 X
-                GameObject mark = NewNode(ooxxNode, fret == 0 ? "O" : "X");
+                GameObject mark = PanelExtends.newChild(ooxxNode, fret == 0 ? "O" : "X");
                 mark.setContentSize(new Vector2(OOXX_WIDTH, OOXX_WIDTH));
                 mark.setPosition(GetDotPos(i, 0, stringNum, boardSize));
                 Text markText = mark.AddComponent<Text>();
@@ -120,13 +120,13 @@ public class ChordNodeItem : MonoBehaviour
                 markText.color = OOXX_COLOR;
                 continue;
             }
-            GameObject dot = NewNode(fingerNode, "finger" + i);
+            GameObject dot = PanelExtends.newChild(fingerNode, "finger" + i);
             dot.setContentSize(new Vector2(FINGER_DOT_WIDTH, FINGER_DOT_WIDTH));
             dot.setPosition(GetDotPos(i, fret - _baseFret + 1, stringNum, boardSize));
             dot.AddComponent<Image>().color = FINGER_COLOR;
             if (SHOW_FINGER_NUM && finger > 0)
             {
-                Text fingerText = NewNode(dot, "Text").AddComponent<Text>();
+                Text fingerText = PanelExtends.newChild(dot, "Text").AddComponent<Text>();
                 fingerText.text = finger.ToString();
                 fingerText.fontSize = TONE_NAME_SIZE;
                 fingerText.color = FINGER_TEXT_COLOR;
@@ -196,7 +196,7 @@ public class ChordNodeItem : MonoBehaviour
 
     public void showOutLine(bool isShow)
     {
-        GameObject outLine = GetChild(gameObject, "OutLine");
+        GameObject outLine = PanelExtends.getOrNewChild(gameObject, "OutLine");
         outLine.SetActive(isShow);
         if (isShow)
         {
@@ -206,7 +206,7 @@ public class ChordNodeItem : MonoBehaviour
 
     public void showHightlight(bool isShow, Color color)
     {
-        GameObject highlight = GetChild(gameObject, "Highlight");
+        GameObject highlight = PanelExtends.getOrNewChild(gameObject, "Highlight");
         highlight.SetActive(isShow);
         //高亮是一张按 color 着色的图
         if (highlight.GetComponent<Graphic>() == null)
@@ -241,7 +241,7 @@ public class ChordNodeItem : MonoBehaviour
 
     private Text GetText(string name)
     {
-        GameObject go = GetChild(gameObject, name);
+        GameObject go = PanelExtends.getOrNewChild(gameObject, name);
         Text text = go.GetComponent<Text>();
         if (text == null)
         {
@@ -250,19 +250,4 @@ public class ChordNodeItem : MonoBehaviour
         return text;
     }
 
-    /// <summary>
-    /// 预制体上有就用，没有就建
-    /// </summary>
-    private static GameObject GetChild(GameObject parent, string name)
-    {
-        GameObject child = parent.getChildByName(name);
-        return child != null ? child : NewNode(parent, name);
-    }
-
-    private static GameObject NewNode(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(parent.transform, false);
-        return go;
-    }
 }

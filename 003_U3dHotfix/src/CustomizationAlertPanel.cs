@@ -125,7 +125,7 @@ public static class CustomizationAlertPanel
 
     private static GameObject ShowPanel(string name)
     {
-        var panel = GetChild(uiRoot.gameObject, name);
+        var panel = PanelExtends.getOrNewChild(uiRoot.gameObject, name);
         panel.SetActive(true);
         return panel;
     }
@@ -145,7 +145,7 @@ public static class CustomizationAlertPanel
 
     private static void SetText(GameObject panel, string name, string text)
     {
-        var go = GetChild(panel, name);
+        var go = PanelExtends.getOrNewChild(panel, name);
         var t = go.GetComponent<Text>();
         if (t == null)
         {
@@ -156,7 +156,7 @@ public static class CustomizationAlertPanel
 
     private static Button SetButton(GameObject panel, string name, Action onClick)
     {
-        var go = GetChild(panel, name);
+        var go = PanelExtends.getOrNewChild(panel, name);
         var btn = go.GetComponent<Button>();
         if (btn == null)
         {
@@ -165,16 +165,5 @@ public static class CustomizationAlertPanel
         btn.onClick.RemoveAllListeners();
         btn.onClick.AddListener(() => onClick());
         return btn;
-    }
-
-    private static GameObject GetChild(GameObject parent, string name)
-    {
-        var child = parent.getChildByName(name);
-        if (child == null)
-        {
-            child = new GameObject(name, typeof(RectTransform));
-            child.transform.SetParent(parent.transform, false);
-        }
-        return child;
     }
 }

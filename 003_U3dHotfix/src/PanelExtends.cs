@@ -22,6 +22,25 @@ public static class PanelExtends
         return child == null ? null : child.gameObject;
     }
 
+    /// <summary>
+    /// 按名字取子物体，没有就新建一个(代码自己搭的界面节点)
+    /// </summary>
+    internal static GameObject getOrNewChild(GameObject parent, string name)
+    {
+        var child = parent.getChildByName(name);
+        return child != null ? child : newChild(parent, name);
+    }
+
+    /// <summary>
+    /// 新建一个带 RectTransform 的子物体
+    /// </summary>
+    internal static GameObject newChild(GameObject parent, string name)
+    {
+        var child = new GameObject(name, typeof(RectTransform));
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+
     public static GameObject getParent(this GameObject go)
     {
         var parent = go.transform.parent;

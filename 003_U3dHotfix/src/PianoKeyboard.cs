@@ -50,7 +50,7 @@ public class PianoKeyboard : MonoBehaviour
             CreateKeys();
         }
         _isShow = isShow;
-        GetChild(gameObject, "keys").SetActive(isShow);
+        PanelExtends.getOrNewChild(gameObject, "keys").SetActive(isShow);
         if (OnShowKeyboardAction != null)
         {
             OnShowKeyboardAction(isShow);
@@ -59,7 +59,7 @@ public class PianoKeyboard : MonoBehaviour
 
     public void showCloseBtn(bool isShow)
     {
-        GetChild(gameObject, "closeBtn").SetActive(isShow);
+        PanelExtends.getOrNewChild(gameObject, "closeBtn").SetActive(isShow);
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ public class PianoKeyboard : MonoBehaviour
         bool isShowAll = count <= visibleKeyNum;
         int first = isShowAll ? pitchMin - (visibleKeyNum - count) / 2 : pitchMin;
         _firstKey = Mathf.Clamp(first, minKey, maxKey - visibleKeyNum + 1);
-        GameObject keys = GetChild(gameObject, "keys");
+        GameObject keys = PanelExtends.getOrNewChild(gameObject, "keys");
         keys.setPositionX(-WhiteIndex(_firstKey) * whiteKeyWidth);
         return isShowAll;
     }
@@ -173,7 +173,7 @@ public class PianoKeyboard : MonoBehaviour
         {
             return;
         }
-        GameObject keys = GetChild(gameObject, "keys");
+        GameObject keys = PanelExtends.getOrNewChild(gameObject, "keys");
         for (int key = minKey; key <= maxKey; key++)
         {
             GameObject keyObj = new GameObject("key" + key, typeof(RectTransform));
@@ -190,16 +190,6 @@ public class PianoKeyboard : MonoBehaviour
         }
     }
 
-    private static GameObject GetChild(GameObject parent, string name)
-    {
-        GameObject child = parent.getChildByName(name);
-        if (child == null)
-        {
-            child = new GameObject(name, typeof(RectTransform));
-            child.transform.SetParent(parent.transform, false);
-        }
-        return child;
-    }
 
     /// <summary>
     /// 一个键：按下抬起转给键盘的回调

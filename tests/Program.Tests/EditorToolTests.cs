@@ -312,8 +312,8 @@ namespace Program.Tests
             EngineLoop.BootEditor(project);
             foreach (var part in new[] { "001_LansaVio", "002_CourseList", "003_U3dHotfix" })
             {
-                Copy(Frames.RepoDir(Path.Combine(part, "res", "Assets")), Application.dataPath);
-                Copy(Frames.RepoDir(Path.Combine(part, "res", "StreamingAssets")), Application.streamingAssetsPath);
+                Frames.CopyDir(Frames.RepoDir(Path.Combine(part, "res", "Assets")), Application.dataPath);
+                Frames.CopyDir(Frames.RepoDir(Path.Combine(part, "res", "StreamingAssets")), Application.streamingAssetsPath);
             }
             foreach (var t in typeof(U3dUtils.GlobalAssetsUtils).Assembly.GetTypes().Where(t => t.GetCustomAttribute<InitializeOnLoadAttribute>() != null))
             {
@@ -408,20 +408,6 @@ namespace Program.Tests
                 old.Write(sw.ToString());
             }
             return sw.ToString();
-        }
-
-        static void Copy(string from, string to)
-        {
-            if (!Directory.Exists(from))
-            {
-                return;
-            }
-            foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-            {
-                var target = Path.Combine(to, Path.GetRelativePath(from, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target, true);
-            }
         }
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using UnityEngine;
 
@@ -50,20 +49,24 @@ namespace Program.Tests
         /// <summary>Copies each part's res/StreamingAssets and res/Resources into the run folder, as the player does.</summary>
         public static void CopyStreamingAssets()
         {
-            foreach (var (part, dir, into) in new[] { "001_LansaVio", "002_CourseList", "003_U3dHotfix" }
-                .SelectMany(p => new[] { (p, "StreamingAssets", Application.streamingAssetsPath), (p, "Resources", Application.dataPath + "/Resources") }))
+            foreach (var part in new[] { "001_LansaVio", "002_CourseList", "003_U3dHotfix" })
             {
-                var from = RepoDir(Path.Combine(part, "res", dir));
-                if (!Directory.Exists(from))
-                {
-                    continue;
-                }
-                foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-                {
-                    var to = Path.Combine(into, Path.GetRelativePath(from, file));
-                    Directory.CreateDirectory(Path.GetDirectoryName(to));
-                    File.Copy(file, to, true);
-                }
+                CopyDir(RepoDir(Path.Combine(part, "res", "StreamingAssets")), Application.streamingAssetsPath);
+                CopyDir(RepoDir(Path.Combine(part, "res", "Resources")), Application.dataPath + "/Resources");
+            }
+        }
+
+        public static void CopyDir(string from, string to)
+        {
+            if (!Directory.Exists(from))
+            {
+                return;
+            }
+            foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(to, Path.GetRelativePath(from, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
             }
         }
     }

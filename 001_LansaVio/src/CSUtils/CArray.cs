@@ -48,7 +48,10 @@ namespace CSUtils
             return arr;
         }
 
-        static T ToItem<T>(object item)
+        /// <summary>
+        /// 一项转成 T：枚举由数值转，其余用 Convert
+        /// </summary>
+        internal static T ToItem<T>(object item)
         {
             if (item == null)
             {

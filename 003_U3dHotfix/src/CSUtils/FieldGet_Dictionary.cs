@@ -41,26 +41,9 @@ namespace CSUtils
             var dic = new Dictionary<K, V>();
             foreach (DictionaryEntry kv in src)
             {
-                dic[ToItem<K>(kv.Key)] = ToItem<V>(kv.Value);
+                dic[CArray.ToItem<K>(kv.Key)] = CArray.ToItem<V>(kv.Value);
             }
             return dic;
-        }
-
-        static T ToItem<T>(object item)
-        {
-            if (item == null)
-            {
-                return default(T);
-            }
-            if (item is T)
-            {
-                return (T)item;
-            }
-            if (typeof(T).IsEnum)
-            {
-                return (T)Enum.ToObject(typeof(T), item);
-            }
-            return (T)Convert.ChangeType(item, typeof(T));
         }
     }
 }

@@ -36,7 +36,7 @@ namespace U3dHotfix.IGames
 
         public void setInforData(ScoreInfor scoreInfor, bool isShow)
         {
-            GameObject panel = GetChild(gameObject, "InforPanel");
+            GameObject panel = PanelExtends.getOrNewChild(gameObject, "InforPanel");
             panel.SetActive(isShow);
             SetText(panel, "keyText", scoreInfor.keyName);
             SetText(panel, "tempoText", scoreInfor.tempo.ToString());
@@ -48,7 +48,7 @@ namespace U3dHotfix.IGames
         /// </summary>
         public void setChordData(ChordNodeInfor[] chordNodeInforArr)
         {
-            GameObject panel = GetChild(gameObject, "ChordPanel");
+            GameObject panel = PanelExtends.getOrNewChild(gameObject, "ChordPanel");
             panel.removeAllChildren();
             _chordItemList.Clear();
             if (chordNodeInforArr == null)
@@ -70,7 +70,7 @@ namespace U3dHotfix.IGames
         /// </summary>
         public void setRhythmData(JSONArray rsNodeDataArr)
         {
-            GameObject panel = GetChild(gameObject, "RhythmPanel");
+            GameObject panel = PanelExtends.getOrNewChild(gameObject, "RhythmPanel");
             panel.removeAllChildren();
             _rhythmNodeList.Clear();
             if (rsNodeDataArr == null)
@@ -98,7 +98,7 @@ namespace U3dHotfix.IGames
         {
             for (int i = 0; i < _rhythmNodeList.Count; i++)
             {
-                GetChild(_rhythmNodeList[i], "Highlight").SetActive(IsSelect(indexArr, i));
+                PanelExtends.getOrNewChild(_rhythmNodeList[i], "Highlight").SetActive(IsSelect(indexArr, i));
             }
         }
 
@@ -109,24 +109,13 @@ namespace U3dHotfix.IGames
 
         private static void SetText(GameObject parent, string name, string text)
         {
-            GameObject go = GetChild(parent, name);
+            GameObject go = PanelExtends.getOrNewChild(parent, name);
             Text t = go.GetComponent<Text>();
             if (t == null)
             {
                 t = go.AddComponent<Text>();
             }
             t.text = text;
-        }
-
-        private static GameObject GetChild(GameObject parent, string name)
-        {
-            GameObject child = parent.getChildByName(name);
-            if (child == null)
-            {
-                child = new GameObject(name, typeof(RectTransform));
-                child.transform.SetParent(parent.transform, false);
-            }
-            return child;
         }
     }
 }

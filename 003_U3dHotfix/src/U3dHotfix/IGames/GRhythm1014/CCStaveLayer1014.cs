@@ -321,27 +321,27 @@ namespace U3dHotfix.IGames.GRhythm1014
 
         private void BuildNodes()
         {
-            GameObject content = GetChild(gameObject, "Content");
+            GameObject content = PanelExtends.getOrNewChild(gameObject, "Content");
             content.removeAllChildren();
             _beatNodeDic.Clear();
             _measureNodeList.Clear();
             for (int m = 0; m < measureDataArr.Length; m++)
             {
                 MeasureRender measureRender = measureDataArr[m].measureRender;
-                GameObject measureNode = NewNode(content, "measure" + m);
+                GameObject measureNode = PanelExtends.newChild(content, "measure" + m);
                 measureNode.setPosition(measureRender.measureOffsetWidth, 0);
                 measureNode.setContentSize(new Vector2(measureRender.measureWidth, beatHeight));
-                GetChild(measureNode, "bg").SetActive(false);
+                PanelExtends.getOrNewChild(measureNode, "bg").SetActive(false);
                 _measureNodeList.Add(measureNode);
             }
             for (int i = 0; i < _beatDataArr.Length; i++)
             {
                 BeatRender beatRender = _beatDataArr[i].beatRender;
-                GameObject beatNode = NewNode(content, "beat" + i);
+                GameObject beatNode = PanelExtends.newChild(content, "beat" + i);
                 beatNode.setPosition(beatRender.beatOffsetWidth, 0);
                 beatNode.setContentSize(new Vector2(beatRender.beatWidth, beatHeight));
                 beatNode.AddComponent<Image>();
-                NewNode(beatNode, "arrow").AddComponent<Image>().color = Color.black;
+                PanelExtends.newChild(beatNode, "arrow").AddComponent<Image>().color = Color.black;
                 _beatNodeDic[i] = beatNode;
                 RefreshBeatNode(i);
             }
@@ -369,7 +369,7 @@ namespace U3dHotfix.IGames.GRhythm1014
         public void setStaveShowStyle(StaveShowStyle style)
         {
             float scale = style == StaveShowStyle.Shrink ? shrinkScale : 1;
-            GetChild(gameObject, "Content").transform.localScale = new Vector3(scale, scale, 1);
+            PanelExtends.getOrNewChild(gameObject, "Content").transform.localScale = new Vector3(scale, scale, 1);
         }
 
         /// <summary>
@@ -1029,7 +1029,7 @@ namespace U3dHotfix.IGames.GRhythm1014
             for (int i = Math.Max(0, start); i <= end && i < measureDataArr.Length; i++)
             {
                 ((StaveMeasureData)measureDataArr[i]).isMeasureBgActive = isActive;
-                GetChild(_measureNodeList[i], "bg").SetActive(isActive);
+                PanelExtends.getOrNewChild(_measureNodeList[i], "bg").SetActive(isActive);
             }
         }
 
@@ -1047,7 +1047,7 @@ namespace U3dHotfix.IGames.GRhythm1014
             {
                 if (beatArr == null || beatArr.Contains(_beatDataArr[i].beatRender.beatRenderIndex))
                 {
-                    GetChild(_beatNodeDic[i], "arrow").setColor(color);
+                    PanelExtends.getOrNewChild(_beatNodeDic[i], "arrow").setColor(color);
                 }
             }
         }
@@ -1128,7 +1128,7 @@ namespace U3dHotfix.IGames.GRhythm1014
                     width = b.beatOffsetWidth + part * b.beatWidth;
                 }
             }
-            GetChild(gameObject, "Content").setPositionX(-width);
+            PanelExtends.getOrNewChild(gameObject, "Content").setPositionX(-width);
             if (_scrollCallback != null)
             {
                 _scrollCallback(this, getPlayProgress(), 0);
@@ -1155,18 +1155,7 @@ namespace U3dHotfix.IGames.GRhythm1014
             node.GetComponent<Image>().color = color;
         }
 
-        private static GameObject GetChild(GameObject parent, string name)
-        {
-            GameObject child = parent.getChildByName(name);
-            return child != null ? child : NewNode(parent, name);
-        }
 
-        private static GameObject NewNode(GameObject parent, string name)
-        {
-            GameObject go = new GameObject(name, typeof(RectTransform));
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
 
         #endregion
     }

@@ -76,11 +76,6 @@ namespace UnityEngine
             return m_gameObject.GetComponentInParent<T>();
         }
 
-        // Called on every component of a fresh clone once the whole clone is built and registered.
-        internal virtual void AfterClone()
-        {
-        }
-
         internal void DestroyComponent()
         {
             MonoBehaviour mb = this as MonoBehaviour;
@@ -88,16 +83,11 @@ namespace UnityEngine
             {
                 mb.RunDestroyCallbacks();
             }
-            OnComponentDestroyed();
             if (m_gameObject != null)
             {
                 m_gameObject.m_components.Remove(this);
             }
             m_destroyed = true;
-        }
-
-        internal virtual void OnComponentDestroyed()
-        {
         }
     }
 

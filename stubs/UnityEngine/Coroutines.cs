@@ -1,4 +1,4 @@
-// Stand-in for Unity's yield instructions (Coroutine, WaitForSeconds, WaitUntil, AsyncOperation ...), resumed by EngineLoop.
+// Stand-in for Unity's yield instructions (Coroutine, WaitForSeconds, AsyncOperation ...), resumed by EngineLoop.
 using System;
 using System.Collections;
 
@@ -37,10 +37,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -57,55 +53,6 @@ namespace UnityEngine
 
         public virtual void Reset()
         {
-        }
-    }
-
-    // Waits s seconds of unscaled frame time, counted from when it is made.
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private readonly double m_until;
-
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
-            m_until = Time.s_unscaledTime + time;
-        }
-
-        public float waitTime { get; set; }
-
-        public override bool keepWaiting
-        {
-            get { return Time.s_unscaledTime < m_until - EngineLoop.TimeEpsilon; }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            m_predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !m_predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_predicate(); }
         }
     }
 

@@ -381,7 +381,6 @@ namespace UnityEngine
             {
                 foreach (Component c in go.m_components)
                 {
-                    c.OnComponentDestroyed();
                     c.m_destroyed = true;
                 }
                 go.m_destroyed = true;

@@ -294,10 +294,6 @@ namespace UnityEngine
             }
             clone.RegisterTree();
             clone.SyncActive();
-            foreach (KeyValuePair<Object, Object> pair in map)
-            {
-                (pair.Value as Component)?.AfterClone();
-            }
             if (srcComp != null)
             {
                 return map[srcComp];

@@ -77,14 +77,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-    {
-        internal override int MainAxis
-        {
-            get { return 1; }
-        }
-    }
-
     public class GridLayoutGroup : LayoutGroup
     {
         public enum Corner

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Resources: real text files under Data/Resources, and a blank placeholder for any asset that is not there.
 // A placeholder prefab gets the blank children its layout file lists, when there is one: Data/Resources/<path>.layout.txt (the
-// path in lower case), a child path a line, optionally followed by SpriteRenderer for a child that holds a blank sprite of its name.
+// path in lower case), a child path a line ("/" is the prefab's root), optionally followed by SpriteRenderer for a child that holds a
+// blank sprite of its name, or by stretch for a part its prefab stretches to fill its parent.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -164,6 +165,13 @@ namespace UnityEngine
                     Sprite sprite = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                     sprite.name = child.name;
                     child.gameObject.AddComponent<SpriteRenderer>().sprite = sprite;
+                }
+                else if (parts.Length > 1 && parts[1] == "stretch")
+                {
+                    RectTransform rt = (RectTransform)child;
+                    rt.anchorMin = Vector2.zero;
+                    rt.anchorMax = Vector2.one;
+                    rt.sizeDelta = Vector2.zero;
                 }
             }
         }

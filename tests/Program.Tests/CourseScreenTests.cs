@@ -136,11 +136,8 @@ namespace Program.Tests
             EngineLoop.RunFrames(2);
             Click(list.index_cardDic[0].m_rootRt);
             Assert.True(Frames.RunUntil(() => Shown("MobileDetailCourseListPanel") != null));
-            var detail = MobileDetailCourseListPanel.CourseCard.CParameter.mobileDetail;
-            // the prefab's card row spans the screen; the blank placeholder's is 100 x 100
-            ((RectTransform)detail.m_rootRt.Find("optionBox")).sizeDelta = CCanvas.uiScreenSize;
             EngineLoop.RunFrames(1);
-            return detail;
+            return MobileDetailCourseListPanel.CourseCard.CParameter.mobileDetail;
         }
 
         [Fact]
@@ -195,12 +192,6 @@ namespace Program.Tests
             var uiRoot = MainUiRoot();
             Transform panel = null;
             Assert.True(Frames.RunUntil(() => (panel = uiRoot.Find("NotCompleteCoursePanel")) != null && panel.gameObject.activeSelf));
-            // the prefab's list fills the screen below the top bar (the code moves its top edge); the blank placeholder is 100 x 100
-            var optionBox = (RectTransform)panel.Find("optionBox");
-            optionBox.anchorMin = Vector2.zero;
-            optionBox.anchorMax = Vector2.one;
-            optionBox.offsetMin = Vector2.zero;
-            ((RectTransform)panel).sizeDelta = CCanvas.uiScreenSize;
             EngineLoop.RunFrames(2);
             return panel;
         }
@@ -255,8 +246,6 @@ namespace Program.Tests
             var uiRoot = MainUiRoot();
             Transform panel = null;
             Assert.True(Frames.RunUntil(() => (panel = uiRoot.Find("SongExtendPanel")) != null && panel.gameObject.activeSelf));
-            // the prefab's song list is as high as the screen; the blank placeholder's is 100
-            ((RectTransform)panel.Find("optionBox")).sizeDelta = CCanvas.uiScreenSize;
             EngineLoop.RunFrames(1);
             Assert.Equal(new[] { "小星星", "童年" }, FindAll(panel, "songName").Select(e => e.GetComponent<Text>().text));
             Assert.Equal(new[] { "1", "2" }, FindAll(panel, "songIndex").Select(e => e.GetComponent<Text>().text));

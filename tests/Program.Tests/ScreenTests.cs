@@ -182,9 +182,6 @@ namespace Program.Tests
             bool completed = false;
             var para = new object[] { "data", JSON.Parse("{\"id\":\"L1\"}"), "key", "101-入门课-0", "choiceSong", songs, "onCompleteCallback", (Action)(() => completed = true) };
             var panel = (ChoiceSongPanel)UIManage.OpenObj("ChoiceSongPanel", para);
-            // the prefab's song box spans the screen; the blank placeholder's is 100 x 100
-            ((RectTransform)panel.m_rootRt.Find("optionBox")).sizeDelta = CCanvas.uiScreenSize;
-            UIManage.OpenObj("ChoiceSongPanel", para);
             EngineLoop.RunFrames(2);
             Assert.Equal("请选择接下来您想要弹唱的歌曲", TextOf(panel, "title"));
             var rows = panel.index_songCardDic[0].itemCardArr;

@@ -209,11 +209,15 @@ namespace Program.Tests
             var panel = UIManage.OpenObj("LightingCourseTipPanel", "data", lesson, "isUnlock", 1);
             Assert.Equal("恭喜达到3级成就", TextOf(panel, "center/achievementBg/describeText"));
             Assert.True(Frames.RunUntil(() => PlayingClip() == "level_finish"));
+            // each stage drops a fragment, cloned from one of specialEffect's five templates
+            var effect = panel.m_rootRt.Find("specialEffect");
+            Assert.True(Frames.RunUntil(() => effect.childCount == 6));
 
             // after 3 s the song-unlock stage counts up to the number of songs
             Assert.True(Frames.RunUntil(() => TextOf(panel, "center/unlockSongBg/unlockSongBg/unlockSongNum") == "x12", 6));
             Assert.Equal("x12", TextOf(panel, "center/unlockSongBg/songNumBg/songNumText"));
             Assert.Equal("song_unlock", PlayingClip());
+            Assert.Equal(7, effect.childCount);
             Click(panel.m_rootRt.Find("close"));
             Assert.False(panel.isOpen);
             Assert.Null(PlayingClip());

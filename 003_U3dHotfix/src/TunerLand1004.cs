@@ -2840,13 +2840,19 @@ public class TunerLand1004 : ITunerLand
             U3dUtils.CDelay.DelayFrame(1).onCallback = delegate (U3dUtils.CDelay delay)
             {
                 var _backBtn = PartIGameBtn.GetPartIGameBtn();
-                _backBtn.SetBackBtnActive(false);
+                if (_backBtn != null)
+                {
+                    _backBtn.SetBackBtnActive(false);
+                }
             };
         }
         else
         {
             var _backBtn = PartIGameBtn.GetPartIGameBtn();
-            _backBtn.SetBackBtnActive(true);
+            if (_backBtn != null)
+            {
+                _backBtn.SetBackBtnActive(true);
+            }
         }
 
         m_skipBtn.gameObject.SetActive(initData.isShowSkipBtn);

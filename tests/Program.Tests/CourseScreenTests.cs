@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Assets.Scripts.Utils;
 using AutoCode;
 using AutoCodeUI;
 using AutoCodeWeProto;
@@ -126,6 +127,31 @@ namespace Program.Tests
             // the tool kit creates the tuner (game 1004) beside the tab bar
             Click(tabbar.m_rootRt.Find("top/toolColumn/toolKit"));
             Assert.NotNull(Games.Find(tabbar.m_rootRt.parent, "@.GWait1004_TunerGame"));
+        }
+
+        [Fact]
+        public void HomeTabbarPanel_ToolKitTuner_OnAFreshStart_TunesFromFedFrequencies()
+        {
+            PartIGameBtn._instance = null; // a fresh start: no course player has made its buttons yet
+            var tabbar = UIManage.OpenObj("HomeTabbarPanel");
+            Click(tabbar.m_rootRt.Find("top/toolColumn/toolKit"));
+            TunerLand1004 tuner = null;
+            Assert.True(Frames.RunUntil(() => (tuner = UnityEngine.Object.FindObjectOfType<TunerLand1004>()) != null && tuner.gameObject.activeInHierarchy));
+            var model = Games.Find(tuner.transform, "GuitarLandModel");
+            var pitchText = Games.Find(tuner.transform, "pitchText").GetComponent<Text>();
+            Assert.True(Tuner.Play(() => Tuner.Feed(82.4f + 8f, pitchText, "高啦！"), 3));
+            Assert.True(Tuner.Play(() => Tuner.Feed(82.4f - 8f, pitchText, "低啦！"), 3));
+
+            // the tool's tuner follows the string played: each, played 0.3 Hz sharp, is marked tuned
+            int[] midi = { 64, 59, 55, 50, 45, 40 };
+            foreach (int i in new[] { 5, 4, 3, 2, 1, 0 })
+            {
+                Assert.True(Tuner.Play(() =>
+                {
+                    com.jaltavex.Audio.AudioProcess.FeedTunerFrequency(PitchUtil.getFreNew(midi[i]) + 0.3f, 1f);
+                    return Tuner.Mark(model, i, "select");
+                }, 5), "string " + (i + 1));
+            }
         }
 
         /// <summary>The course list of the required courses, as StandardCoursePanel opens it; tapping its first card opens that course's lesson list.</summary>

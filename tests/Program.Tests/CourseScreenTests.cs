@@ -340,6 +340,10 @@ namespace Program.Tests
             Click(report.m_rootRt.Find("back"));
             var tip = Shown("LightingCourseTipPanel");
             Assert.Equal("恭喜达到1级成就", tip.Find("center/achievementBg/describeText").GetComponent<Text>().text);
+            // closed by back (or restart), the report stops its count-down: 7 s on, no next lesson is asked for (here the login page)
+            float closed = Time.time;
+            Frames.RunUntil(() => Time.time > closed + 7);
+            Assert.Empty(Singleton<PanelManager>.Instance.panelStack);
 
             // continue, not logged in: the login page, and the report closes
             OpenLessonReport(1);

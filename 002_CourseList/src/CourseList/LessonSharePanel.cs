@@ -40,11 +40,12 @@ namespace CourseList
         }
 
         /// <summary>
-        /// The blast effect is hidden on close. _Open turns it on again.
+        /// The blast effect is hidden and the count-down stopped on close. _Open turns them on again.
         /// </summary>
         protected override void _Close()
         {
             effectObj.gameObject.SetActive(false);
+            CDelay.RemoveDelay("countTime");
         }
 
         private const string tag = "LessonSharePanel";

@@ -114,6 +114,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void CoursePlayer_TwoVideosInARow_TheSharedPlayerPlaysBothToTheirEnd()
+        {
+            bool? complete = null;
+            var course = JSON.Parse("{\"data\":{\"id\":\"L2\",\"course_id\":\"C1\",\"interact_type\":1001,\"modules\":["
+                + "{\"interact_type\":1003,\"id\":\"v1\",\"name\":\"v1\",\"video_url\":\"" + server.baseUrl + "/media/lesson1.mp4\"},"
+                + "{\"interact_type\":1003,\"id\":\"v2\",\"name\":\"v2\",\"video_url\":\"" + server.baseUrl + "/media/lesson2.mp4\"}]}}");
+            new IGPlayer().OpenObj("jsonNode", course, "onBackEvent", (Action<bool, string>)((c, r) => complete = c));
+            Assert.True(Frames.RunUntil(() => complete != null, 20));
+            Assert.True(complete);
+            Assert.Contains("\"v2\"", IGPlayer.serverReturnData);
+        }
+
+        [Fact]
         public void SettlementPanel_ShowsStarsAndGradeBars_AndContinuesByItselfAfterItsCountDown()
         {
             bool continued = false, restarted = false;

@@ -273,8 +273,8 @@ namespace U3dHotfix.IGames
         {
             IGameResultData iGameResultData = new IGameResultData(true, isPlayEnd);
             iGameResultData.completeIsHasGetPastAnim = true;
-            BranchIGameEnd(iGameResultData);
             _mediaPlayer.CloseMedia();
+            BranchIGameEnd(iGameResultData);
 
         }
 

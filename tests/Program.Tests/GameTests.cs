@@ -183,7 +183,10 @@ namespace Program.Tests
         {
             IGPlayer.OpenIVPlayer("IGPlayer/IVPlayer_gameData1.json", null);
             Func<GSimple1001_InteractGameManage> manage = () => IGListData.gamePool.baseGame as GSimple1001_InteractGameManage;
-            Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGameIndex == 1, 20));
+            Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame != null && manage().igArrData.currGame.currIsPlay, 20));
+            // m1 plays: it is the module marked learning, not m3, which shares its video instance
+            Assert.Equal(new[] { EGetPastState.e2_learning, EGetPastState.e0_noData, EGetPastState.e0_noData }, manage().igArrData.data.subInitDataArr.Select(e => e.getPastState));
+            Assert.True(Frames.RunUntil(() => manage().igArrData.currGameIndex == 1, 20));
             var saved = ((GSimple1001_InitData)manage().currInitData).LocalRead();
             Assert.Equal("L1", saved.id);
             Assert.Equal(new[] { "m1", "m2", "m3" }, saved.subInitDataArr.Select(e => e.id).ToArray());

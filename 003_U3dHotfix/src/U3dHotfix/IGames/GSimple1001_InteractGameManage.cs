@@ -736,11 +736,13 @@ namespace U3dHotfix.IGames
             else
             {
                 // A leaf game that is not yet passed is marked learning, and its card is
-                // refreshed.
-                if (subIGame.currInitData.getPastState == EGetPastState.e0_noData ||
-                subIGame.currInitData.getPastState == EGetPastState.e2_learning)
+                // refreshed. The mark goes on the module's own data: a shared instance still holds
+                // the data of the module it was last set up for.
+                var subInitData = igArrData.data.subInitDataArr[index];
+                if (subInitData.getPastState == EGetPastState.e0_noData ||
+                subInitData.getPastState == EGetPastState.e2_learning)
                 {
-                    subIGame.currInitData.getPastState = EGetPastState.e2_learning;
+                    subInitData.getPastState = EGetPastState.e2_learning;
                     subIGame.igManage.BranchSendEventToManage("tag_refreshCardOfListView", null);
                 }
                 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Assets.Scripts.Utils;
 using AutoCode;
 using AutoCodeUI;
 using AutoCodeWeProto;
@@ -128,6 +129,31 @@ namespace Program.Tests
             Assert.NotNull(Games.Find(tabbar.m_rootRt.parent, "@.GWait1004_TunerGame"));
         }
 
+        [Fact]
+        public void HomeTabbarPanel_ToolKitTuner_OnAFreshStart_TunesFromFedFrequencies()
+        {
+            PartIGameBtn._instance = null; // a fresh start: no course player has made its buttons yet
+            var tabbar = UIManage.OpenObj("HomeTabbarPanel");
+            Click(tabbar.m_rootRt.Find("top/toolColumn/toolKit"));
+            TunerLand1004 tuner = null;
+            Assert.True(Frames.RunUntil(() => (tuner = UnityEngine.Object.FindObjectOfType<TunerLand1004>()) != null && tuner.gameObject.activeInHierarchy));
+            var model = Games.Find(tuner.transform, "GuitarLandModel");
+            var pitchText = Games.Find(tuner.transform, "pitchText").GetComponent<Text>();
+            Assert.True(Tuner.Play(() => Tuner.Feed(82.4f + 8f, pitchText, "高啦！"), 3));
+            Assert.True(Tuner.Play(() => Tuner.Feed(82.4f - 8f, pitchText, "低啦！"), 3));
+
+            // the tool's tuner follows the string played: each, played 0.3 Hz sharp, is marked tuned
+            int[] midi = { 64, 59, 55, 50, 45, 40 };
+            foreach (int i in new[] { 5, 4, 3, 2, 1, 0 })
+            {
+                Assert.True(Tuner.Play(() =>
+                {
+                    com.jaltavex.Audio.AudioProcess.FeedTunerFrequency(PitchUtil.getFreNew(midi[i]) + 0.3f, 1f);
+                    return Tuner.Mark(model, i, "select");
+                }, 5), "string " + (i + 1));
+            }
+        }
+
         /// <summary>The course list of the required courses, as StandardCoursePanel opens it; tapping its first card opens that course's lesson list.</summary>
         MobileDetailCourseListPanel OpenFirstCourse()
         {
@@ -136,11 +162,8 @@ namespace Program.Tests
             EngineLoop.RunFrames(2);
             Click(list.index_cardDic[0].m_rootRt);
             Assert.True(Frames.RunUntil(() => Shown("MobileDetailCourseListPanel") != null));
-            var detail = MobileDetailCourseListPanel.CourseCard.CParameter.mobileDetail;
-            // the prefab's card row spans the screen; the blank placeholder's is 100 x 100
-            ((RectTransform)detail.m_rootRt.Find("optionBox")).sizeDelta = CCanvas.uiScreenSize;
             EngineLoop.RunFrames(1);
-            return detail;
+            return MobileDetailCourseListPanel.CourseCard.CParameter.mobileDetail;
         }
 
         [Fact]
@@ -195,12 +218,6 @@ namespace Program.Tests
             var uiRoot = MainUiRoot();
             Transform panel = null;
             Assert.True(Frames.RunUntil(() => (panel = uiRoot.Find("NotCompleteCoursePanel")) != null && panel.gameObject.activeSelf));
-            // the prefab's list fills the screen below the top bar (the code moves its top edge); the blank placeholder is 100 x 100
-            var optionBox = (RectTransform)panel.Find("optionBox");
-            optionBox.anchorMin = Vector2.zero;
-            optionBox.anchorMax = Vector2.one;
-            optionBox.offsetMin = Vector2.zero;
-            ((RectTransform)panel).sizeDelta = CCanvas.uiScreenSize;
             EngineLoop.RunFrames(2);
             return panel;
         }
@@ -255,8 +272,6 @@ namespace Program.Tests
             var uiRoot = MainUiRoot();
             Transform panel = null;
             Assert.True(Frames.RunUntil(() => (panel = uiRoot.Find("SongExtendPanel")) != null && panel.gameObject.activeSelf));
-            // the prefab's song list is as high as the screen; the blank placeholder's is 100
-            ((RectTransform)panel.Find("optionBox")).sizeDelta = CCanvas.uiScreenSize;
             EngineLoop.RunFrames(1);
             Assert.Equal(new[] { "小星星", "童年" }, FindAll(panel, "songName").Select(e => e.GetComponent<Text>().text));
             Assert.Equal(new[] { "1", "2" }, FindAll(panel, "songIndex").Select(e => e.GetComponent<Text>().text));
@@ -325,6 +340,10 @@ namespace Program.Tests
             Click(report.m_rootRt.Find("back"));
             var tip = Shown("LightingCourseTipPanel");
             Assert.Equal("恭喜达到1级成就", tip.Find("center/achievementBg/describeText").GetComponent<Text>().text);
+            // closed by back (or restart), the report stops its count-down: 7 s on, no next lesson is asked for (here the login page)
+            float closed = Time.time;
+            Frames.RunUntil(() => Time.time > closed + 7);
+            Assert.Empty(Singleton<PanelManager>.Instance.panelStack);
 
             // continue, not logged in: the login page, and the report closes
             OpenLessonReport(1);

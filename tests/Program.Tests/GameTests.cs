@@ -114,6 +114,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void CoursePlayer_TwoVideosInARow_TheSharedPlayerPlaysBothToTheirEnd()
+        {
+            bool? complete = null;
+            var course = JSON.Parse("{\"data\":{\"id\":\"L2\",\"course_id\":\"C1\",\"interact_type\":1001,\"modules\":["
+                + "{\"interact_type\":1003,\"id\":\"v1\",\"name\":\"v1\",\"video_url\":\"" + server.baseUrl + "/media/lesson1.mp4\"},"
+                + "{\"interact_type\":1003,\"id\":\"v2\",\"name\":\"v2\",\"video_url\":\"" + server.baseUrl + "/media/lesson2.mp4\"}]}}");
+            new IGPlayer().OpenObj("jsonNode", course, "onBackEvent", (Action<bool, string>)((c, r) => complete = c));
+            Assert.True(Frames.RunUntil(() => complete != null, 20));
+            Assert.True(complete);
+            Assert.Contains("\"v2\"", IGPlayer.serverReturnData);
+        }
+
+        [Fact]
         public void SettlementPanel_ShowsStarsAndGradeBars_AndContinuesByItselfAfterItsCountDown()
         {
             bool continued = false, restarted = false;
@@ -170,7 +183,10 @@ namespace Program.Tests
         {
             IGPlayer.OpenIVPlayer("IGPlayer/IVPlayer_gameData1.json", null);
             Func<GSimple1001_InteractGameManage> manage = () => IGListData.gamePool.baseGame as GSimple1001_InteractGameManage;
-            Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGameIndex == 1, 20));
+            Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame != null && manage().igArrData.currGame.currIsPlay, 20));
+            // m1 plays: it is the module marked learning, not m3, which shares its video instance
+            Assert.Equal(new[] { EGetPastState.e2_learning, EGetPastState.e0_noData, EGetPastState.e0_noData }, manage().igArrData.data.subInitDataArr.Select(e => e.getPastState));
+            Assert.True(Frames.RunUntil(() => manage().igArrData.currGameIndex == 1, 20));
             var saved = ((GSimple1001_InitData)manage().currInitData).LocalRead();
             Assert.Equal("L1", saved.id);
             Assert.Equal(new[] { "m1", "m2", "m3" }, saved.subInitDataArr.Select(e => e.id).ToArray());

@@ -182,9 +182,6 @@ namespace Program.Tests
             bool completed = false;
             var para = new object[] { "data", JSON.Parse("{\"id\":\"L1\"}"), "key", "101-入门课-0", "choiceSong", songs, "onCompleteCallback", (Action)(() => completed = true) };
             var panel = (ChoiceSongPanel)UIManage.OpenObj("ChoiceSongPanel", para);
-            // the prefab's song box spans the screen; the blank placeholder's is 100 x 100
-            ((RectTransform)panel.m_rootRt.Find("optionBox")).sizeDelta = CCanvas.uiScreenSize;
-            UIManage.OpenObj("ChoiceSongPanel", para);
             EngineLoop.RunFrames(2);
             Assert.Equal("请选择接下来您想要弹唱的歌曲", TextOf(panel, "title"));
             var rows = panel.index_songCardDic[0].itemCardArr;
@@ -212,11 +209,15 @@ namespace Program.Tests
             var panel = UIManage.OpenObj("LightingCourseTipPanel", "data", lesson, "isUnlock", 1);
             Assert.Equal("恭喜达到3级成就", TextOf(panel, "center/achievementBg/describeText"));
             Assert.True(Frames.RunUntil(() => PlayingClip() == "level_finish"));
+            // each stage drops a fragment, cloned from one of specialEffect's five templates
+            var effect = panel.m_rootRt.Find("specialEffect");
+            Assert.True(Frames.RunUntil(() => effect.childCount == 6));
 
             // after 3 s the song-unlock stage counts up to the number of songs
             Assert.True(Frames.RunUntil(() => TextOf(panel, "center/unlockSongBg/unlockSongBg/unlockSongNum") == "x12", 6));
             Assert.Equal("x12", TextOf(panel, "center/unlockSongBg/songNumBg/songNumText"));
             Assert.Equal("song_unlock", PlayingClip());
+            Assert.Equal(7, effect.childCount);
             Click(panel.m_rootRt.Find("close"));
             Assert.False(panel.isOpen);
             Assert.Null(PlayingClip());

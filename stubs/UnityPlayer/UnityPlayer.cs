@@ -4,15 +4,15 @@
 // runs frames until the program quits or the frame/second limit runs out. Key names typed in its console
 // are key presses.
 // With --menu "<menu path>" it does the Unity Editor's part instead: the run folder is the project folder (each
-// part's res/Assets and res/StreamingAssets copied into its Assets), the [InitializeOnLoad] classes' static
-// constructors run, then the [MenuItem] method of that path, as the Editor's menu runs it.
+// part's res/Assets and res/StreamingAssets copied into its Assets), the project's Assets scripts are compiled and
+// loaded, the [InitializeOnLoad] classes' static constructors run (Program's, then the scripts'), then the
+// [MenuItem] method of that path, as the Editor's menu runs it.
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using System.Runtime.CompilerServices;
 using CourseServer;
 using UnityEditor;
 using UnityEngine;
@@ -105,17 +105,7 @@ namespace UnityPlayer
             {
                 appConfig.GetMethod("RegisterData").Invoke(null, new object[] { kv[0], kv[1] });
             }
-            foreach (var type in program.GetTypes().Where(t => t.GetCustomAttribute<InitializeOnLoadAttribute>() != null))
-            {
-                try
-                {
-                    RuntimeHelpers.RunClassConstructor(type.TypeHandle);
-                }
-                catch (TypeInitializationException e)
-                {
-                    UnityEngine.Debug.LogException(e.InnerException);
-                }
-            }
+            ScriptCompilation.InitializeOnLoad(program, ScriptCompilation.CompileAssets());
             return EditorApplication.ExecuteMenuItem(menuPath) ? 0 : 1;
         }
 

@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Collections.Generic;
 using CSUtils;
 using CSUtils.WeProtoCore;
 using Editor_U3dUtils;
@@ -133,68 +130,56 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void PrefabTxtData_SavesAnAssetsConfigs_AndTheNextScanLoadsThem()
-        {
-            EditorRun.Start();
-            EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_1_1_1_Hero.prefab");
-            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
-            var hero = GlobalObj.GetObj(CInt4.Get(1, 1, 1, 1));
-            hero.InitCheck();
-            hero.m_prefabTxtData.AddPartArr(new PartCfg[] { TestCfg.New(5, 1.5f, "a", "b") });
-            hero.m_prefabTxtData.SaveData();
-            Assert.Equal("assets/game/ResourcesAB/.txtData/1_1_1_1.txt", hero.m_prefabTxtData.saveTxtDataAssetsPath);
-
-            EditorRun.Menu("U3dCore/TxtData/工具/刷新修复.TxtData.txt");
-
-            var again = GlobalObj.GetObj(CInt4.Get(1, 1, 1, 1));
-            Assert.NotSame(hero, again);
-            var cfg = Assert.IsType<TestCfg>(Assert.Single(again.m_prefabTxtData.typeId_partCfgDic.Values));
-            Assert.Equal(CInt4.Get(1, 1, 1, 1), cfg.onlyPath);
-            Assert.Equal(5, cfg.hp);
-            Assert.Equal(1.5f, cfg.speed);
-            Assert.Equal(new[] { "a", "b" }, cfg.tags);
-        }
-
-        [Fact]
-        public void ObjExcel_TxtDataToExcel_ToTxtDataAndBytes_RoundTrip()
+        public void ObjExcel_SheetToRecordClass_ToTxtDataAndBytes_AndBackToExcel()
         {
             var project = EditorRun.Start();
             EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_1_1_1_Hero.prefab");
             EditorRun.Asset("Assets/Game/ResourcesAB/Icon/1_3_1_1_Icon.png");
-            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
-            var hero = GlobalObj.GetObj(CInt4.Get(1, 1, 1, 1));
-            hero.InitCheck();
-            hero.m_prefabTxtData.AddPartArr(new PartCfg[] { TestCfg.New(5, 1.5f, "a", "b") });
-            hero.m_prefabTxtData.SaveData();
-
-            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 生成Excel-强制覆盖");
-
-            // The workbook sits in the package project beside this one; a user edits a cell and adds a row.
+            // The workbook sits in the package project beside this one.
             var xlsx = Path.GetFullPath(Path.Combine(project, "../U3d_Packages/Assets/U3dCore/ResourcesAB/ObjExcel/Excel_ObjCfg.xlsx"));
+            EditorRun.Workbook(xlsx, ("TestCfg", new[]
+            {
+                new[] { "10_4_99_1", "测试配置" }, new[] { "onlyPath", "hp", "speed", "tags" }, new[] { "CInt4", "int", "float", "string[]" }, new[] { "资源编号", "生命", "速度", "标签" },
+                new[] { "1_1_1_1", "5", "1.5", "a|b" },
+                new[] { "1_3_1_1", "9", "0.5", "c" },
+            }));
+
+            // The sheet's record class is the project's script: written by the config window, compiled by the Editor.
+            var log = EditorRun.RecordClasses(xlsx);
+            Assert.Contains("记录类还没编译进来，没有生成数据......TestCfg......10_4_99_1", log);
+            Assert.Contains("public class TestCfg : ExcelCfgBase", File.ReadAllText(Path.Combine(project, "Assets/Cfg/TestCfg.cs")));
+
+            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
+            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/Excel ---> TxtData.txt 和 bytes.txt");
+
+            var heroCfg = Assert.Single(WeProto.DeSerializationString<WeProto[]>(File.ReadAllText(Path.Combine(project, "assets/game/ResourcesAB/.txtData/1_1_1_1.txt"))));
+            Assert.Equal("TestCfg", heroCfg.GetType().Name);
+            Assert.Equal(5, heroCfg["hp"]);
+            Assert.Equal(new[] { "a", "b" }, heroCfg["tags"]);
+            var iconCfg = Assert.Single(WeProto.DeSerializationString<WeProto[]>(File.ReadAllText(Path.Combine(project, "assets/game/ResourcesAB/.txtData/1_3_1_1.txt"))));
+            Assert.Equal(0.5f, iconCfg["speed"]);
+            var packed = File.ReadAllBytes(xlsx + ".byte.txt");
+            var arr = (WeProto[])WeProto.DeSerializationByte(packed, out bool isList);
+            Assert.Equal(new[] { "1_1_1_1", "1_3_1_1" }, arr.Cast<CWeArr>().Select(a => a.onlyPath.strId));
+            Assert.Equal(9, Assert.Single(((CWeArr)arr[1]).weProtoArr)["hp"]);
+
+            // The next scan loads each asset's configs; packing them again gives the same file.
+            EditorRun.Menu("U3dCore/TxtData/工具/刷新修复.TxtData.txt");
+            var hero = GlobalObj.GetObj(CInt4.Get(1, 1, 1, 1));
+            Assert.Equal("assets/game/ResourcesAB/.txtData/1_1_1_1.txt", hero.m_prefabTxtData.saveTxtDataAssetsPath);
+            var cfg = Assert.Single(hero.m_prefabTxtData.typeId_partCfgDic.Values);
+            Assert.Equal(CInt4.Get(1, 1, 1, 1), cfg.onlyPath);
+            Assert.Equal(1.5f, cfg["speed"]);
+            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 --> AlltxtData.byte.txt");
+            Assert.Equal(packed, File.ReadAllBytes(xlsx + ".byte.txt"));
+
+            // Back to Excel: one sheet per record type, a row per asset.
+            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 生成Excel-强制覆盖");
             var sheet = EditorRun.Sheet(xlsx, "TestCfg");
             Assert.Equal(new[] { "10_4_99_1", "测试配置" }, sheet[0]);
             Assert.Equal(new[] { "onlyPath", "hp", "speed", "tags" }, sheet[1]);
             Assert.Equal(new[] { "1_1_1_1", "5", "1.5", "a|b" }, sheet[4]);
-            EditorRun.EditSheet(xlsx, "TestCfg", (4, 1, "7"), (5, 0, "1_3_1_1"), (5, 1, "9"), (5, 2, "0.5"), (5, 3, "c"));
-
-            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/Excel ---> TxtData.txt 和 bytes.txt");
-
-            var heroCfg = (TestCfg)Assert.Single(WeProto.DeSerializationString<WeProto[]>(File.ReadAllText(Path.Combine(project, "assets/game/ResourcesAB/.txtData/1_1_1_1.txt"))));
-            Assert.Equal(7, heroCfg.hp);
-            Assert.Equal(new[] { "a", "b" }, heroCfg.tags);
-            var iconCfg = (TestCfg)Assert.Single(WeProto.DeSerializationString<WeProto[]>(File.ReadAllText(Path.Combine(project, "assets/game/ResourcesAB/.txtData/1_3_1_1.txt"))));
-            Assert.Equal(9, iconCfg.hp);
-            Assert.Equal(0.5f, iconCfg.speed);
-            var packed = File.ReadAllBytes(xlsx + ".byte.txt");
-            var arr = (WeProto[])WeProto.DeSerializationByte(packed, out bool isList);
-            Assert.Equal(new[] { "1_1_1_1", "1_3_1_1" }, arr.Cast<CWeArr>().Select(a => a.onlyPath.strId));
-            Assert.Equal(7, ((TestCfg)Assert.Single(((CWeArr)arr[0]).weProtoArr)).hp);
-            Assert.Equal(9, ((TestCfg)Assert.Single(((CWeArr)arr[1]).weProtoArr)).hp);
-
-            // Packing the .txtData files after a rescan gives the same file.
-            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
-            EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 --> AlltxtData.byte.txt");
-            Assert.Equal(packed, File.ReadAllBytes(xlsx + ".byte.txt"));
+            Assert.Equal(new[] { "1_3_1_1", "9", "0.5", "c" }, sheet[5]);
         }
 
         [Fact]
@@ -202,12 +187,16 @@ namespace Program.Tests
         {
             var project = EditorRun.Start();
             var xlsx = Path.GetFullPath(Path.Combine(project, "../U3d_Packages/Assets/U3dCore/ResourcesAB/ObjExcel/Excel_ObjCfg.xlsx"));
+            var title = new[] { "10_4_99_2", "测试配置2" };
+            EditorRun.Workbook(xlsx, ("PowerCfg", new[] { title, new[] { "onlyPath", "hp", "speed" }, new[] { "CInt4", "int", "float" }, new[] { "", "", "" } }));
+            EditorRun.RecordClasses(xlsx);
+            // Later the user adds sheets, a column the class lacks and rows with slips.
             EditorRun.Workbook(xlsx,
                 ("Empty", new string[0][]),
                 ("Notes", new[] { new[] { "说明" }, new[] { "随便写的" } }),
-                ("TestCfg", new[]
+                ("PowerCfg", new[]
                 {
-                    new[] { "10_4_99_1", "测试配置" }, new[] { "onlyPath", "hp", "speed", "power" }, new[] { "CInt4", "int", "float", "int" }, new[] { "", "", "", "" },
+                    title, new[] { "onlyPath", "hp", "speed", "power" }, new[] { "CInt4", "int", "float", "int" }, new[] { "", "", "", "" },
                     new[] { "1_1_1_1", "x", "2.5", "3" },
                     new[] { "hero", "4", "1", "1" },
                 }));
@@ -216,13 +205,13 @@ namespace Program.Tests
 
             Assert.Contains("空表......" + xlsx + "......Empty", log);
             Assert.Contains("不是记录表......Notes......A1=说明", log);
-            Assert.Contains("没有字段......TestCfg......power", log);
-            Assert.Contains("数据错误......TestCfg......第5行第2列......hp='x'", log);
-            Assert.Contains("资源Id错误......TestCfg......第6行......'hero'", log);
+            Assert.Contains("没有字段......PowerCfg......power", log);
+            Assert.Contains("数据错误......PowerCfg......第5行第2列......hp='x'", log);
+            Assert.Contains("资源Id错误......PowerCfg......第6行......'hero'", log);
             var arr = (WeProto[])WeProto.DeSerializationByte(File.ReadAllBytes(xlsx + ".byte.txt"), out bool isList);
-            var cfg = (TestCfg)Assert.Single(((CWeArr)Assert.Single(arr)).weProtoArr);
-            Assert.Equal(0, cfg.hp);
-            Assert.Equal(2.5f, cfg.speed);
+            var cfg = Assert.Single(((CWeArr)Assert.Single(arr)).weProtoArr);
+            Assert.Equal(0, cfg["hp"]);
+            Assert.Equal(2.5f, cfg["speed"]);
         }
 
         [Fact]
@@ -245,7 +234,7 @@ namespace Program.Tests
             Assert.True(window.Click("生成  bytes"));
 
             var code = File.ReadAllText(Path.Combine(project, "Assets/Cfg/Template_Prefab.cs"));
-            Assert.Contains("[ATitle4(10,4,22,5,\"模板.Cfg物体\")]\n    public class Template_Prefab : WeProto", code);
+            Assert.Contains("[ATitle4(10,4,22,5,\"模板.Cfg物体\")]\n    public class Template_Prefab : ExcelCfgBase", code);
             Assert.Contains("public static readonly CInt4 m__TypeId = CInt4.Get(10,4,22,5);", code);
             Assert.Contains("[AField(3,\"解释\", \"\",12)]\n        public string o_explain;", code);
             Assert.Contains("a_onlyPath = new AField(1, \"onlyPath\", \"物体编号\", \"\", typeof(CSUtils.CInt4), EBaseType.CInt4", code);
@@ -301,8 +290,8 @@ namespace Program.Tests
 
     /// <summary>
     /// The Editor's part as stubs/UnityPlayer --menu plays it: a fresh project folder with each part's res/Assets
-    /// and res/StreamingAssets in its Assets, the [InitializeOnLoad] static constructors run, a menu item run by
-    /// its path.
+    /// and res/StreamingAssets in its Assets, its Assets scripts compiled, the [InitializeOnLoad] static constructors
+    /// run, a menu item run by its path.
     /// </summary>
     static class EditorRun
     {
@@ -315,11 +304,14 @@ namespace Program.Tests
                 Frames.CopyDir(Frames.RepoDir(Path.Combine(part, "res", "Assets")), Application.dataPath);
                 Frames.CopyDir(Frames.RepoDir(Path.Combine(part, "res", "StreamingAssets")), Application.streamingAssetsPath);
             }
-            foreach (var t in typeof(U3dUtils.GlobalAssetsUtils).Assembly.GetTypes().Where(t => t.GetCustomAttribute<InitializeOnLoadAttribute>() != null))
-            {
-                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-            }
+            Compile();
             return project;
+        }
+
+        /// <summary>The Editor's script reload: the project's Assets scripts compiled and loaded, the [InitializeOnLoad] classes run.</summary>
+        public static void Compile()
+        {
+            ScriptCompilation.InitializeOnLoad(typeof(U3dUtils.GlobalAssetsUtils).Assembly, ScriptCompilation.CompileAssets());
         }
 
         /// <summary>An asset file of the project (its content does not matter to the tools).</summary>
@@ -341,24 +333,21 @@ namespace Program.Tests
             }
         }
 
-        /// <summary>Writes cells (row, column, text) into a sheet, as a user does.</summary>
-        public static void EditSheet(string xlsx, string name, params (int row, int col, string text)[] cells)
+        /// <summary>
+        /// The record classes of a workbook's sheets, as a user makes them: the config window, its folders set to the
+        /// workbook's and Assets/Cfg, writes them (what it logs is returned); then the Editor compiles the scripts.
+        /// </summary>
+        public static string RecordClasses(string xlsx)
         {
-            XSSFWorkbook wb;
-            using (var fs = File.OpenRead(xlsx))
-            {
-                wb = new XSSFWorkbook(fs);
-            }
-            var sheet = wb.GetSheet(name);
-            foreach (var c in cells)
-            {
-                var row = sheet.GetRow(c.row) ?? sheet.CreateRow(c.row);
-                (row.GetCell(c.col) ?? row.CreateCell(c.col)).SetCellValue(c.text);
-            }
-            using (var fs = File.Create(xlsx))
-            {
-                wb.Write(fs, false);
-            }
+            Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "EditorData"));
+            File.WriteAllLines(Path.Combine(Application.persistentDataPath, "EditorData/CExcelEditorWindow.txt"),
+                new[] { "█" + Path.GetDirectoryName(xlsx), "█" + Path.Combine(Application.dataPath, "Cfg") });
+            Menu("U3dCore/TxtData/Excel生成Config--窗口");
+            var window = EditorWindow.GetWindow(typeof(M3ExcelToConfig.Editor_CfgEditorWindow), false, null);
+            Assert.True(window.Click(Path.GetFileNameWithoutExtension(xlsx)));
+            var log = Capture(() => Assert.True(window.Click("生成 cs 和 txt")));
+            Compile();
+            return log;
         }
 
         /// <summary>A new workbook of sheets, each given by its rows of text.</summary>
@@ -409,88 +398,5 @@ namespace Program.Tests
             }
             return sw.ToString();
         }
-    }
-
-    /// <summary>
-    /// A config record of the test (type 10_4_99_1), in the generated form of the app's records: hp, speed, tags.
-    /// </summary>
-    [ATitle4(10, 4, 99, 1, "测试配置")]
-    public class TestCfg : PartCfg
-    {
-        public static readonly CInt4 m__TypeId = CInt4.Get(10, 4, 99, 1);
-
-        static TestCfg()
-        {
-            WeProto.RegisterWeProtoType(10, 4, 99, 1, new TestCfg(), "测试配置", null, null);
-        }
-
-        public static TestCfg New(int hp, float speed, params string[] tags)
-        {
-            return new TestCfg { hp = hp, speed = speed, tags = tags };
-        }
-
-        public override CInt4 m__typeId => m__TypeId;
-
-        public override string m__typeTag => "测试配置";
-
-        public override WeProto GetNewObj() => new TestCfg();
-
-        protected override void ClearData0()
-        {
-            hp = 0;
-            speed = 0f;
-            tags = new string[0];
-            GetWeFieldDic();
-            a_hp.__defaultValue = hp;
-            a_speed.__defaultValue = speed;
-            a_tags.__defaultValue = tags;
-        }
-
-        static AField a_hp, a_speed, a_tags;
-
-        public override Dictionary<int, WeField> GetWeFieldDic()
-        {
-            if (__fieldIndex_fieldDic.Count > 0)
-                return __fieldIndex_fieldDic;
-            if (a_hp == null)
-            {
-                a_hp = new AField(1, "hp", "生命", "", typeof(int), EBaseType.Int32);
-                a_speed = new AField(2, "speed", "速度", "", typeof(float), EBaseType.Float);
-                a_tags = new AField(3, "tags", "标签", "", typeof(string[]), EBaseType.Array, typeof(string), EBaseType.String);
-            }
-            foreach (var a in new[] { a_hp, a_speed, a_tags })
-            {
-                __fieldIndex_fieldDic[a.index] = new WeField(this, a);
-                __fieldName_fieldDic[a.fieldName] = __fieldIndex_fieldDic[a.index];
-            }
-            return __fieldIndex_fieldDic;
-        }
-
-        public override object this[int fieldIndex]
-        {
-            get
-            {
-                switch (fieldIndex)
-                {
-                    case 1: return hp;
-                    case 2: return speed;
-                    case 3: return tags;
-                    default: return 0;
-                }
-            }
-            set
-            {
-                switch (fieldIndex)
-                {
-                    case 1: hp = Convert.ToInt32(value); break;
-                    case 2: speed = Convert.ToSingle(value); break;
-                    case 3: tags = CArray.CopyNewArr<string>(value); break;
-                }
-            }
-        }
-
-        public int hp;
-        public float speed;
-        public string[] tags;
     }
 }

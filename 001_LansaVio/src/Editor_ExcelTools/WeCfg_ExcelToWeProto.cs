@@ -10,7 +10,8 @@ namespace Editor_ExcelTools
 {
     /// <summary>
     /// 配置表生成记录类的代码和数据(表的格式见 CfgLibrary)：
-    /// cs    → 每个表一个记录类 &lt;表名&gt;.cs(M3ExcelToConfig 命名空间，字段按列的次序编号 1,2,3…)，再生成 txt；
+    /// cs    → 每个表一个记录类 &lt;表名&gt;.cs(M3ExcelToConfig 命名空间，基类 ExcelCfgBase，字段按列的次序编号 1,2,3…；
+    ///         编辑器加载脚本时([InitializeOnLoad])注册类型，表的行也就能作资源的配置(.txtData))，再生成 txt；
     /// txt   → &lt;表名&gt;.txt：表里的记录数组(WeProto 字符串形式)；
     /// bytes → &lt;表名&gt;.bytes：表里的记录数组(WeProto 二进制)。
     /// 数据要用记录类型：表的类型Id的记录类还没编译进来时报错，不生成数据。
@@ -115,10 +116,11 @@ namespace Editor_ExcelTools
             sb.Append("//------------------------------------------------------------------\n");
             sb.Append("using System;\nusing CSUtils;\nusing CSUtils.WeProtoCore;\nusing System.Collections.Generic;\n\n");
             sb.Append("namespace M3ExcelToConfig\n{\n");
-            sb.AppendFormat("    [Serializable]\n    [ATitle4({0},\"{1}\")]\n    public class {2} : WeProto\n    {{\n", ids, tag, cls);
+            sb.AppendFormat("#if UNITY_EDITOR\n    [UnityEditor.InitializeOnLoad]\n#endif\n    [Serializable]\n    [ATitle4({0},\"{1}\")]\n    public class {2} : ExcelCfgBase\n    {{\n", ids, tag, cls);
             sb.AppendFormat("        const string _tag = \"{0}\";\n\n", cls);
             sb.AppendFormat("        public static readonly CInt4 m__TypeId = CInt4.Get({0});\n\n", ids);
             sb.AppendFormat("        public static readonly String m__TypeTag = \"{0}\";\n\n", tag);
+            sb.AppendFormat("        static {0}()\n        {{\n            WeProto.RegisterWeProtoType({1}, new {0}(), m__TypeTag, null, null);\n        }}\n\n", cls, ids);
             sb.Append("        public override CInt4 m__typeId\n        {\n            get\n            {\n                return m__TypeId;\n            }\n        }\n\n");
             sb.Append("        public override String m__typeTag\n        {\n            get\n            {\n                return m__TypeTag;\n            }\n        }\n\n");
             sb.AppendFormat("        public override WeProto GetNewObj()\n        {{\n            {0} pt = new {0}();\n            return pt;\n        }}\n\n", cls);

@@ -14,6 +14,11 @@ namespace UnityEditor
 
         public string titleContent { get; set; }
 
+        /// <summary>
+        /// The window GetWindow last gave (it focuses the window), null when it has closed.
+        /// </summary>
+        public static EditorWindow focusedWindow { get; private set; }
+
         public static EditorWindow GetWindow(Type t)
         {
             return GetWindow(t, false, null);
@@ -25,7 +30,7 @@ namespace UnityEditor
             {
                 if (w != null && t.IsInstanceOfType(w))
                 {
-                    return w;
+                    return focusedWindow = w;
                 }
             }
             EditorWindow window = (EditorWindow)CreateInstance(t);
@@ -33,7 +38,7 @@ namespace UnityEditor
             window.titleContent = title ?? t.Name;
             s_open.Add(window);
             window.Call("OnEnable");
-            return window;
+            return focusedWindow = window;
         }
 
         public static T GetWindow<T>() where T : EditorWindow
@@ -62,6 +67,10 @@ namespace UnityEditor
         {
             if (s_open.Remove(this))
             {
+                if (focusedWindow == this)
+                {
+                    focusedWindow = null;
+                }
                 Call("OnDisable");
                 Call("OnDestroy");
                 DestroyImmediate(this);
@@ -112,6 +121,7 @@ namespace UnityEditor
         internal static void CloseAll()
         {
             s_open.Clear();
+            focusedWindow = null;
         }
     }
 

@@ -55,6 +55,24 @@ namespace UnityEngine
             }
         }
 
+        // The active scene object of that name, or at that path from a root ("Canvas/card"); null when none.
+        public static GameObject Find(string name)
+        {
+            string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+            foreach (GameObject go in EngineLoop.AllGameObjects())
+            {
+                if (!go.m_destroyed && go.activeInHierarchy && go.name == parts[0] && (parts.Length == 1 || go.transform.parent == null))
+                {
+                    Transform found = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
+                    if (found != null && found.gameObject.activeInHierarchy)
+                    {
+                        return found.gameObject;
+                    }
+                }
+            }
+            return null;
+        }
+
         internal static GameObject NewPlaceholder(string name, Transform parent)
         {
             GameObject go = new GameObject(name);

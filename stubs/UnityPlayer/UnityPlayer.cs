@@ -6,7 +6,8 @@
 // With --menu "<menu path>" it does the Unity Editor's part instead: the run folder is the project folder (each
 // part's res/Assets and res/StreamingAssets copied into its Assets), the project's Assets scripts are compiled and
 // loaded, the [InitializeOnLoad] classes' static constructors run (Program's, then the scripts'), then the
-// [MenuItem] method of that path, as the Editor's menu runs it.
+// [MenuItem] method of that path, as the Editor's menu runs it; --select and --click are the user's hands (the
+// Selection before the menu, clicks on the window it opened).
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -21,7 +22,7 @@ namespace UnityPlayer
 {
     public static class Player
     {
-        const string usage = "usage: UnityPlayer [--run <folder>] [--frames N] [--seconds S] [--menu \"<menu path>\"] [key=value ...]";
+        const string usage = "usage: UnityPlayer [--run <folder>] [--frames N] [--seconds S] [--menu \"<menu path>\" [--select <path>]... [--click \"<label>\"]...] [key=value ...]";
 
         public static int Main(string[] args)
         {
@@ -29,6 +30,8 @@ namespace UnityPlayer
             long maxFrames = long.MaxValue;
             string menuPath = null;
             var settings = new System.Collections.Generic.List<string[]>();
+            var selects = new System.Collections.Generic.List<string>();
+            var clicks = new System.Collections.Generic.List<string>();
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -37,6 +40,8 @@ namespace UnityPlayer
                     case "--frames": maxFrames = long.Parse(args[++i]); break;
                     case "--seconds": maxFrames = (long)Math.Ceiling(float.Parse(args[++i]) / EngineLoop.frameStep); break;
                     case "--menu": menuPath = args[++i]; break;
+                    case "--select": selects.Add(args[++i]); break;
+                    case "--click": clicks.Add(args[++i]); break;
                     default:
                         int eq = args[i].IndexOf('=');
                         if (eq <= 0)
@@ -53,7 +58,7 @@ namespace UnityPlayer
             var parts = Directory.GetDirectories(repo, "00?_*").OrderBy(p => p).ToArray();
             if (menuPath != null)
             {
-                return RunMenu(menuPath, runFolder, parts, settings);
+                return RunMenu(menuPath, runFolder, parts, settings, selects, clicks);
             }
             EngineLoop.Boot(Path.GetFullPath(runFolder));
             foreach (var part in parts)
@@ -89,9 +94,13 @@ namespace UnityPlayer
         }
 
         /// <summary>
-        /// The Editor's part: the project is the run folder; 0 when the menu ran, 1 when there is no such menu.
+        /// The Editor's part: the project is the run folder. The user's hands: each --select path (an asset, e.g. a
+        /// prefab, or a scene object's path) goes into the Selection before the menu runs; each --click label clicks
+        /// a control of the window the menu opened, in order. 0 when all ran, 1 when there is no such menu, object
+        /// or control.
         /// </summary>
-        static int RunMenu(string menuPath, string runFolder, string[] parts, System.Collections.Generic.List<string[]> settings)
+        static int RunMenu(string menuPath, string runFolder, string[] parts, System.Collections.Generic.List<string[]> settings,
+            System.Collections.Generic.List<string> selects, System.Collections.Generic.List<string> clicks)
         {
             EngineLoop.BootEditor(Path.GetFullPath(runFolder));
             foreach (var part in parts)
@@ -106,7 +115,26 @@ namespace UnityPlayer
                 appConfig.GetMethod("RegisterData").Invoke(null, new object[] { kv[0], kv[1] });
             }
             ScriptCompilation.InitializeOnLoad(program, ScriptCompilation.CompileAssets());
-            return EditorApplication.ExecuteMenuItem(menuPath) ? 0 : 1;
+            var selected = selects.Select(p => AssetDatabase.LoadMainAssetAtPath(p) ?? GameObject.Find(p)).ToArray();
+            if (selected.Contains(null))
+            {
+                Console.Error.WriteLine("UnityPlayer: nothing to select at " + selects[Array.IndexOf(selected, null)]);
+                return 1;
+            }
+            Selection.objects = selected;
+            if (!EditorApplication.ExecuteMenuItem(menuPath))
+            {
+                return 1;
+            }
+            foreach (var label in clicks)
+            {
+                if (EditorWindow.focusedWindow == null || !EditorWindow.focusedWindow.Click(label))
+                {
+                    Console.Error.WriteLine("UnityPlayer: no control labelled " + label + " in the open window");
+                    return 1;
+                }
+            }
+            return 0;
         }
 
         /// <summary>

@@ -142,7 +142,7 @@ namespace Program.Tests
                 new[] { "10_4_99_1", "测试配置" }, new[] { "onlyPath", "hp", "speed", "tags" }, new[] { "CInt4", "int", "float", "string[]" }, new[] { "资源编号", "生命", "速度", "标签" },
                 new[] { "1_1_1_1", "5", "1.5", "a|b" },
                 new[] { "1_3_1_1", "9", "0.5", "c" },
-            }));
+            }), ("Notes", new[] { new[] { "说明" } }));
 
             // The sheet's record class is the project's script: written by the config window, compiled by the Editor.
             var log = EditorRun.RecordClasses(xlsx);
@@ -173,8 +173,9 @@ namespace Program.Tests
             EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 --> AlltxtData.byte.txt");
             Assert.Equal(packed, File.ReadAllBytes(xlsx + ".byte.txt"));
 
-            // Back to Excel: one sheet per record type, a row per asset.
+            // Back to Excel: one sheet per record type, a row per asset; the workbook's other sheets stay.
             EditorRun.Menu("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 生成Excel-强制覆盖");
+            Assert.Equal(new[] { "说明" }, Assert.Single(EditorRun.Sheet(xlsx, "Notes")));
             var sheet = EditorRun.Sheet(xlsx, "TestCfg");
             Assert.Equal(new[] { "10_4_99_1", "测试配置" }, sheet[0]);
             Assert.Equal(new[] { "onlyPath", "hp", "speed", "tags" }, sheet[1]);

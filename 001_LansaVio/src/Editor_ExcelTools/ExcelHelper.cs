@@ -154,7 +154,7 @@ namespace Editor_ExcelTools
         }
 
         /// <summary>
-        /// 写 .xlsx，每个格子写成文字；目录不在就建
+        /// 写 .xlsx，每个格子写成文字；目录不在就建。文件已在时只换掉(或加上) lib 里的表，别的表原样留着
         /// </summary>
         public static void SaveExcel(string path, WeCfg_Library lib)
         {
@@ -163,10 +163,30 @@ namespace Editor_ExcelTools
             {
                 Directory.CreateDirectory(dir);
             }
-            var workbook = new XSSFWorkbook();
+            XSSFWorkbook workbook;
+            if (File.Exists(path))
+            {
+                using (var fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    workbook = new XSSFWorkbook(fs);
+                }
+            }
+            else
+            {
+                workbook = new XSSFWorkbook();
+            }
             foreach (var table in lib.tableList)
             {
+                int index = workbook.GetSheetIndex(table.TableName);
+                if (index >= 0)
+                {
+                    workbook.RemoveSheetAt(index);
+                }
                 var sheet = workbook.CreateSheet(table.TableName);
+                if (index >= 0)
+                {
+                    workbook.SetSheetOrder(table.TableName, index);
+                }
                 for (int r = 0; r < table.rowList.Count; r++)
                 {
                     var row = sheet.CreateRow(r);

@@ -45,7 +45,7 @@ namespace Editor_ExcelTools
         }
 
         /// <summary>
-        /// 写出收进来的所有表。文件已在而 isForceCoverage=false 时不写，报错。
+        /// 写出收进来的所有表(文件里别的表留着，见 ExcelHelper.SaveExcel)。文件已在而 isForceCoverage=false 时不写，报错。
         /// A 列是行Id：物体配置表(EnumExcel)为资源Id onlyPath，其他为 id；与 A 列同名的字段不再写一列
         /// </summary>
         public static void GenerateExcel(string path, bool isForceCoverage, EWeFileType fileType)

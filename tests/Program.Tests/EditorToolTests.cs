@@ -47,9 +47,6 @@ namespace Program.Tests
             var project = EditorRun.Start();
             EditorRun.Menu("U3dCore/生成命令列表");
 
-            // The menu only gathers the assemblies; GenCode is the generator its caller runs.
-            Editor_GenAudoRegisterGame.GenCode(default, null, null, null);
-
             var code = File.ReadAllText(Path.Combine(project, "Assets/AutoGenCode/RegisterGame_Program.cs"));
             Assert.Contains("public class RegisterGame_Program", code);
             var games = typeof(InteractGameBase).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(InteractGameBase))).ToArray();

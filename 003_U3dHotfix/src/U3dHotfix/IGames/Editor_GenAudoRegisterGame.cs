@@ -44,6 +44,7 @@ namespace AutoCode {
 		[UnityEditor.MenuItem("U3dCore/生成命令列表")]
 		static void sssss() {
 			Assembly[] arr = U3dUtilsEditor.Editor_Assembly.S_AutoGetAssembly().Values.ToArray();
+			GenCode(default(ECodeType), arr, null, null);
 		}
 		internal static Type interactBaseType = typeof(InteractGameBase);
 		public static void GenCode(ECodeType type, Assembly[] assemblyArr, string[] initRegisterIgnoreArr, string[] ilRuntimeArr) {

@@ -84,6 +84,12 @@ namespace Program.Tests
             var form = File.ReadAllText(Path.Combine(dir, "1004_调音器.json"));
             Assert.Contains("\"name\":\"1004_调音器\",\n\"type\":1004,", form);
             Assert.Contains("{\"label\":\"互动开始时,是否有3 2 1 倒计时\", \"key\":\"isHasCountDown\",  \"type\":\"switch\"", form);
+            // An enum field is a select of its values, named by its explain text.
+            Assert.Contains("\"key\":\"video_adapt\",  \"type\":\"select\",  \"list\":[{\"value\":\"0\", \"name\":\"0=短边适配\"},{\"value\":\"1\", \"name\":\"1=长边适配\"},{\"value\":\"5\", \"name\":\"5=拉伸全屏适配\"}]",
+                File.ReadAllText(Path.Combine(dir, "1003_视频播放器.json")));
+            var rhythm = File.ReadAllText(Path.Combine(dir, "1014_六线谱/游戏谱.json"));
+            Assert.Contains("\"key\":\"showChordType\",  \"type\":\"select\",  \"list\":[{\"value\":\"0\", \"name\":\"0=显示和弦图,显示指法\"},", rhythm);
+            Assert.Contains("\\\"lyricsType\\\": 0,", rhythm);
             var all = File.ReadAllText(Path.Combine(dir, "igData_http.json"));
             Assert.Equal(records.Count(t => ((CSUtils.WeProtoCore.WeProto)Activator.CreateInstance(t)).m__typeId.c > 1002), all.Split("\"formJsonList\":").Length - 1);
         }

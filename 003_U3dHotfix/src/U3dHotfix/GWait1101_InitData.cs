@@ -85,7 +85,7 @@ namespace IGames {
             // GetNewObj and a reset one start with different values. The same applies to
             // has_notation.
             mute = 1;
-            video_adapt = EVideoAdapt.e0_半边适配;
+            video_adapt = EVideoAdapt.e0_短边适配;
             has_notation = 1;
             isAuditionPlay = false;
             isShowPlayManageClickView = true;

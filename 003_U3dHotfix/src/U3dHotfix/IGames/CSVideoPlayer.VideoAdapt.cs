@@ -1,8 +1,16 @@
-using U3dHotfix.IGames;
 using UnityEngine;
 
 /// <summary>
-/// CSVideoPlayer 的画面适配：EVideoAdapt 在 IGames 里，这部分随 IGames 一起编译(还不在 Program.csproj 里)
+/// 播放器的画面适配方式(parameter.videoAdapt)；课程数据里的适配方式是 U3dHotfix.IGames.EVideoAdapt
+/// </summary>
+public enum EVideoAdapt
+{
+    //背景按视频宽度适配，其余区域填颜色
+    bgAdaptVideoWidth_sizeColor = 6,
+}
+
+/// <summary>
+/// CSVideoPlayer 的画面适配
 /// </summary>
 public partial class CSVideoPlayer
 {

@@ -239,16 +239,16 @@ namespace U3dHotfix.IGames
                     Vector2 videoUISize = new Vector2(texture.width, texture.height);
                     Vector2 showVideoSize = CCanvas.uiScreenSize;
 
-                    // On a pad, Adapter is changed to Cut, and the change is written back into
+                    // On a pad, e0_短边适配 is changed to Cut, and the change is written back into
                     // _initData.
-                    if (PlatformUtil.isPad() && _initData.video_adapt == EVideoAdapt.Adapter)
+                    if (PlatformUtil.isPad() && _initData.video_adapt == EVideoAdapt.e0_短边适配)
                     {
                         _initData.video_adapt = EVideoAdapt.Cut;
                     }
 
                     switch (_initData.video_adapt)
                     {
-                        case EVideoAdapt.Adapter:
+                        case EVideoAdapt.e0_短边适配:
                             showVideoSize = CImage.GetUIFullScreenSize(videoUISize, true);
                             break;
                         case EVideoAdapt.Cut:

@@ -1030,17 +1030,17 @@ namespace U3dHotfix.IGames
                     Texture texture = _displayUgui.DefaultTexture;
                     Vector2 videoSize = new Vector2(texture.width, texture.height);
                     Vector2 uiSize = CCanvas.uiScreenSize;
-                    // adapt_scale and adapt_fill size the display from the video's own size, while
-                    // adapt_width keeps the UI screen size.
+                    // e0_短边适配 and Cut size the display from the video's own size, while full
+                    // keeps the UI screen size.
                     switch (_initData.video_adapt)
                     {
-                        case EVideoAdapt.adapt_scale:
+                        case EVideoAdapt.e0_短边适配:
                             uiSize = videoSize.GetUIFullScreenSize();
                             break;
-                        case EVideoAdapt.adapt_fill:
+                        case EVideoAdapt.Cut:
                             uiSize = videoSize.GetUIFullScreenSize(false);
                             break;
-                        case EVideoAdapt.adapt_width:
+                        case EVideoAdapt.full:
                             uiSize = CCanvas.uiScreenSize;
                             break;
                     }

@@ -148,13 +148,13 @@ namespace U3dHotfix.IGames
                         // Any other adapt value keeps the plain UI screen size set above.
                         switch (_initData.video_adapt)
                         {
-                            case EVideoAdapt.FullScreenCrop:
+                            case EVideoAdapt.e0_短边适配:
                                 size = CImage.GetUIFullScreenSize(videoSize, true);
                                 break;
-                            case EVideoAdapt.FullScreenFit:
+                            case EVideoAdapt.Cut:
                                 size = CImage.GetUIFullScreenSize(videoSize, false);
                                 break;
-                            case EVideoAdapt.ScreenSize:
+                            case EVideoAdapt.full:
                                 size = CCanvas.uiScreenSize;
                                 break;
                         }

@@ -15,23 +15,13 @@ namespace U3dHotfix.IGames
     }
 
     /// <summary>
-    /// 课内视频适配方式：0=短边适配(铺满裁剪) 1=长边适配(完整显示) 5=拉伸全屏
+    /// 课内视频适配方式：0=短边适配(铺满裁剪) 1=长边适配(完整显示) 5=拉伸全屏，一个值一个名字(协议页按字段说明的次序列出)
     /// </summary>
     public enum EVideoAdapt
     {
         e0_短边适配 = 0,
-        e0_半边适配 = 0,
-        Adapter = 0,
-        FullScreenCrop = 0,
-        adapt_scale = 0,
         Cut = 1,
-        FullScreenFit = 1,
-        adapt_fill = 1,
         full = 5,
-        ScreenSize = 5,
-        adapt_width = 5,
-        //背景按视频宽度适配，其余区域填颜色
-        bgAdaptVideoWidth_sizeColor = 6,
     }
 
     /// <summary>
@@ -162,6 +152,7 @@ namespace U3dHotfix.IGames
     {
         e00_ktvShow = 0,
         e01_beatShow = 1,
+        e02_noShow = 2,
     }
 
     /// <summary>
@@ -170,7 +161,6 @@ namespace U3dHotfix.IGames
     public enum EChordShowType
     {
         eShowFinger = 0,
-        Color = 0,
         Direction = 1,
         Name = 2,
     }

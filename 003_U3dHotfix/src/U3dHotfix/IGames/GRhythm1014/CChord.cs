@@ -308,7 +308,7 @@ namespace U3dHotfix.IGames.GRhythm1014
                         if(showChordType == EChordShowType.Direction)
                         {
                             chordPointDotImageNode = spriteNode.clone(true, "dottedNode" + fingerArr[i]);
-                        }else if(showChordType == EChordShowType.Color)
+                        }else if(showChordType == EChordShowType.eShowFinger)
                         {
                             chordPointDotImageNode = spriteNode.clone(true, "dottedNode");
                         }

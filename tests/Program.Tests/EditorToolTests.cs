@@ -292,7 +292,10 @@ namespace Program.Tests
             Assert.Contains("\t\t\tif (dataDicDic.ContainsKey(\"Shop\")) {\n\t\t\t\tShop.S_LcadLanguageData(dataDicDic[\"Shop\"]);\n", code);
             Assert.Contains("/// 登录界面的文字 \n        /// <para>key</para>\n        /// </summary>\n\t\tpublic _Login Login = new _Login();", code.Replace("\r", ""));
             Assert.Contains("\t\t\t\tLogin.S_自动赋值到Text(root.Find(\"Login\"));", code);
-            Assert.Contains("\t\tpublic class _Shop {\n\t\t}\n", code);
+            Assert.Contains("\t\tpublic class _Shop {\n\t\t\tpublic Dictionary<string, string> dataDic = new Dictionary<string, string>();\n\t\t\tpublic Text GetInstance(", code);
+            Assert.Contains("\t\t\tpublic string title;\n", code);
+            Assert.Contains("\t\t\t\tdataDic.TryGetValue(\"title\", out title);\n", code);
+            Assert.Equal("#unit*# )#=>( Login )#&--#\ntitle )#=>( 登录 )#=>( Login@#*-+@\n#unit*# )#=>( Shop", File.ReadAllText(Path.Combine(lang, "Game.UILanguage.txt")));
             Assert.Contains("[ExcelTable] ==null-------------" + Path.Combine(lang, "Empty.Language.xlsx"), log);
             Assert.Contains("[ExcelTable] " + Path.Combine(lang, "NoNamespaceLanguage.xlsx") + "__出错_ArgumentOutOfRangeException", log);
             Assert.Equal(new[] { "Game.UILanguage.cs" }, Directory.GetFiles(lang, "*.cs").Select(Path.GetFileName));

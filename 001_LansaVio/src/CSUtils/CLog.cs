@@ -24,6 +24,11 @@ namespace CSUtils
             Write("E", tag, msg, isLog);
         }
 
+        public static void LogError(string msg)
+        {
+            Write("E", "", msg, false);
+        }
+
         public static void Ee(string tag, string msg, bool isLog = false)
         {
             Write("E", tag, msg, isLog);

@@ -212,30 +212,86 @@ namespace #namespace {
 		//--设置变量信息
 		private static void S_Fields(StringBuilder ssb, CfgTable aClass)
 		{
+			//--键 → 当前语言的文字，每个键一个变量
+			ssb.Append("\t\t\tpublic Dictionary<string, string> dataDic = new Dictionary<string, string>();\n");
+			foreach (CfgRowData rowData in aClass.allId_rowDataDic.Values)
+			{
+				ssb.AppendFormat("\t\t\tpublic string {0};\n", rowData.id);
+			}
 		}
 
 		//--对象方法
 		private static void S_GetInstance(StringBuilder ssb, WeCfg_Table excelTable, CfgTable aClass)
 		{
+			//--root 下名字是 key 的 Text
+			ssb.Append("\t\t\tpublic Text GetInstance(Transform root, string key) {\n");
+			ssb.Append("\t\t\t\tforeach (Text text in root.GetComponentsInChildren<Text>(true)) {\n");
+			ssb.Append("\t\t\t\t\tif (text.name == key) { return text; }\n");
+			ssb.Append("\t\t\t\t}\n");
+			ssb.Append("\t\t\t\treturn null;\n");
+			ssb.Append("\t\t\t}\n");
 		}
 
 		//--语言方法
 		private static void S_自动赋值到Text(StringBuilder ssb, WeCfg_Table excelTable, CfgTable aClass)
 		{
+			ssb.Append("\t\t\tpublic void S_自动赋值到Text(Transform root) {\n");
+			ssb.Append("\t\t\t\tforeach (var kv in dataDic) {\n");
+			ssb.Append("\t\t\t\t\tText text = GetInstance(root, kv.Key);\n");
+			ssb.Append("\t\t\t\t\tif (text != null) { text.text = kv.Value; }\n");
+			ssb.Append("\t\t\t\t}\n");
+			ssb.Append("\t\t\t}\n");
 		}
 
 		//--加载方法
 		private static void S_LcadLanguageData(StringBuilder ssb, WeCfg_Table excelTable, CfgTable aClass)
 		{
+			ssb.Append("\t\t\tpublic void S_LcadLanguageData(Dictionary<string, string> dataDic) {\n");
+			ssb.Append("\t\t\t\tthis.dataDic = dataDic;\n");
+			foreach (CfgRowData rowData in aClass.allId_rowDataDic.Values)
+			{
+				ssb.AppendFormat("\t\t\t\tdataDic.TryGetValue(\"{0}\", out {0});\n", rowData.id);
+			}
+			ssb.Append("\t\t\t}\n");
 		}
 
 		//--文本方法
 		private static void S_GetText(StringBuilder ssb, WeCfg_Table excelTable, CfgTable aClass)
 		{
+			ssb.Append("\t\t\tpublic string S_GetText(string key) {\n");
+			ssb.Append("\t\t\t\tstring text;\n");
+			ssb.Append("\t\t\t\tif (dataDic.TryGetValue(key, out text)) { return text; }\n");
+			ssb.AppendFormat("\t\t\t\tCLog.LogError(\"语言出错__{0}_找不到___\" + key);\n", excelTable.TableName);
+			ssb.Append("\t\t\t\treturn key;\n");
+			ssb.Append("\t\t\t}\n");
 		}
 
+		//--数据文件：每个表一组(sSplitGroup 分开)，组里各项 sSplitField 分开；
+		//--第一项 "unitName sSplitKey2Value 表名"，其后每行一项 "键 sSplitKey2Value 语言0 sSplitKey2Value 语言1 ..."
 		private static void S_SaveTxtData(string sourcePathHead, string outputPathHead, string filePath, WeCfg_Library xls, Dictionary<int, CfgTable> classList)
 		{
+			System.Text.StringBuilder ssb = new System.Text.StringBuilder();
+			for (int i = 0; i < xls.tableList.Count; i++)
+			{
+				CfgTable aClass = classList[i];
+				if (i > 0) { ssb.Append(sSplitGroup + "\n"); }
+				ssb.Append(unitName + sSplitKey2Value + aClass.TableName);
+				foreach (CfgRowData rowData in aClass.allId_rowDataDic.Values)
+				{
+					ssb.Append(sSplitField + "\n" + rowData.id);
+					for (int c = 1; c < aClass.fieldNames.Length; c++)
+					{
+						ssb.Append(sSplitKey2Value + aClass.table.GetValue(rowData.row, c));
+					}
+				}
+			}
+			//--保存(和代码同一位置)
+			string txtPath = System.IO.Path.ChangeExtension(filePath, "txt");
+			if (sourcePathHead != null) {
+				CSUtils.CFile.WriteAllText (txtPath.Replace(sourcePathHead, outputPathHead), ssb.ToString(), System.Text.Encoding.UTF8);
+			}
+			CSUtils.CLog.i ("", "保存路径==" + txtPath+"-----------", true);
+			CSUtils.CFile.WriteAllText (txtPath, ssb.ToString(), System.Text.Encoding.UTF8);
 		}
 	}
 }

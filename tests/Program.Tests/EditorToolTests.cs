@@ -257,13 +257,14 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void Excel2LanguageEditor_WritesTheLanguageClass_AndReportsBadWorkbooks()
+        public void Excel2LanguageEditor_WritesTheLanguageClass_ThatSetsTheTextsPerLanguage_AndReportsBadWorkbooks()
         {
             var project = EditorRun.Start();
             var lang = Path.Combine(project, "Assets/Lang");
+            string[][] head = { new[] { "key", "zh", "en" }, new[] { "string", "string", "string" }, new[] { "键", "中文", "英文" } };
             EditorRun.Workbook(Path.Combine(lang, "Game.UILanguage.xlsx"),
-                ("Login", new[] { new[] { "登录界面的文字" }, new[] { "key", "zh", "en" }, new[] { "string", "string", "string" }, new[] { "键", "中文", "英文" }, new[] { "title", "登录", "Login" } }),
-                ("Shop", new[] { new[] { "商店" }, new[] { "key", "zh" } }));
+                ("Login", new[] { new[] { "登录界面的文字" } }.Concat(head).Concat(new[] { new[] { "title", "登录", "Login" }, new[] { "ok", "确定", "OK" } }).ToArray()),
+                ("Shop", new[] { new[] { "商店" } }.Concat(head).Concat(new[] { new[] { "buy", "购买", "Buy" } }).ToArray()));
             EditorRun.Workbook(Path.Combine(lang, "Empty.Language.xlsx"), ("Sheet1", new string[0][]));
             EditorRun.Workbook(Path.Combine(lang, "NoNamespaceLanguage.xlsx"), ("Login", new[] { new[] { "登录" } }));
 
@@ -278,16 +279,31 @@ namespace Program.Tests
             var code = File.ReadAllText(Path.Combine(lang, "Game.UILanguage.cs"));
             Assert.Contains("namespace Game {\n    public class UILanguage : CLanguageBase {", code.Replace("\r", ""));
             Assert.Contains("protected override string GetLanguageDataPath() { return @\"Lang/Game.UILanguage\"; }", code);
-            Assert.Contains("\t\t\tif (dataDicDic.ContainsKey(\"Shop\")) {\n\t\t\t\tShop.S_LcadLanguageData(dataDicDic[\"Shop\"]);\n", code);
-            Assert.Contains("/// 登录界面的文字 \n        /// <para>key</para>\n        /// </summary>\n\t\tpublic _Login Login = new _Login();", code.Replace("\r", ""));
-            Assert.Contains("\t\t\t\tLogin.S_自动赋值到Text(root.Find(\"Login\"));", code);
-            Assert.Contains("\t\tpublic class _Shop {\n\t\t\tpublic Dictionary<string, string> dataDic = new Dictionary<string, string>();\n\t\t\tpublic Text GetInstance(", code);
-            Assert.Contains("\t\t\tpublic string title;\n", code);
-            Assert.Contains("\t\t\t\tdataDic.TryGetValue(\"title\", out title);\n", code);
-            Assert.Equal("#unit*# )#=>( Login )#&--#\ntitle )#=>( 登录 )#=>( Login@#*-+@\n#unit*# )#=>( Shop", File.ReadAllText(Path.Combine(lang, "Game.UILanguage.txt")));
+            Assert.Contains("\t\tpublic class _Login {\n\t\t\tpublic Dictionary<string, string> dataDic = new Dictionary<string, string>();\n\t\t\tpublic string title;\n", code);
+            Assert.Equal("#unit*# )#=>( Login )#&--#\ntitle )#=>( 登录 )#=>( Login )#&--#\nok )#=>( 确定 )#=>( OK@#*-+@\n#unit*# )#=>( Shop )#&--#\nbuy )#=>( 购买 )#=>( Buy",
+                File.ReadAllText(Path.Combine(lang, "Game.UILanguage.txt")));
             Assert.Contains("[ExcelTable] ==null-------------" + Path.Combine(lang, "Empty.Language.xlsx"), log);
             Assert.Contains("[ExcelTable] " + Path.Combine(lang, "NoNamespaceLanguage.xlsx") + "__出错_ArgumentOutOfRangeException", log);
             Assert.Equal(new[] { "Game.UILanguage.cs" }, Directory.GetFiles(lang, "*.cs").Select(Path.GetFileName));
+
+            // The Editor compiles it with the project; loaded per language it sets the Texts its keys name under the
+            // sheet's child of a root (the root has no "Shop": that sheet is skipped) and gives a text by key.
+            dynamic language = Activator.CreateInstance(EditorRun.Compile().GetType("Game.UILanguage"));
+            var root = new GameObject("UIRoot").transform;
+            var login = new GameObject("Login").transform;
+            login.SetParent(root);
+            var title = new GameObject("title").AddComponent<UnityEngine.UI.Text>();
+            title.transform.SetParent(new GameObject("panel").transform);
+            title.transform.parent.SetParent(login);
+            var ok = new GameObject("ok").AddComponent<UnityEngine.UI.Text>();
+            ok.transform.SetParent(login);
+            foreach (var (type, texts) in new[] { (0, new[] { "登录", "确定", "购买" }), (1, new[] { "Login", "OK", "Buy" }) })
+            {
+                language.S_LoadLanguage(type);
+                language.S_SettingDefaultLanguage(root);
+                Assert.Equal(texts, new[] { title.text, ok.text, (string)language.Shop.S_GetText("buy") });
+                Assert.Equal(texts[0], (string)language.Login.title);
+            }
         }
     }
 
@@ -312,9 +328,11 @@ namespace Program.Tests
         }
 
         /// <summary>The Editor's script reload: the project's Assets scripts compiled and loaded, the [InitializeOnLoad] classes run.</summary>
-        public static void Compile()
+        public static System.Reflection.Assembly Compile()
         {
-            ScriptCompilation.InitializeOnLoad(typeof(U3dUtils.GlobalAssetsUtils).Assembly, ScriptCompilation.CompileAssets());
+            var scripts = ScriptCompilation.CompileAssets();
+            ScriptCompilation.InitializeOnLoad(typeof(U3dUtils.GlobalAssetsUtils).Assembly, scripts);
+            return scripts;
         }
 
         /// <summary>An asset file of the project (its content does not matter to the tools).</summary>

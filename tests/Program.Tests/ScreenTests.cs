@@ -134,6 +134,9 @@ namespace Program.Tests
         [Fact]
         public void StandardCoursePanel_BuildsATabPerLabel_AndEachTabShowsItsCoursesInTheCourseList()
         {
+            // each tab serves four courses: the list lays out four cards, all in view
+            using var fourCourses = CourseServerHost.Start(0, Frames.DataDir("course"), Frames.RepoDir("002_CourseList/res"));
+            APIRequest.m_baseUrl = fourCourses.baseUrl;
             var labels = JSON.Parse(File.ReadAllText(Frames.RepoDir("002_CourseList/res/HomePage/json_1_course_test_data.json")));
             var panel = UIManage.OpenObj("StandardCoursePanel", "data", labels);
             var tabs = panel.m_rootRt.Find("TabTogglePanel/Tabbar/Content");
@@ -149,7 +152,9 @@ namespace Program.Tests
 
             Click(tabs.Find("2"));
             Assert.True(Frames.RunUntil(() => list.cardDataArr[0].data["name"] == "入门课 2-1"));
-            Assert.Equal(3, list.cardDataArr.Length);
+            EngineLoop.RunFrames(1);
+            Assert.Equal(new[] { 0, 1, 2, 3 }, list.index_cardDic.Keys.OrderBy(e => e));
+            Assert.All(list.cardDataArr, e => Assert.InRange(e.endPos, 0, list.m_rootRt.Find("optionBox").GetComponent<RectTransform>().rect.width));
         }
 
         [Fact]

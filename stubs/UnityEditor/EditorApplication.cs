@@ -1,5 +1,6 @@
 // Stand-in for UnityEditor.EditorApplication: ExecuteMenuItem runs the [MenuItem] method of a menu path, as a
-// click on that menu does. EditorSession (stand-in only) clears the editor's state when the engine boots.
+// click on that menu does; Exit closes the windows still open, as the Editor does when it quits (the caller ends the
+// process). EditorSession (stand-in only) clears the editor's state when the engine boots.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,11 @@ namespace UnityEditor
         /// Looks the path up among the [MenuItem] methods of the project's assemblies (validate functions
         /// aside) and runs it. An exception the menu throws is logged, as the Editor does.
         /// </summary>
+        public static void Exit(int returnValue)
+        {
+            EditorWindow.CloseOpen();
+        }
+
         public static bool ExecuteMenuItem(string menuItemPath)
         {
             MethodInfo method = FindMenuItem(menuItemPath);

@@ -117,6 +117,15 @@ namespace UnityEditor
             }
         }
 
+        // Quitting closes each open window (OnDisable, OnDestroy run).
+        internal static void CloseOpen()
+        {
+            foreach (EditorWindow w in s_open.ToArray())
+            {
+                w.Close();
+            }
+        }
+
         // A new editor session starts with no window open.
         internal static void CloseAll()
         {

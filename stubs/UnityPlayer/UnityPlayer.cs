@@ -96,8 +96,9 @@ namespace UnityPlayer
         /// <summary>
         /// The Editor's part: the project is the run folder. The user's hands: each --select path (an asset, e.g. a
         /// prefab, or a scene object's path) goes into the Selection before the menu runs; each --click label clicks
-        /// a control of the window the menu opened, in order. 0 when all ran, 1 when there is no such menu, object
-        /// or control.
+        /// a control of the window the menu opened, in order. The shipped Assets and StreamingAssets files go only where
+        /// the project has none; the windows still open close when the run ends, as when the Editor quits. 0 when all
+        /// ran, 1 when there is no such menu, object or control.
         /// </summary>
         static int RunMenu(string menuPath, string runFolder, string[] parts, System.Collections.Generic.List<string[]> settings,
             System.Collections.Generic.List<string> selects, System.Collections.Generic.List<string> clicks)
@@ -105,8 +106,8 @@ namespace UnityPlayer
             EngineLoop.BootEditor(Path.GetFullPath(runFolder));
             foreach (var part in parts)
             {
-                CopyDir(Path.Combine(part, "res", "Assets"), Application.dataPath);
-                CopyDir(Path.Combine(part, "res", "StreamingAssets"), Application.streamingAssetsPath);
+                CopyDir(Path.Combine(part, "res", "Assets"), Application.dataPath, false);
+                CopyDir(Path.Combine(part, "res", "StreamingAssets"), Application.streamingAssetsPath, false);
             }
             var program = Assembly.Load("Program");
             var appConfig = program.GetType("AppConfig", true);
@@ -126,15 +127,18 @@ namespace UnityPlayer
             {
                 return 1;
             }
+            int result = 0;
             foreach (var label in clicks)
             {
                 if (EditorWindow.focusedWindow == null || !EditorWindow.focusedWindow.Click(label))
                 {
                     Console.Error.WriteLine("UnityPlayer: no control labelled " + label + " in the open window");
-                    return 1;
+                    result = 1;
+                    break;
                 }
             }
-            return 0;
+            EditorApplication.Exit(result);
+            return result;
         }
 
         /// <summary>
@@ -204,7 +208,11 @@ namespace UnityPlayer
             return dir.FullName;
         }
 
-        static void CopyDir(string from, string to)
+        /// <summary>
+        /// Copies the files of from into to; a file to already holds is replaced only when overwrite (the Editor's
+        /// part keeps the project's own files).
+        /// </summary>
+        static void CopyDir(string from, string to, bool overwrite = true)
         {
             if (!Directory.Exists(from))
             {
@@ -214,7 +222,10 @@ namespace UnityPlayer
             {
                 var target = Path.Combine(to, Path.GetRelativePath(from, file));
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target, true);
+                if (overwrite || !File.Exists(target))
+                {
+                    File.Copy(file, target, true);
+                }
             }
         }
     }

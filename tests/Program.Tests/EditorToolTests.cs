@@ -254,10 +254,11 @@ namespace Program.Tests
                 Assert.Equal(new[] { "甲", "乙" }, arr.Select(r => r.o_explain));
             }
 
-            // Closing the window keeps its folders for the next time.
-            window.Close();
+            // The window, closed when the Editor run ends, keeps its folders for the next time.
+            EditorApplication.Exit(0);
             var settings = File.ReadAllLines(Path.Combine(Application.persistentDataPath, "EditorData/CExcelEditorWindow.txt"));
             Assert.Equal("█" + Application.dataPath, settings[0]);
+            Assert.Contains("/Cfg/Template.xlsx█True", settings);
         }
 
         [Fact]

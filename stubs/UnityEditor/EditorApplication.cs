@@ -11,14 +11,17 @@ namespace UnityEditor
     public static class EditorApplication
     {
         /// <summary>
-        /// Looks the path up among the [MenuItem] methods of the project's assemblies (validate functions
-        /// aside) and runs it. An exception the menu throws is logged, as the Editor does.
+        /// Quitting: the windows still open close (the caller ends the process).
         /// </summary>
         public static void Exit(int returnValue)
         {
             EditorWindow.CloseOpen();
         }
 
+        /// <summary>
+        /// Looks the path up among the [MenuItem] methods of the project's assemblies (validate functions
+        /// aside) and runs it. An exception the menu throws is logged, as the Editor does.
+        /// </summary>
         public static bool ExecuteMenuItem(string menuItemPath)
         {
             MethodInfo method = FindMenuItem(menuItemPath);

@@ -130,6 +130,12 @@ namespace Program.Tests
             Assert.Equal(EAssetType.Sprite, icon.assetType);
             Assert.Equal("1_3_1_1_Icon", icon.name);
             Assert.Equal("assets/game/resourcesab/icon/1_3_1_1_icon.png", icon.assetsPath);
+
+            // Back in the Editor, an asset deleted there leaves the index at the next scan.
+            EngineLoop.BootEditor(project);
+            File.Delete("Assets/Game/ResourcesAB/Prefab/1_1_1_2_Hero.prefab");
+            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
+            Assert.Equal(lines.Take(2).Concat(lines.Skip(4)), File.ReadAllLines(Path.Combine(project, "Assets/StreamingAssets/_assetArr.txt")));
         }
 
         [Fact]

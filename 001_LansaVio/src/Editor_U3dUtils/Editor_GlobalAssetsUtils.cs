@@ -70,6 +70,7 @@ namespace Editor_U3dUtils
             buildCfg.LoadData(null);
 
             //数据加载
+            assetsPath_fileInfoDic.Clear();
             Init_FindAddAssetToFileList(assetsPath_fileInfoDic, buildCfg, false);
 
 
@@ -91,6 +92,7 @@ namespace Editor_U3dUtils
             GlobalAssetsUtils.onlyPath_globalObjDic = GlobalAssetsUtils.onlyPath_globalObjDic.OrderBy(n => n.Key.orderId).ToDictionary(n => n.Key, n => n.Value);
             // strIds are deduplicated after the orderId sort, so "%n" suffixes are given out in
             // orderId order.
+            strId_objDic.Clear();
             Init_LoadStrId(GlobalAssetsUtils.onlyPath_globalObjDic, strId_objDic);
 
             //保存到对应位置去

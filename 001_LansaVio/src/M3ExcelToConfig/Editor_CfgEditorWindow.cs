@@ -182,7 +182,7 @@ namespace M3ExcelToConfig
                 {
                     if (fileName2.Contains("language"))
                     {
-                        path_objDic[cf] = new CFileInfo(path, fileName, sourceFileDir);
+                        path_objDic[cf] = new CFileInfo(path, fileName, sourceFileDir) { fileType = fileTypeIndex };
 
                     }
                 }
@@ -194,7 +194,7 @@ namespace M3ExcelToConfig
                     }
                     else
                     {
-                        path_objDic[cf] = new CFileInfo(path, fileName, sourceFileDir);
+                        path_objDic[cf] = new CFileInfo(path, fileName, sourceFileDir) { fileType = fileTypeIndex };
                     }
                 }
             }

@@ -308,7 +308,7 @@ namespace U3dUtils
         {
             // Outside the editor the index is filled from the streaming assets file that SaveData
             // writes.
-            if (onlyPath_globalObjDic.Count > 0 & isForceRefresh)
+            if (onlyPath_globalObjDic.Count > 0 && !isForceRefresh)
             {
                 return;
             }

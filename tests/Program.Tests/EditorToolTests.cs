@@ -144,6 +144,8 @@ namespace Program.Tests
             var project = EditorRun.Start();
             EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_1_1_1_Hero.prefab");
             EditorRun.Asset("Assets/Game/ResourcesAB/Icon/1_3_1_1_Icon.png");
+            // An id whose second part names no asset type is logged; the tools go on.
+            EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_7_1_1_Door.prefab");
             // The workbook sits in the package project beside this one.
             var xlsx = Path.GetFullPath(Path.Combine(project, "../U3d_Packages/Assets/U3dCore/ResourcesAB/ObjExcel/Excel_ObjCfg.xlsx"));
             EditorRun.Workbook(xlsx, ("TestCfg", new[]

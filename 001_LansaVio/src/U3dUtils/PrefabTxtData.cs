@@ -122,9 +122,11 @@ namespace U3dUtils
                     CLog.Ex(_tag,
                         string.Format("错误的类型....{0}......{1}/{2}", oid.b, oid, path));
                 }
-
-                onlyPathSpriteSavePath = assetArtDir + "sprite/" + CObjType.type_typeStrDic[oid.b] + "/" + oid.strId +
-                                         ".png";
+                else
+                {
+                    onlyPathSpriteSavePath = assetArtDir + "sprite/" + CObjType.type_typeStrDic[oid.b] + "/" + oid.strId +
+                                             ".png";
+                }
             }
 
             return saveTxtDataAssetsPath;

@@ -630,21 +630,21 @@ namespace CourseList
             float startOffect = 80;
             float cardInterval = 100;
 
-            // Dragging is used only when there are more levels than fit on screen. Otherwise one
-            // card per screen is laid out.
+            // Dragging is used only when there are more levels than fit on screen. Otherwise all
+            // levels are laid out on one screen.
             if (isMultiple && jsonNode.Count > screenMaxNum)
             {
                 isCanDrag = true;
             }
             else
             {
-                // screenMaxNum stays 1 on this instance afterwards. Later opens compare the level
-                // count against 1.
-                screenMaxNum = 1;
+                // In single mode, or with one level, screenMaxNum stays 1 on this instance
+                // afterwards. Later opens compare the level count against 1.
+                if (!isMultiple || jsonNode.Count == 1) screenMaxNum = 1;
                 isCanDrag = false;
             }
 
-            if (screenMaxNum == 1)
+            if (!isMultiple)
             {
                 titleContent = "请选择接下来您想要弹唱的歌曲";
                 selectContent = "开始学习";

@@ -99,7 +99,7 @@ namespace CourseList
         protected override void _Close()
         {
             U3dSingleton<AudioManager>.Instance.StopMp3();
-            callback();
+            callback?.Invoke();
         }
     }
 }

@@ -227,6 +227,14 @@ namespace Program.Tests
             Assert.False(panel.isOpen);
             Assert.Null(PlayingClip());
 
+            // closed before the songs unlock: no song-unlock stage follows
+            UIManage.OpenObj("LightingCourseTipPanel", "data", lesson, "isUnlock", 1);
+            Click(panel.m_rootRt.Find("close"));
+            float closed = Time.time;
+            Frames.RunUntil(() => Time.time > closed + 5);
+            Assert.False(panel.m_rootRt.Find("center/unlockSongBg").gameObject.activeSelf);
+            Assert.Null(PlayingClip());
+
             UIManage.OpenObj("LightingCourseTipPanel", "data", lesson, "isUnlock", 0);
             Assert.False(panel.m_rootRt.Find("center/achievementBg").gameObject.activeSelf);
             Assert.Equal("完成未通过的练习 可点亮3级成就，解锁更多歌曲", TextOf(panel, "center/notLitLevelBg/describeText"));

@@ -379,6 +379,7 @@ namespace CourseList
 		private void SuspendEffect()
 		{
 			CDelay.RemoveDelay("ShowEffect");
+			CDelay.RemoveDelay("ShowUnlockSong");
 			isCursorRotate = false;
 			// Children 0 to 4 are the fragment templates. Only clones added after them are
 			// destroyed, walking backwards from the last child.

@@ -263,6 +263,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void NotCompleteCoursePanel_ALessonPackageWhoseVideoIsAlreadyThere_DownloadsThePackage()
+        {
+            var panel = OpenLessonPractice();
+            var lessonDir = Application.persistentDataPath + "/lesson/B1/";
+            Directory.CreateDirectory(lessonDir);
+            File.WriteAllText(lessonDir + "lesson1.mp4", "");
+            var progress = new List<string>();
+            Singleton<CEventManager>.Instance.Register("OnLessonDownloading", null, args => progress.Add(args[0] + "/" + args[1]));
+            Click(FindAll(panel, "goPractice")[2]);
+            Assert.True(Frames.RunUntil(() => progress.Contains("True/1")));
+            Assert.True(File.Exists(lessonDir + "lesson_b1/lesson.json"));
+        }
+
+        [Fact]
         public void SongExtendPanel_ListsTheLevelSongs_AndASongOpensItsLessonInTheCoursePlayer()
         {
             var detail = OpenFirstCourse();

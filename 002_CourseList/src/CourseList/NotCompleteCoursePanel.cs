@@ -303,6 +303,7 @@ namespace CourseList
                 data = cardData as CourseLessonData;
                 courseParentText.text = (string)(data.courseItemData["name"]);
                 courseTitleText.text = (string)(data.courseItemData["name"]);
+                tempArray = null;
                 //清空前面的课节
                 for (int i = 0; i < lessonList.Count; i++)
                 {
@@ -385,7 +386,7 @@ namespace CourseList
                     // handed on.
                     data.courseItemData["showItemIndex"] = index;
                     U3dUtils.SystemTipsUI.WaitOpen("加载中...", U3dUtils.EWaitType.LockTime, "", -1);
-                    // tempArray is captured only once, before modules is first replaced, so it
+                    // tempArray is taken once per lesson, before modules is first replaced, so it
                     // always holds the whole list rather than an earlier single-module array.
                     if (tempArray == null)
                     {
@@ -421,6 +422,7 @@ namespace CourseList
                         }
                         if (isDownload)
                         {
+                            SystemTipsUI.WaitClose();
                             OpenInClass();
                         }
                         else
@@ -482,6 +484,7 @@ namespace CourseList
                     // files use true, through addFileListData.
                     jsonData["zip_savaPath"] = LessonUtil.URLtoLessonPath(tempStr, data.courseItemData["id"], false);
                     addFileListData(data.courseItemData["id"], data.courseItemData["video_url"], DownloadFileType.Normal);
+                    filesDatas.SetJsonType(JsonType.Array);
                     jsonData["total"] = filesDatas.Count;
                     jsonData["files"] = filesDatas;
 

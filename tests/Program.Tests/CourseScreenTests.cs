@@ -296,6 +296,21 @@ namespace Program.Tests
             Assert.Equal("s2-1", manage().igArrData.currGame.currInitData.id);
         }
 
+        [Fact]
+        public void SongExtendPanel_ASongTapWithNoNetwork_TellsSo_AndTakesTheSpinnerDown()
+        {
+            var detail = OpenFirstCourse();
+            Click(detail.lessonCourseCard.First(e => e.itemData.type == "3").m_rootRt);
+            Transform panel = null;
+            Assert.True(Frames.RunUntil(() => (panel = MainUiRoot().Find("SongExtendPanel")) != null && panel.gameObject.activeSelf));
+            EngineLoop.RunFrames(1);
+            server.Dispose();
+            Click(FindAll(panel, "songAudition")[0]);
+            Assert.True(Frames.RunUntil(() => SystemTipsUI.uiRoot.Find("TipsView") != null));
+            Assert.Equal("网络错误", SystemTipsUI.uiRoot.Find("TipsView/msg").GetComponent<Text>().text);
+            Assert.False(SystemTipsUI.uiRoot.Find("Wait").gameObject.activeSelf);
+        }
+
         /// <summary>The report after lesson L1 of course 101, opened as the lesson list opens it when the lesson ends (next lesson L3).</summary>
         UIBase OpenLessonReport(int nextLesson)
         {

@@ -246,6 +246,7 @@ namespace CourseList
                 {
                     if (isDownload)
                     {
+                        SystemTipsUI.WaitClose();
                         OpenInClass(data);
                     }
                     else
@@ -301,8 +302,8 @@ namespace CourseList
         #region -- 获取课程详情--
         /// <summary>
         /// Plays the open sound, shows a spinner and requests the song lesson details. action runs
-        /// only on success, and the spinner is not closed here. On failure a network error tip is
-        /// shown and action is skipped.
+        /// only on success, and the spinner is then left open. On failure the spinner is closed, a
+        /// network error tip is shown and action is skipped.
         /// </summary>
         public void GetSongLessonInfo(JSONNode data, Action<JSONNode> action)
         {
@@ -327,6 +328,7 @@ namespace CourseList
                 }
                 else
                 {
+                    SystemTipsUI.WaitClose();
                     SystemTipsUI.TipsView("网络错误", null);
                 }
             });

@@ -134,6 +134,7 @@ namespace CourseList
             ClearTabStatue();
             choiceCourseData = data;
             currTabData = data["label_arr"];
+            currChoiceTabData = null;
 
             // A known id reuses its tab and updates its text. An unknown id clones the template.
             for (int i = 0; i < currTabData.Count; i++)
@@ -141,6 +142,8 @@ namespace CourseList
                 if (labelDic.ContainsKey((int)currTabData[i]["id"]))
                 {
                     SetTabData(labelDic[(int)currTabData[i]["id"]], currTabData[i]);
+                    nextPostion = PanelExtends.getPosition(labelDic[(int)currTabData[i]["id"]].clonTab).x;
+                    clonePaddingValue = PanelExtends.getContentSize(labelDic[(int)currTabData[i]["id"]].clonTab).x;
                     if (i == 0)
                     {
                         currChoiceTabData = labelDic[(int)currTabData[i]["id"]];
@@ -169,7 +172,10 @@ namespace CourseList
             }
 
             // The first label is selected by default, which also loads its course data.
-            tabOnClick(currChoiceTabData.clonTab);
+            if (currChoiceTabData != null)
+            {
+                tabOnClick(currChoiceTabData.clonTab);
+            }
             // The template stays hidden; only the clones are shown.
             courseTypeRt.gameObject.SetActive(false);
         }

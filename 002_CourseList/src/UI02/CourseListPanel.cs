@@ -353,6 +353,7 @@ namespace UI02
             float optionBoxHight = selectBox.paramer.m_optionBox.rect.height;
             float contextWidth = selectBox.SetDataArr(cardDataArr, new Vector2(cardStart_off0, -optionBoxHight * 0.5f), cardInterval);
             //记录新版是否全部购买 
+            isBuyAll = true;
             for (int j = 0; j < data["data"].Count; j++)
             {
                 JSONNode node = data["data"][j];

@@ -283,7 +283,7 @@ namespace AITTS
 				string filePath = null;
 				string text = null;
 				filePath = pathArr [i];
-				text = AITLocalizationConfig.GetFileText (filePath);
+				text = textArr [i];
 				theAACMelody.Add(filePath);
 				// Each clip gets a silence clip chosen by its text's final punctuation. "。" and
 				// "！" get 400, "，", "、" and "：" get 200, "；" gets 300, and "？" gets 600. Text with

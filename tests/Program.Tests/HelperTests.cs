@@ -99,6 +99,7 @@ namespace Program.Tests
         {
             Assert.Equal("A 小七转位到E 和弦", ChordNameUtils.calChordSpeakName("Am7/E"));
             Assert.Equal("C 属七升九音和弦", ChordNameUtils.calChordSpeakName("C7#9"));
+            Assert.Equal("F 升属七和弦", ChordNameUtils.calChordSpeakName("F#7"));
             Assert.Equal("E 降和弦", ChordNameUtils.calChordSpeakName("bE"));
             Assert.Equal("和弦", ChordNameUtils.calChordSpeakName(""));
         }

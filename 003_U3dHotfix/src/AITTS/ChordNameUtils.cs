@@ -50,10 +50,18 @@ namespace AITTS
                     chordSpeakName.Append(outStr);
                 }
 
+                // A sharp right after a letter belongs to that note, so "F#7" reads "F 升属七".
+                if (type == 0 && chordName.StartsWith("#"))
+                {
+                    int sharpCount = chordName.StartsWith("##") ? 2 : 1;
+                    chordSpeakName.Append(sharpCount == 2 ? "重升" : "升");
+                    chordName = chordName.Remove(0, sharpCount);
+                }
+
                 step++;
 
                 // Some branches of calType return without shortening chordName, for example a lone
-                // "M" or "sus" with nothing after it. In those cases this cap is what ends the
+                // "M" with nothing after it. In those cases this cap is what ends the
                 // loop. After 21 passes whatever is left of the name is dropped unread.
                 if (step > 20)
                 {
@@ -733,6 +741,11 @@ namespace AITTS
                         chordName = chordName.Remove(0, 4);
                     }
                 }
+                if (outStr == null)
+                {
+                    outStr = "挂";
+                    chordName = chordName.Remove(0, 3);
+                }
             }
             else if (chordName.StartsWith("dim"))
             {
@@ -760,6 +773,11 @@ namespace AITTS
                 else
                 {
                     // A name ending in "dim" is a diminished triad, 减三.
+                    outStr = "减三";
+                    chordName = chordName.Remove(0, 3);
+                }
+                if (outStr == null)
+                {
                     outStr = "减三";
                     chordName = chordName.Remove(0, 3);
                 }
@@ -792,6 +810,11 @@ namespace AITTS
                     outStr = "增三";
                     chordName = chordName.Remove(0, 3);
                 }
+                if (outStr == null)
+                {
+                    outStr = "增三";
+                    chordName = chordName.Remove(0, 3);
+                }
             }
             else if (chordName.StartsWith("/"))
             {
@@ -816,13 +839,21 @@ namespace AITTS
 
                     infoType = 15;
                 }
+                else
+                {
+                    outStr = "";
+                    chordName = num + chordName.Remove(0, index + 1);
+
+                    infoType = 15;
+                }
             }
             else if (chordName.StartsWith("-"))
             {
-                // A "-" right after a degree is handled in the number branch as 减. Here it is
-                // dropped without a word.
-                outStr = "";
-                chordName = chordName.Remove(0, 1);
+                // A "-" right after a degree is handled in the number branch as 减. Here a
+                // following number also reads as 减; a lone "-" is dropped without a word.
+                int count = calNumberCount(chordName.Substring(1));
+                outStr = count > 0 ? "减" + toChinaNumber(chordName.Substring(1, count)) : "";
+                chordName = chordName.Remove(0, 1 + count);
 
                 infoType = 15;
             }

@@ -11,6 +11,7 @@ public class AITTSAudioPlayer : UnitySingleton<AITTSAudioPlayer>
     private string soundEffectPath;
     private string audioPath;
     private AudioSource _audioSource;
+    private Coroutine _finishCoroutine;
     void Awake()
     {
         _audioSource = gameObject.AddComponent<AudioSource>();
@@ -101,11 +102,19 @@ public class AITTSAudioPlayer : UnitySingleton<AITTSAudioPlayer>
                     // The callback fires after the clip's length in scaled game time, e.g. a 3.5 s
                     // clip calls back 3.5 s after Play.
                     float waitTime = _audioSource.clip.length;
-                    StartCoroutine(AudioPlayFinished(waitTime, callback));
+                    if (_finishCoroutine != null)
+                    {
+                        StopCoroutine(_finishCoroutine);
+                    }
+                    _finishCoroutine = StartCoroutine(AudioPlayFinished(waitTime, callback));
                 }
                 else
                 {
-                    StopCoroutine("AudioPlayFinished");
+                    if (_finishCoroutine != null)
+                    {
+                        StopCoroutine(_finishCoroutine);
+                    }
+                    _finishCoroutine = null;
                 }
             }
             else

@@ -430,8 +430,12 @@ public class GRhythm1014_StavePractice : MonoBehaviour
             var speed = judgeRhythm.lsData.data.low_speed_arr[type];
             judgeRhythm.lsData.lowSpeedIndex_last = type;
             judgeRhythm.lsData.lowSpeed = speed;
-            // Sets originMeasureIndex to the end position of the last check window.
-            judgeRhythm.lsData.para.originMeasureIndex = judgeRhythm.checkDataArr[judgeRhythm.checkDataArr.Length - 1].checkEndPos;
+            // Sets originMeasureIndex to the end position of the last check window. With no error
+            // return there are no check windows.
+            if (judgeRhythm.checkDataArr != null)
+            {
+                judgeRhythm.lsData.para.originMeasureIndex = judgeRhythm.checkDataArr[judgeRhythm.checkDataArr.Length - 1].checkEndPos;
+            }
             // Maps the segment button to lowSpeedIndex in reverse: type 2 gives 0, type 0 gives 2,
             // and type 1 gives 1. Only type 2 leaves isLowSpeedMode false.
             if (type == 2)
@@ -3051,7 +3055,7 @@ public class GRhythm1014_StavePractice : MonoBehaviour
         }
         else
         {
-            if (measureIndex >= rhythmVideoArr.Count)
+            if (measureIndex - head_empty_measure_num >= rhythmVideoArr.Count)
             {
                 return;
             }

@@ -125,6 +125,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void StavePractice_WithNoErrorReturn_ASpeedSegmentRestartsTheTab_WhichPlaysToItsEnd()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.stavePractice;   // error_back_type 2 as the lesson has it: no check ranges
+            OpenCourse(module);
+            Assert.True(Frames.RunUntil(() => CCStaveLayer1014._instance != null && CCStaveLayer1014._instance.curPlayTime > 1));
+            Games.Find(PartIGameBtn.GetPartIGameBtn().rootRt, "m_segement_speed").Find("1").GetComponent<Toggle>().isOn = true;   // 0.8X
+            Assert.True(Frames.RunUntil(() => CCStaveLayer1014._instance.curPlayTime < 1));
+            Assert.True(Frames.RunUntil(Uploaded, 30));
+        }
+
+        [Fact]
         public void MusicNotation_PlaysTheStaffToItsEnd_AndUploadsTheShareOfHeardBeats()
         {
             var module = Games.Fetch("Games/test_1014.json");

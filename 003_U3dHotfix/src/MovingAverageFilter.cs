@@ -31,10 +31,14 @@ public class MovingAverageFilter
         }
         else
         {
+            var weightSum = 0.0f;
             for (var i = 0; i < mWindowSize; i++)
             {
-                mean += mQueue.ElementAt(i) * mWeights[i];
+                var weight = mWeights[mWeights.Length - mWindowSize + i];
+                mean += mQueue.ElementAt(i) * weight;
+                weightSum += weight;
             }
+            mean /= weightSum;
         }
         return mean;
     }

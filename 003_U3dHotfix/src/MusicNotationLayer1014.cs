@@ -291,8 +291,9 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
     private bool needReCenterVituralKeyboardWithBeat;
 
     /// <summary>
-    /// Speed segment last chosen, 0 to 2, or -1 for none. It maps to lsData.lowSpeedIndex as 2
-    /// minus the segment: segment 2 gives index 0, and segment 0 gives index 2.
+    /// Speed segment last chosen, 0 to 2, or -1 for none; without lsData (e02_noBack) it stays
+    /// -1. It maps to lsData.lowSpeedIndex as 2 minus the segment: segment 2 gives index 0, and
+    /// segment 0 gives index 2.
     /// </summary>
     private int _lastSetSpeedType = -1;
 
@@ -770,8 +771,10 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
                 // Server style values replace both the defaults and the video sizes set above.
                 if (_serverMsConfig != null)
                 {
-                    styleConfig.renderInfor.spaceHeight = _serverMsConfig["mn_space_height"];
-                    styleConfig.renderInfor.baseNoteWidth = _serverMsConfig["mn_base_note_width"];
+                    if (_serverMsConfig.AllKeys().Contains("mn_space_height"))
+                        styleConfig.renderInfor.spaceHeight = _serverMsConfig["mn_space_height"];
+                    if (_serverMsConfig.AllKeys().Contains("mn_base_note_width"))
+                        styleConfig.renderInfor.baseNoteWidth = _serverMsConfig["mn_base_note_width"];
                 }
 
                 _msPractice.initUI(showMode, MultiScore.ScoreType.MUSIC_NOTATION, -1, true, true, true, styleConfig, -1);
@@ -786,9 +789,12 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
 
                 if (_serverMsConfig != null)
                 {
-                    styleConfig.renderInfor.spaceHeight = _serverMsConfig["ns_space_height"];
-                    styleConfig.renderInfor.baseNoteWidth = _serverMsConfig["ns_base_note_width"];
-                    styleConfig.renderInfor.margin = _serverMsConfig["ns_beat_scale"];
+                    if (_serverMsConfig.AllKeys().Contains("ns_space_height"))
+                        styleConfig.renderInfor.spaceHeight = _serverMsConfig["ns_space_height"];
+                    if (_serverMsConfig.AllKeys().Contains("ns_base_note_width"))
+                        styleConfig.renderInfor.baseNoteWidth = _serverMsConfig["ns_base_note_width"];
+                    if (_serverMsConfig.AllKeys().Contains("ns_beat_scale"))
+                        styleConfig.renderInfor.margin = _serverMsConfig["ns_beat_scale"];
                 }
 
                 _msPractice.initUI(showMode, MultiScore.ScoreType.NUMNER_SIGN, -1, true, true, true, styleConfig, -1);
@@ -1662,7 +1668,7 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
         Midi321CountDownData data = new Midi321CountDownData();
         data.Init(musicScoreRender, musicScoreRender.trackRenderArr[_msLyaer.CurMainTrackIndex]);
         data.isSpeak = false;
-        data.lowSpeed = lsData.lowSpeed;
+        data.lowSpeed = lsData != null ? lsData.lowSpeed : 1;
 
         CMono.mono.StartCoroutine(bringUSBLight(_curMicroBeatIndex));
 
@@ -1890,8 +1896,8 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
 
 
 
-        // && binds tighter here: the virtual mode, or a non-null big keyboard.
-        if (_curRecognizeMode == RecognizeMode.VirtualKeyboard || _curPianoKeyboard == _pianoKeyboardBig && _curPianoKeyboard)
+        // The virtual mode or the big keyboard, and only when a keyboard is set.
+        if ((_curRecognizeMode == RecognizeMode.VirtualKeyboard || _curPianoKeyboard == _pianoKeyboardBig) && _curPianoKeyboard)
         {
             _curPianoKeyboard.RecyleKeys(0);
             // Slot 1 highlights exist only with two piano tracks.
@@ -1961,7 +1967,7 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
 
         changeBeatColor(_curMicroBeatIndex, 0);
 
-        if (_curRecognizeMode == RecognizeMode.VirtualKeyboard || _curPianoKeyboard == _pianoKeyboardBig && _curPianoKeyboard)
+        if ((_curRecognizeMode == RecognizeMode.VirtualKeyboard || _curPianoKeyboard == _pianoKeyboardBig) && _curPianoKeyboard)
         {
             _curPianoKeyboard.RecyleKeys(0);
             if (_pianoTrackList.Count > 1)
@@ -2646,29 +2652,32 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
         employer.BranchSendEventToManageObj("tag_NeedPause", "isPlay", false);
         AudioManager.Instance.PlayOpenSound();
 
-        float speed = lsData.data.low_speed_arr[type];
-        lsData.lowSpeed = speed;
+        float speed = initData.data_rhythmPlay.low_speed.low_speed_arr[type];
+        if (lsData != null)
+        {
+            lsData.lowSpeed = speed;
 
-        if (type == 2)
-        {
-            lsData.lowSpeedIndex = 0;
-            lsData.lowSpeedIndex_last = 0;
-            lsData.repeatErrorCount = 0;
-        }
-        else if (type == 0)
-        {
-            lsData.lowSpeedIndex = 2;
-            lsData.lowSpeedIndex_last = 2;
-            lsData.repeatErrorCount = 0;
-        }
-        else
-        {
-            lsData.lowSpeedIndex = 1;
-            lsData.lowSpeedIndex_last = 1;
-            lsData.repeatErrorCount = 0;
-        }
+            if (type == 2)
+            {
+                lsData.lowSpeedIndex = 0;
+                lsData.lowSpeedIndex_last = 0;
+                lsData.repeatErrorCount = 0;
+            }
+            else if (type == 0)
+            {
+                lsData.lowSpeedIndex = 2;
+                lsData.lowSpeedIndex_last = 2;
+                lsData.repeatErrorCount = 0;
+            }
+            else
+            {
+                lsData.lowSpeedIndex = 1;
+                lsData.lowSpeedIndex_last = 1;
+                lsData.repeatErrorCount = 0;
+            }
 
-        _lastSetSpeedType = type;
+            _lastSetSpeedType = type;
+        }
 
         _waitForFirstBeat = false;
         hiddenTimeoutTip();
@@ -3938,7 +3947,7 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
         string highlightIndexStr = initData.data_rhythmPlay.duration_highlight_index;
 
         if (string.IsNullOrEmpty(skipIndexStr) && string.IsNullOrEmpty(playIndexStr) && string.IsNullOrEmpty(highlightIndexStr) ||
-            (skipIndexStr.Length <= 5 && playIndexStr.Length <= 5 && highlightIndexStr.Length <= 5))
+            ((skipIndexStr == null || skipIndexStr.Length <= 5) && (playIndexStr == null || playIndexStr.Length <= 5) && (highlightIndexStr == null || highlightIndexStr.Length <= 5)))
         {
             return false;
         }
@@ -4717,7 +4726,7 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
             return false;
         }
         int index = beatIndex - firstBeatIndexOffset;
-        if (forced_tips_voice_arr != null && forced_tips_voice_arr.Length > index && !string.IsNullOrEmpty(forced_tips_voice_arr[index][type]))
+        if (forced_tips_voice_arr != null && index >= 0 && forced_tips_voice_arr.Length > index && !string.IsNullOrEmpty(forced_tips_voice_arr[index][type]))
         {
             if (type == 0)
             {

@@ -151,6 +151,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void MusicNotation_WithNoErrorReturn_CountsInAndPlaysToItsEnd()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.musicNotation;   // error_back_type 2 as the lesson has it: no low-speed data
+            OpenCourse(module);
+            PlayAlong(ScoreClock(() => Object.FindObjectOfType<MultiScore.MultiScoreLayer>()?.IsRun == 1), Uploaded,
+                new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
+        [Fact]
         public void LowSpeed_SecondErrorReturnOffersSlowerSpeeds_AndTheMeasureReplaysAtTheChosenOne()
         {
             var module = Games.Fetch("Games/test_1014.json");

@@ -436,6 +436,7 @@ public class TunerLand1004 : ITunerLand
 
             ruleLength = ruleArr.Length;
 
+            correctStringDic.Clear();
             for (int i = 0; i < data.Length; i++)
             {
                 correctStringDic[i] = false;
@@ -981,7 +982,7 @@ public class TunerLand1004 : ITunerLand
         {
             l1 = 10;
         }
-        if (instance.tunerData.HasValue && instance.tunerData.Value.stringVoiceArr != null || instance.tunerData.Value.stringVoiceArr.Length < l1)
+        if (!instance.tunerData.HasValue || instance.tunerData.Value.stringVoiceArr == null || instance.tunerData.Value.stringVoiceArr.Length < l1)
         {
             playStringTipVoice(index);
         }
@@ -1402,6 +1403,7 @@ public class TunerLand1004 : ITunerLand
                 }
             }
 
+            bool _wasTunering = isDoTunering;
             // In the video guide one reading is enough to stop recognition. The video step
             // restarts it.
             if (guideMode == 1)
@@ -1440,7 +1442,12 @@ public class TunerLand1004 : ITunerLand
                     currentGuideIndexOkTime = 2;
                 }
                 lastTime = CSUtils.CTimeUtil.GetCurrTime();
+                isDoTunering = _wasTunering;
                 matchOne(currIndex, needAnim);
+                if (guideMode == 1)
+                {
+                    isDoTunering = false;
+                }
                 playMatchVoice(currIndex);
             }
             else
@@ -3183,7 +3190,7 @@ public class TunerLand1004 : ITunerLand
     IEnumerator playVideo(int index, int off, int dur, int debugFlag = 0, TuneTipsState tts=TuneTipsState.None, bool needRecognize = true) {
 
         float df = (float)dur / 1000;
-        string _videoPath = "";
+        string _videoPath = getVideoPath(index);
                 currIndex = currentGuideIndex;
         yield return new WaitForSeconds(.6f);
         setRecognizeEnable(false);

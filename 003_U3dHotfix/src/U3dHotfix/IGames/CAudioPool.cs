@@ -20,6 +20,7 @@ namespace U3dHotfix.IGames
         private Transform auParent;
 
         private Dictionary<string, System.Object> currAc_asDic = new Dictionary<string, System.Object>(); //当前播放中音源
+        private Dictionary<AudioSource, CDelay> endDelayDic = new Dictionary<AudioSource, CDelay>(); //音源当前的结束计时
 
         public void Init(Transform _parent)
         {
@@ -120,14 +121,24 @@ namespace U3dHotfix.IGames
                 // A negative end delay counts as 0. Example: a 2.5 s clip with endTimeDelay 0.5
                 // releases its source and calls back after 3.0 s.
                 endTimeDelay = endTimeDelay < 0 ? 0 : endTimeDelay;
-                CDelay.Delay(ac.length + endTimeDelay).SetCallGo(auParent).onCallback = delegate(CDelay delay)
+                CDelay endDelay = CDelay.Delay(ac.length + endTimeDelay).SetCallGo(auParent);
+                endDelayDic[audioSource] = endDelay;
+                endDelay.onCallback = delegate(CDelay delay)
                 {
                     CLog.i(_tag, string.Format(
                         "结束.播放音频.......{0}.....{1}",
                         ac.name,
                         ac.length
                     ));
-                    m_audioPool.SetToDeathList(audioSourceKey, audioSource);
+                    if (endDelayDic.TryGetValue(audioSource, out CDelay currEnd) && currEnd == endDelay)
+                    {
+                        endDelayDic.Remove(audioSource);
+                        if (currAc_asDic.TryGetValue(acKey, out object currObj) && currObj == (object)audioSource)
+                        {
+                            currAc_asDic.Remove(acKey);
+                        }
+                        m_audioPool.SetToDeathList(audioSourceKey, audioSource);
+                    }
                     callback?.Invoke();
                 };
             };

@@ -79,6 +79,8 @@ namespace Program.Tests
                 Assert.Contains("\"name\": \"\"", page);
                 Assert.Contains("CreateCard('string', ", page);
                 Assert.DoesNotContain("//dataStart", page);
+                // A list field's sample elements are values, not the list's type name.
+                Assert.DoesNotContain("\"System.String[]\"", page);
                 Assert.Equal(id > 1002, File.Exists(Path.Combine(dir, name + ".json")));
             }
             var form = File.ReadAllText(Path.Combine(dir, "1004_调音器.json"));
@@ -91,6 +93,8 @@ namespace Program.Tests
             Assert.Contains("\"key\":\"showChordType\",  \"type\":\"select\",  \"list\":[{\"value\":\"0\", \"name\":\"0=显示和弦图,显示指法\"},", rhythm);
             Assert.Contains("\\\"lyricsType\\\": 0,", rhythm);
             var all = File.ReadAllText(Path.Combine(dir, "igData_http.json"));
+            // Well-formed, also where an enum's explain text does not match its values (getPastState).
+            Assert.Equal(System.Text.Json.JsonValueKind.Array, System.Text.Json.JsonDocument.Parse(all).RootElement.ValueKind);
             Assert.Equal(records.Count(t => ((CSUtils.WeProtoCore.WeProto)Activator.CreateInstance(t)).m__typeId.c > 1002), all.Split("\"formJsonList\":").Length - 1);
         }
 

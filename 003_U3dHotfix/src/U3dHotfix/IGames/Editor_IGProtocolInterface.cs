@@ -283,6 +283,7 @@ namespace U3dHotfix.IGames
                                     {
                                         string s_1 = string.Format("数据不相等....{0}....{1}", weProto.m__typeTag, af);
                                         CLog.Ex(_tag, s_1);
+                                        ssb.Length -= spaceStr.Length + 1;
                                         // This continue belongs to the field loop, not the switch.
                                         // A count mismatch logs through CLog.Ex and moves on to
                                         // the next field without writing the label, key or value
@@ -642,7 +643,7 @@ namespace U3dHotfix.IGames
                         case EBaseType.TypeNull:
                             break;
                         case EBaseType.Boolean:
-                            ssb.Append(spaceStr + field.value.ToString().ToLower());
+                            ssb.Append(spaceStr + _GetItem(field, i).ToString().ToLower());
                             break;
                         case EBaseType.Byte:
                         case EBaseType.SByte:
@@ -654,13 +655,13 @@ namespace U3dHotfix.IGames
                         case EBaseType.UInt64:
                         case EBaseType.Float:
                         case EBaseType.Double:
-                            ssb.Append($"{spaceStr} {field.value}");
+                            ssb.Append($"{spaceStr} {_GetItem(field, i)}");
                             break;
                         case EBaseType.String:
-                            ssb.Append($"{spaceStr} \"{field.value}\"");
+                            ssb.Append($"{spaceStr} \"{_GetItem(field, i)}\"");
                             break;
                         case EBaseType.Enum:
-                            ssb.Append($"{spaceStr} {(int)field.value}");
+                            ssb.Append($"{spaceStr} {Convert.ToInt64(_GetItem(field, i))}");
                             break;
                         case EBaseType.ArrList:
                             {
@@ -709,6 +710,14 @@ namespace U3dHotfix.IGames
 
             }
 
+
+            private static object _GetItem(WeField field, int i)
+            {
+                var items = field.value as System.Collections.IList;
+                if (items != null && i < items.Count && items[i] != null) { return items[i]; }
+                var t = field.aField.fieldSubType;
+                return t != null && t.IsValueType ? Activator.CreateInstance(t) : "";
+            }
 
             static void WeToJsonArrArr(Type type, WeProto weProto, WeField field, StringBuilder ssb, string spaceStr, bool isHasTipsText)
             {

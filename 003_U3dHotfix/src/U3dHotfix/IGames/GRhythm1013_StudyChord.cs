@@ -1292,7 +1292,7 @@ namespace U3dHotfix.IGames
                             int endcount = 0;
                             if (initData.chord_type == ChordGameType.e0_fingerboardPlay)
                             {
-                                startIndex = palyIndex - 1;
+                                startIndex = curPlayMonophonicIndex;
                             }
                             else
                             {
@@ -1312,7 +1312,7 @@ namespace U3dHotfix.IGames
                             }
                             if (initData.chord_type == ChordGameType.e0_fingerboardPlay)
                             {
-                                if (startIndex >= 0)
+                                if (startIndex >= 0 && startIndex < palyIndex)
                                 {
                                     Start(startIndex);
                                 }
@@ -2864,7 +2864,7 @@ namespace U3dHotfix.IGames
             {
                 ChordRhythmCardData card;
                 // A card from a previous array is reused when one exists at the same index.
-                if (rhythmChordDataArr != null && rhythmChordDataArr[i] != null)
+                if (rhythmChordDataArr != null && i < rhythmChordDataArr.Length && rhythmChordDataArr[i] != null)
                 {
                     card = rhythmChordDataArr[i];
                 }
@@ -3118,10 +3118,9 @@ namespace U3dHotfix.IGames
         /// </summary>
         private void MisjudgmentCount(int startIndex, int currBeatIndex, Action<int> callback)
         {
-            // Errors are counted over every card from 0 through currBeatIndex, not only over the
-            // window. Earlier mistakes therefore keep counting toward each later check.
+            // Errors are counted over the window's cards, from startIndex through currBeatIndex.
             int misCount = 0;
-            for (int i = 0; i <= currBeatIndex; i++)
+            for (int i = startIndex; i <= currBeatIndex; i++)
             {
                 var item = rhythmChordDataArr[i];
                 UnityEngine.Debug.LogError($"_JudgeCheck..错误退回....{item.index}.......{item.chordItemData.name}......{item.userPlaySingState}..../{misCount}/{errorReturnCount}.");
@@ -3186,13 +3185,13 @@ namespace U3dHotfix.IGames
                 }
             }
             // The chord count uses integer division before the float cast, e.g. 17 cards / 4 = 4.
-            // One wrong card out of 4 gives 0.25, which is floored to 25, and it passes only when
-            // error_back_ratio is at least 25.
+            // One wrong card out of 4 gives 0.25, which is floored to 25, and it passes when
+            // error_back_ratio is at least 0.25.
             float chordCount_temp = rhythmChordDataArr.Length / rhythmCount;
             float p1 = wrongCount * 1.0f / chordCount_temp;
             float p2 = Mathf.FloorToInt(p1 * 100f);
 
-            if (p2 <= initData.error_back_ratio)
+            if (p2 <= initData.error_back_ratio * 100)
             {
                 return true;
             }

@@ -119,8 +119,12 @@ namespace U3dHotfix.IGames.GRhythm1014
                         partPrefabName = "m_arrowRenderPrefab";
                     }
                 }
-                // With none of the stroke flags set, partPrefabName stays as it is. If it is null,
-                // plain note boxes are drawn.
+                else
+                {
+                    partPrefabName = null;
+                }
+                // With none of the stroke flags set, partPrefabName is null and plain note boxes
+                // are drawn.
                 if (partPrefabName != null)
                 {
                     // The arpeggio sprite depends on the note count, and one note cannot be

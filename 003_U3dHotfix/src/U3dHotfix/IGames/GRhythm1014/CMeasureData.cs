@@ -241,6 +241,14 @@ namespace U3dHotfix.IGames.GRhythm1014
             {
                 _RefreshUI(lastStringData);
             }
+            else
+            {
+                var endLine = PanelExtends.getChildByName(_root.gameObject, "endLine");
+                if (endLine)
+                {
+                    endLine.SetActive(false);
+                }
+            }
             // The background is hidden during audition play or when isMeasureBgActive is false.
             // Otherwise it covers the card plus 50 in height at z -20. It is clear on recognizable
             // measures and a 20% guitar or ukulele tint on the others.
@@ -254,6 +262,7 @@ namespace U3dHotfix.IGames.GRhythm1014
             }
             else
             {
+                m_bg.gameObject.SetActive(true);
                 m_bg.size = _root.rect.size + Vector2.up * 50;
                 m_bg.transform.localPosition = new Vector3(0, 0, -20);
                 if (data.isCanRecognize)

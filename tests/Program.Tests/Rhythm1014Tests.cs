@@ -95,6 +95,31 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void SingleToneWait_AScreenOfTheLastBeatAlone_WaitsForItsNote()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = 1;
+            module["data_singleToneWait"]["maxNumber"] = 11;   // 12 notes: the second screen holds the last one alone
+            IGameResultData result = null;
+            StartTest(module, r => result = r);
+            var notes = new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 };
+            double t0 = Time.realtimeSinceStartup + 1.5;
+            Assert.True(Frames.RunUntil(() =>
+            {
+                int k = (int)Math.Floor((Time.realtimeSinceStartup - t0) / 0.3);
+                if (k >= 0)
+                {
+                    AudioProcess.FeedPitches(notes[Math.Min(k, notes.Length - 1)]);
+                }
+                return result != null;
+            }));
+            var log = JSON.Parse(result.study_log);
+            Assert.Equal(12, log.Count);
+            Assert.Equal(15, log[11]["index"].AsInt);
+            Assert.Equal((int)EPlaySingState.success, log[11]["result_type"].AsInt);
+        }
+
+        [Fact]
         public void SingleToneWait_NothingPlayedFor30s_ShowsTheSkipButton_WhichEndsTheGame()
         {
             var module = Games.Fetch("Games/test_1014.json");

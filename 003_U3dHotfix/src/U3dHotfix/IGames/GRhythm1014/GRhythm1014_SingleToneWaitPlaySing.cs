@@ -254,8 +254,8 @@ namespace U3dHotfix.IGames.GRhythm1014
 
             if (!isEnd)
             {
-                // A start at the last beat index ends the game without building a screen.
-                if (startBeatIndex < beatRenderArr.Length - 1)
+                // A start past the last beat index ends the game without building a screen.
+                if (startBeatIndex < beatRenderArr.Length)
                 {
                     uiRollComp.rhythmRollList.RemoveAllData(true);
 

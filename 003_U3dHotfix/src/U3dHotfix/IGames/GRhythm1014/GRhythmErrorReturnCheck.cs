@@ -647,7 +647,7 @@ namespace U3dHotfix.IGames.GRhythm1014
 
             // Ranges are matched only by their end measure, so a measure that ends no range
             // returns -1.
-            if (checkDataArr != null || error_back_type == EErrorBackType.e01_fixedBack)
+            if (checkDataArr != null && error_back_type != EErrorBackType.e00_freBack)
             {
                 CheckData checkData = null;
                 for (int i = 0; i < checkDataArr.Length; i++)
@@ -783,8 +783,8 @@ namespace U3dHotfix.IGames.GRhythm1014
             {
                 CMeasureData0 measureData = para.onGetMeasureData(endCheckIndex);
 
-                // Only recognizable measures get voice feedback. Otherwise neither the audio nor
-                // playAudioEndCallback runs.
+                // Only recognizable measures get voice feedback. Otherwise no audio plays and
+                // playAudioEndCallback runs at once.
                 if (measureData.isCanRecognize)
                 {
                     float score_value = 1 - currErrorRate;
@@ -812,10 +812,10 @@ namespace U3dHotfix.IGames.GRhythm1014
                     }
                     U3dUtils.SystemTipsUI.ToastTest(string.Format("正确率={0}%, 语音编号={1}, 分段: {2}", score_value * 100, currIndex, rate * 100));
 
-                    // Passing here needs both low-speed indexes at 0 and the error rate at or
+                    // Passing here needs both low-speed indexes at 0 and the error rate strictly
                     // below error_back_ratio. The video pauses, passCallback runs, and the video
                     // resumes 10 frames after the voice ends.
-                    if (_instance.lsData.lowSpeedIndex == 0 && _instance.lsData.lowSpeedIndex_last == 0 && currErrorRate <= error_back_ratio)
+                    if (_instance.lsData.lowSpeedIndex == 0 && _instance.lsData.lowSpeedIndex_last == 0 && currErrorRate < error_back_ratio)
                     {
                         if (passCallback != null)
                         {
@@ -861,6 +861,13 @@ namespace U3dHotfix.IGames.GRhythm1014
                                 playAudioEndCallback();
                             }
                         });
+                    }
+                }
+                else
+                {
+                    if (playAudioEndCallback != null)
+                    {
+                        playAudioEndCallback();
                     }
                 }
             }

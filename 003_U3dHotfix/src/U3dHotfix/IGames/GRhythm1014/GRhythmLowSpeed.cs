@@ -35,6 +35,7 @@ namespace U3dHotfix.IGames.GRhythm1014
 
         LowSpeedPara para;
         CButton lastBtn;
+        float[] m_speedArr;
 
         #endregion
 
@@ -167,11 +168,11 @@ namespace U3dHotfix.IGames.GRhythm1014
                 Close();
 
                 lsData.lowSpeedIndex = lsData.lowSpeedIndex_last;
-                float speedItem = lsData.data.low_speed_arr[lsData.data.low_speed_arr.Length - 1 - lsData.lowSpeedIndex_last];
+                float speedItem = m_speedArr[m_speedArr.Length - 1 - lsData.lowSpeedIndex_last];
 
                 if (PartIGameBtn.GetPartIGameBtn() != null)
                 {
-                    PartIGameBtn.GetPartIGameBtn().ChangeSpeedSegementTgWioutNoti(lsData.data.low_speed_arr.Length - 1 - lsData.lowSpeedIndex_last);
+                    PartIGameBtn.GetPartIGameBtn().ChangeSpeedSegementTgWioutNoti(m_speedArr.Length - 1 - lsData.lowSpeedIndex_last);
                 }
 
                 lsData.lowSpeed = speedItem;
@@ -313,6 +314,7 @@ namespace U3dHotfix.IGames.GRhythm1014
                 low_speed_arr = new float[] { 0.6f, 0.8f, 1 };
             }
 
+            m_speedArr = low_speed_arr;
             m_selectBtnArr = new CButton[low_speed_arr.Length];
 
             for (int i = 0; i < low_speed_arr.Length; i++)

@@ -99,6 +99,7 @@ namespace U3dHotfix.IGames.GRhythm1014
             {
                 // 当前为无和弦乐节, 设置为 null
                 this.findFretArr = null;
+                return;
             }
             // Walks backwards one beat per pass until a beat with its own fingering is found. The
             // search ends once the measure's first beat has been checked, so it never reaches into
@@ -272,7 +273,7 @@ namespace U3dHotfix.IGames.GRhythm1014
 
 
             //获取休止符上一拍子
-            isTieStroke = false;
+            isTieStroke = hasStroke && isMatchTie;
             // A tied beat with no stroke of its own takes the previous beat's stroke, but only
             // when that beat has a stroke or arpeggio mark and more than one note.
             if(isMatchTie && !hasStroke && beatRender.beatRenderIndex != 0)

@@ -237,6 +237,17 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void VariableSpeed_WithTheCursorAtTheLeftEdge_TheScoreStillScrollsOnTheClock()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
+            module["data_rhythmPlay"]["cursorOffsetScreenRatio"] = 0;   // no cursor offset
+            OpenCourse(module);
+            PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
+        [Fact]
         public void KtvLyrics_TheMaskUncoversTheLineBeatByBeat_TwoMeasuresALine()
         {
             var module = Games.Fetch("Games/test_1014.json");

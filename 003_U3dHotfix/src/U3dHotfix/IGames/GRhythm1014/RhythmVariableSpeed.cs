@@ -178,7 +178,7 @@ namespace U3dHotfix.IGames.GRhythm1014
             }
 
             currBeatEndPos = currCell.cardOffsetStartPos + currCell.cardWidth;//当前的结束位置
-            currMoveMaxValue = currProgress - currCell.cardOffsetStartPos;            //计算出当前小节的卡片还能移动多少距离
+            currMoveMaxValue = currBeatEndPos - (currProgress + _cursorOffsetX);            //计算出当前小节的卡片还能移动多少距离
             if (currMoveMaxValue < 0)
             {
                 // A negative value falls back to the full card width, so frame moves are not

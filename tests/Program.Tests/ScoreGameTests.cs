@@ -166,7 +166,8 @@ namespace Program.Tests
             Art.Play(C, 0.3f);
             Assert.True(Frames.RunUntil(() => result != null));
 
-            Assert.False(result.isGetPast);
+            // one wrong chord of two is an error rate of 50 %, within the course's error_back_ratio 0.5
+            Assert.True(result.isGetPast);
             var log = JSON.Parse(result.study_log);
             Assert.Equal(new[] { "4:G:0", "8:C:60" }, Enumerable.Range(0, log.Count).Select(i =>
                 $"{log[i]["index"].AsInt}:{(string)log[i]["chord"]}:{log[i]["score"].AsInt}"));

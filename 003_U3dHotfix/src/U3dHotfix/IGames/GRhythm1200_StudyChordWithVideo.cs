@@ -2358,7 +2358,7 @@ namespace U3dHotfix.IGames
             for (int i = 0; i < count; i++)
             {
                 ChordRhythmCardData nodeData;
-                if (rhythmChordDataArr != null && rhythmChordDataArr[i] != null)
+                if (rhythmChordDataArr != null && i < rhythmChordDataArr.Length && rhythmChordDataArr[i] != null)
                 {
                     nodeData = rhythmChordDataArr[i];
                 }
@@ -2633,9 +2633,9 @@ namespace U3dHotfix.IGames
         {
             int errorCount = 0;
 
-            // Counts error states on all cards from 0 up to currBeatIndex, not only from
-            // startIndex. Cards reset by a rewind no longer count.
-            for (int i = 0; i <= currBeatIndex; i++)
+            // Counts error states on the cards from startIndex up to currBeatIndex. Cards reset
+            // by a rewind no longer count.
+            for (int i = startIndex; i <= currBeatIndex; i++)
             {
                 ChordRhythmCardData beatData = rhythmChordDataArr[i];
                 Debug.LogError(string.Format("_JudgeCheck..错误退回....{0}.......{1}......{2}..../{3}/{4}.", beatData.index, beatData.chordItemData.name, beatData.userPlaySingState, errorCount, errorReturnCount));
@@ -2703,7 +2703,7 @@ namespace U3dHotfix.IGames
             float allCount = rhythmChordDataArr.Length / rhythmCount;
             float errRatio = errorCount * 1f / allCount;
             int persent = Mathf.FloorToInt(errRatio * 100);
-            if (persent <= initData.error_back_ratio)
+            if (persent <= initData.error_back_ratio * 100)
             {
                 return true;
             }

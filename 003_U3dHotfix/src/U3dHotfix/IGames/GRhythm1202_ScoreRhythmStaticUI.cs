@@ -855,9 +855,10 @@ namespace U3dHotfix.IGames
                         if (hasTip)
                         {
                             // A tied beat is not scored on its own result. It takes the colour of
-                            // the entry recorded just before it in this round's list, and it
-                            // counts toward rightBeatCount only if that entry succeeded.
-                            if (curExerciseDatas[curExerciseDatas.Count - 2].isSucess)
+                            // the entry recorded just before it in this round's list, or its own
+                            // result when it is the first entry, and it counts toward
+                            // rightBeatCount only if that result succeeded.
+                            if (curExerciseDatas.Count > 1 ? curExerciseDatas[curExerciseDatas.Count - 2].isSucess : isSuccess)
                             {
                                 rightBeatCount++;
                                 rhythmStaveManager.changeBeatColor(this.rhythmItemObj, currBeatIndex, rightColor, true);
@@ -921,10 +922,11 @@ namespace U3dHotfix.IGames
                     else
                     {
                        
-                        // rightBeatCount is only reset in ResetInitData, so it holds right beats
-                        // from every pass played so far. Example: 8 beats, 6 right gives 0.75, and
-                        // with pass_rate 0.7 the exercise ends early.
-                        var currentRatio = (float)this.rightBeatCount / (float)this.msRender.trackRenderArr[0].beatRenderArr.Length;
+                        // rightBeatCount is reset after each measure repetition, so it holds right
+                        // beats from every pass of this repetition. Example: 8 beats over 2 passes,
+                        // 12 right gives 0.75, which passes at pass_rate 0.7.
+                        var currentRatio = (float)this.rightBeatCount / ((float)this.msRender.trackRenderArr[0].beatRenderArr.Length * this.initData.repeatCount_of_measure);
+                        rightBeatCount = 0;
                         // 完成率达到了设定值
                         if (currentRatio >= this.initData.pass_rate)
                         {

@@ -1240,6 +1240,10 @@ namespace U3dHotfix.IGames
 
                                 _ScoreOpenView(resultData, () => { 
                                     BranchIGameEnd(resultData);
+                                    if (node == null)
+                                    {
+                                        return;
+                                    }
                                     LuaTable llData = U3dSingleton<LuaManager>.Instance.GetLuaEnv().NewTable();
                                     if (node["data"]["getpast_tips_audio_url"] != null)
                                     {

@@ -880,7 +880,7 @@ namespace U3dHotfix.IGames
                     // Offset of measure index with the cell spacing included. For example, index 2
                     // with cellWidth 1334 and spacing 20 gives 2 * 1334 + 20 * 2 = 2708.
                     float x = index2 * m_warpContent.cellWidth + m_warpContent.cellWidthSpace * index2;
-                    m_warpContent.content.DOLocalMoveX(x, 0.25f).SetAutoKill();
+                    m_warpContent.content.DOLocalMoveX(-x, 0.25f).SetAutoKill();
                     break;
                 case VoiceGuideManager.VoiceGuideEventType.Move_Content:
                     // `duration` is the pause between page steps. A chain starts only when there
@@ -927,6 +927,9 @@ namespace U3dHotfix.IGames
                     break;
                 case VoiceGuideManager.VoiceGuideEventType.Change_UI_1100_chord:
                     ResetVideoPosition();
+                    U3dUtils.CDelay.RemoveDelay(DelayTag_MoveContent);
+                    currMoveIndex = 1;
+                    _chordSwitchScrollObj.SetActive(false);
                     m_chordPaenl.SetActive(false);
                     _rhythmScrollObj.SetActive(false);
                     _chordsScrollObj.SetActive(true);

@@ -68,9 +68,14 @@ namespace Program.Tests
         public void Game1102_ChordsOneByOne_EachRightChordMovesOn_ToTheEnd()
         {
             IGameResultData result = null;
-            Course.Play(1102, r => result = r);
+            var game = Course.Play(1102, r => result = r);
+            var meter = game.root.Find("Micphone/Voice/Highlight").GetComponent<Image>();
             Art.Wait(1);
+            // the microphone meter stays empty in silence and fills on a strum
+            AudioProcess.FeedPitches();
+            Assert.Equal(0f, meter.fillAmount);
             AudioProcess.FeedPitches(C);
+            Assert.Equal(1f, meter.fillAmount);
             Art.Wait(1);
             AudioProcess.FeedPitches(G);
             Assert.True(Frames.RunUntil(() => result != null));

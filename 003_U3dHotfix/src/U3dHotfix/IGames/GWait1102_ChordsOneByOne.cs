@@ -550,13 +550,13 @@ namespace U3dHotfix.IGames
         {
             try
             {
-                float scale = 1f;
+                float scale = 0f;
 
-                // Some worked values: -100 gives 0.8 and -130 gives 0.2. Exactly -90, or anything
-                // below -140, leaves the scale at 1. Anything above -90 gives 0.
-                if (data > -90)
+                // Some worked values: -100 gives 0.8 and -130 gives 0.2. Anything below -140
+                // leaves the scale at 0. Exactly -90, or anything above it, gives 1.
+                if (data >= -90)
                 {
-                    scale = 0f;
+                    scale = 1f;
                 }
                 else if (data < -90 && data >= -140)
                 {

@@ -446,6 +446,7 @@ namespace U3dHotfix.IGames
             if (currGame == null)
             {
                 CLog.Ex(_tag, $"BranchSetIsPlay.无法继续.....currGame == null....isPlay={isPlay}..{callLog}");
+                return null;
             }
             // If data has not been set yet, it is set first and play starts from its completion
             // callback.
@@ -496,6 +497,7 @@ namespace U3dHotfix.IGames
             if (currGame == null)
             {
                 CLog.Ex(_tag, "BranchPause.无法暂停....." + "currGame == null...." + callLog);
+                return;
             }
             currGame.BranchBack(callLog);
         }

@@ -1528,6 +1528,10 @@ namespace U3dHotfix.IGames
 				});
 				m_continueBtn.m_btn.onClick.RemoveAllListeners();
 				m_continueBtn.m_btn.onClick.AddListener(() => {
+					if(m_continueCDelay != null){
+						m_continueCDelay.isStopDelay = true;
+						m_continueCDelay = null;
+					}
 					getPastAnimIsEnd = true;
 					callback.Invoke(resultData);
 				});

@@ -226,8 +226,8 @@ namespace U3dHotfix.IGames
 
 
         /// <summary>
-        /// Opern_Start runs the stored callback once and clears it. Animation_Capo runs it but
-        /// leaves it set, so a following Opern_Start runs it again.
+        /// Opern_Start and Animation_Capo each run the stored callback once and clear it, so
+        /// whichever arrives first runs it.
         /// </summary>
         public void voiceGuideEventCallback(VoiceGuideManager.VoiceGuideEventModel model)
         {
@@ -244,6 +244,7 @@ namespace U3dHotfix.IGames
                     if (VoiceGuideManager.Instance.endAudioEventCallback != null)
                     {
                         VoiceGuideManager.Instance.endAudioEventCallback();
+                        VoiceGuideManager.Instance.endAudioEventCallback = null;
                     }
                     break;
             }

@@ -394,6 +394,8 @@ public class VoiceGuideManager : Singleton<VoiceGuideManager>
                         CDelay.Delay(waitTime).onCallback = delegate (CDelay delay)
                         {
                             {
+                                if (_models == null || !_models.Contains(model))
+                                    return;
                                 // If enableAPTrack is false when the delay ends, the remaining
                                 // events and the next group are parked in delayAction. They run
                                 // only when Play is called.
@@ -625,7 +627,7 @@ public class VoiceGuideManager : Singleton<VoiceGuideManager>
             var firstEve = firstEle["event"].AsArray[0];
             string firstType = firstEve["type"];
 
-            if (firstType.Equals("opern_start"))
+            if ("opern_start".Equals(firstType))
             {
                 Instance.hasStartAudio = true;
             }
@@ -635,7 +637,7 @@ public class VoiceGuideManager : Singleton<VoiceGuideManager>
             var lastEve = lastEle["event"].AsArray[0];
             string lastType = lastEve["type"];
 
-            if (lastType.Equals("opern_end"))
+            if ("opern_end".Equals(lastType))
             {
                 Instance.hasEndAudio = true;
             }

@@ -129,6 +129,35 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ReloadedDuringAWait_TheOldWaitDoesNotReachTheNewGuide()
+        {
+            InitGuide();
+            VoiceGuideManager.Start();
+            // b and its pause end at 1.1 s; the wait runs until 1.6 s
+            Frames.RunUntil(() => Time.time >= 1.3f);
+            InitGuide();
+            float restart = Time.time;
+            VoiceGuideManager.Start();
+
+            Assert.True(Frames.RunUntil(() => events.Count == 3));
+            EngineLoop.RunFrames(30);
+
+            AssertWholeGroup(restart);
+        }
+
+        [Fact]
+        public void ARuleWhoseItemHasNoEvents_LoadsAndSpeaks()
+        {
+            InitGuide();
+            VoiceGuideManager.InitData("[{\"mp3_list\":[\"http://cdn.example/voice/a.wav\"],\"event\":[]}]", e => events.Add((e.eventType, Time.time)));
+            VoiceGuideManager.Start();
+
+            Assert.True(Frames.RunUntil(() => events.Count == 2));
+            Assert.Equal(new[] { EventType.DoNothing, EventType.EndGroup }, events.ConvertAll(e => e.type));
+            Assert.Equal(new[] { "第一句" }, captions.ConvertAll(c => c.caption));
+        }
+
+        [Fact]
         public void CountDown_BeatsFourTimesAtTheTempo_ThenHidesAndCallsDone()
         {
             var util = new GameObject("countDown").AddComponent<AICountDownUtil>();

@@ -34,12 +34,12 @@ public class WeightedMovingAverageFilter2
         }
         
         // The weight is 2 at diff 0 and 1 at diff 0.5, which makes it continuous at the 0.5
-        // threshold. Above that it is 1/diff, e.g. diff 2 gives 0.5.
+        // threshold. Above that it is 0.5/diff, e.g. diff 2 gives 0.25.
         var diff = Math.Abs(value - _previousValue);
         float weight = 1;
         if (diff > 0.5f)
         {
-            weight = 1/diff;
+            weight = 0.5f/diff;
           
         }
         else

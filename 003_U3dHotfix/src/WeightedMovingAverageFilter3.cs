@@ -64,6 +64,7 @@ public class WeightedMovingAverageFilter3
             {
                 
                    average += mQueue.ElementAt(mQueue.Count - i - 1) * mWeights[i] *0.5f;
+                   weightSum -= mWeights[i] * 0.5f;
             }
             else
             {

@@ -263,6 +263,20 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void NotCompleteCoursePanel_ALessonPackageWhoseVideoIsAlreadyThere_DownloadsThePackage()
+        {
+            var panel = OpenLessonPractice();
+            var lessonDir = Application.persistentDataPath + "/lesson/B1/";
+            Directory.CreateDirectory(lessonDir);
+            File.WriteAllText(lessonDir + "lesson1.mp4", "");
+            var progress = new List<string>();
+            Singleton<CEventManager>.Instance.Register("OnLessonDownloading", null, args => progress.Add(args[0] + "/" + args[1]));
+            Click(FindAll(panel, "goPractice")[2]);
+            Assert.True(Frames.RunUntil(() => progress.Contains("True/1")));
+            Assert.True(File.Exists(lessonDir + "lesson_b1/lesson.json"));
+        }
+
+        [Fact]
         public void SongExtendPanel_ListsTheLevelSongs_AndASongOpensItsLessonInTheCoursePlayer()
         {
             var detail = OpenFirstCourse();
@@ -280,6 +294,21 @@ namespace Program.Tests
             Click(FindAll(panel, "songAudition")[1]);
             Assert.True(Frames.RunUntil(() => manage() != null && manage().igArrData.currGame != null && manage().igArrData.currGame.currIsPlay, 20));
             Assert.Equal("s2-1", manage().igArrData.currGame.currInitData.id);
+        }
+
+        [Fact]
+        public void SongExtendPanel_ASongTapWithNoNetwork_TellsSo_AndTakesTheSpinnerDown()
+        {
+            var detail = OpenFirstCourse();
+            Click(detail.lessonCourseCard.First(e => e.itemData.type == "3").m_rootRt);
+            Transform panel = null;
+            Assert.True(Frames.RunUntil(() => (panel = MainUiRoot().Find("SongExtendPanel")) != null && panel.gameObject.activeSelf));
+            EngineLoop.RunFrames(1);
+            server.Dispose();
+            Click(FindAll(panel, "songAudition")[0]);
+            Assert.True(Frames.RunUntil(() => SystemTipsUI.uiRoot.Find("TipsView") != null));
+            Assert.Equal("网络错误", SystemTipsUI.uiRoot.Find("TipsView/msg").GetComponent<Text>().text);
+            Assert.False(SystemTipsUI.uiRoot.Find("Wait").gameObject.activeSelf);
         }
 
         /// <summary>The report after lesson L1 of course 101, opened as the lesson list opens it when the lesson ends (next lesson L3).</summary>

@@ -79,6 +79,8 @@ namespace Program.Tests
                 Assert.Contains("\"name\": \"\"", page);
                 Assert.Contains("CreateCard('string', ", page);
                 Assert.DoesNotContain("//dataStart", page);
+                // A list field's sample elements are values, not the list's type name.
+                Assert.DoesNotContain("\"System.String[]\"", page);
                 Assert.Equal(id > 1002, File.Exists(Path.Combine(dir, name + ".json")));
             }
             var form = File.ReadAllText(Path.Combine(dir, "1004_调音器.json"));
@@ -91,6 +93,8 @@ namespace Program.Tests
             Assert.Contains("\"key\":\"showChordType\",  \"type\":\"select\",  \"list\":[{\"value\":\"0\", \"name\":\"0=显示和弦图,显示指法\"},", rhythm);
             Assert.Contains("\\\"lyricsType\\\": 0,", rhythm);
             var all = File.ReadAllText(Path.Combine(dir, "igData_http.json"));
+            // Well-formed, also where an enum's explain text does not match its values (getPastState).
+            Assert.Equal(System.Text.Json.JsonValueKind.Array, System.Text.Json.JsonDocument.Parse(all).RootElement.ValueKind);
             Assert.Equal(records.Count(t => ((CSUtils.WeProtoCore.WeProto)Activator.CreateInstance(t)).m__typeId.c > 1002), all.Split("\"formJsonList\":").Length - 1);
         }
 
@@ -130,6 +134,12 @@ namespace Program.Tests
             Assert.Equal(EAssetType.Sprite, icon.assetType);
             Assert.Equal("1_3_1_1_Icon", icon.name);
             Assert.Equal("assets/game/resourcesab/icon/1_3_1_1_icon.png", icon.assetsPath);
+
+            // Back in the Editor, an asset deleted there leaves the index at the next scan.
+            EngineLoop.BootEditor(project);
+            File.Delete("Assets/Game/ResourcesAB/Prefab/1_1_1_2_Hero.prefab");
+            EditorRun.Menu("U3dCore/TxtData/工具/TxtData.txt..全部重新加载");
+            Assert.Equal(lines.Take(2).Concat(lines.Skip(4)), File.ReadAllLines(Path.Combine(project, "Assets/StreamingAssets/_assetArr.txt")));
         }
 
         [Fact]
@@ -138,6 +148,8 @@ namespace Program.Tests
             var project = EditorRun.Start();
             EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_1_1_1_Hero.prefab");
             EditorRun.Asset("Assets/Game/ResourcesAB/Icon/1_3_1_1_Icon.png");
+            // An id whose second part names no asset type is logged; the tools go on.
+            EditorRun.Asset("Assets/Game/ResourcesAB/Prefab/1_7_1_1_Door.prefab");
             // The workbook sits in the package project beside this one.
             var xlsx = Path.GetFullPath(Path.Combine(project, "../U3d_Packages/Assets/U3dCore/ResourcesAB/ObjExcel/Excel_ObjCfg.xlsx"));
             EditorRun.Workbook(xlsx, ("TestCfg", new[]

@@ -95,6 +95,31 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void SingleToneWait_AScreenOfTheLastBeatAlone_WaitsForItsNote()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = 1;
+            module["data_singleToneWait"]["maxNumber"] = 11;   // 12 notes: the second screen holds the last one alone
+            IGameResultData result = null;
+            StartTest(module, r => result = r);
+            var notes = new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 };
+            double t0 = Time.realtimeSinceStartup + 1.5;
+            Assert.True(Frames.RunUntil(() =>
+            {
+                int k = (int)Math.Floor((Time.realtimeSinceStartup - t0) / 0.3);
+                if (k >= 0)
+                {
+                    AudioProcess.FeedPitches(notes[Math.Min(k, notes.Length - 1)]);
+                }
+                return result != null;
+            }));
+            var log = JSON.Parse(result.study_log);
+            Assert.Equal(12, log.Count);
+            Assert.Equal(15, log[11]["index"].AsInt);
+            Assert.Equal((int)EPlaySingState.success, log[11]["result_type"].AsInt);
+        }
+
+        [Fact]
         public void SingleToneWait_NothingPlayedFor30s_ShowsTheSkipButton_WhichEndsTheGame()
         {
             var module = Games.Fetch("Games/test_1014.json");
@@ -125,6 +150,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void StavePractice_WithNoErrorReturn_ASpeedSegmentRestartsTheTab_WhichPlaysToItsEnd()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.stavePractice;   // error_back_type 2 as the lesson has it: no check ranges
+            OpenCourse(module);
+            Assert.True(Frames.RunUntil(() => CCStaveLayer1014._instance != null && CCStaveLayer1014._instance.curPlayTime > 1));
+            Games.Find(PartIGameBtn.GetPartIGameBtn().rootRt, "m_segement_speed").Find("1").GetComponent<Toggle>().isOn = true;   // 0.8X
+            Assert.True(Frames.RunUntil(() => CCStaveLayer1014._instance.curPlayTime < 1));
+            Assert.True(Frames.RunUntil(Uploaded, 30));
+        }
+
+        [Fact]
         public void MusicNotation_PlaysTheStaffToItsEnd_AndUploadsTheShareOfHeardBeats()
         {
             var module = Games.Fetch("Games/test_1014.json");
@@ -136,6 +173,17 @@ namespace Program.Tests
             var data = JSON.Parse(IGPlayer.serverReturnData)["data"];
             Assert.Equal("75", (string)data["score"]);   // 9 of 12 beats heard
             Assert.Equal("1", (string)data["completed"]);
+        }
+
+        [Fact]
+        public void MusicNotation_WithNoErrorReturn_CountsInAndPlaysToItsEnd()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.musicNotation;   // error_back_type 2 as the lesson has it: no low-speed data
+            OpenCourse(module);
+            PlayAlong(ScoreClock(() => Object.FindObjectOfType<MultiScore.MultiScoreLayer>()?.IsRun == 1), Uploaded,
+                new[] { 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
+            Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
         }
 
         [Fact]
@@ -185,6 +233,17 @@ namespace Program.Tests
                 + "{\"tempo\":60,\"numerator\":2,\"beats\":[{\"notes\":[{\"string\":1,\"fret\":0}]},{\"notes\":[{\"string\":1,\"fret\":3}]}]}]}]}";
             OpenCourse(module);
             PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67 }, new[] { 0, 0.5, 1, 1.5, 2, 2.5, 3, 3.5, 4, 5 });
+            Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
+        }
+
+        [Fact]
+        public void VariableSpeed_WithTheCursorAtTheLeftEdge_TheScoreStillScrollsOnTheClock()
+        {
+            var module = Games.Fetch("Games/test_1014.json");
+            module["mode"] = (int)EGRhythm1014_Mode.strokeRhythm;
+            module["data_rhythmPlay"]["cursorOffsetScreenRatio"] = 0;   // no cursor offset
+            OpenCourse(module);
+            PlayAlong(RhythmClock(0), Uploaded, new[] { 0, 0, 0, 0, 64, 67, 60, 62, 64, 67, 60, 62, 64, 67, 60, 62 });
             Assert.Equal("100", (string)JSON.Parse(IGPlayer.serverReturnData)["data"]["score"]);
         }
 

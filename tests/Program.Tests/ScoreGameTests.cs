@@ -68,9 +68,14 @@ namespace Program.Tests
         public void Game1102_ChordsOneByOne_EachRightChordMovesOn_ToTheEnd()
         {
             IGameResultData result = null;
-            Course.Play(1102, r => result = r);
+            var game = Course.Play(1102, r => result = r);
+            var meter = game.root.Find("Micphone/Voice/Highlight").GetComponent<Image>();
             Art.Wait(1);
+            // the microphone meter stays empty in silence and fills on a strum
+            AudioProcess.FeedPitches();
+            Assert.Equal(0f, meter.fillAmount);
             AudioProcess.FeedPitches(C);
+            Assert.Equal(1f, meter.fillAmount);
             Art.Wait(1);
             AudioProcess.FeedPitches(G);
             Assert.True(Frames.RunUntil(() => result != null));
@@ -166,7 +171,8 @@ namespace Program.Tests
             Art.Play(C, 0.3f);
             Assert.True(Frames.RunUntil(() => result != null));
 
-            Assert.False(result.isGetPast);
+            // one wrong chord of two is an error rate of 50 %, within the course's error_back_ratio 0.5
+            Assert.True(result.isGetPast);
             var log = JSON.Parse(result.study_log);
             Assert.Equal(new[] { "4:G:0", "8:C:60" }, Enumerable.Range(0, log.Count).Select(i =>
                 $"{log[i]["index"].AsInt}:{(string)log[i]["chord"]}:{log[i]["score"].AsInt}"));

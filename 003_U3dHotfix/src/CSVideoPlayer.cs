@@ -40,7 +40,7 @@ public enum EVideoPlayerState
 /// 视频播放器：在给定节点上用 AVPro 的 MediaPlayer 播本地视频，画面在子节点 m_rawImage 上(没有就建一个铺满)
 /// 节点下可选：m_title 标题，m_timeText 进度时间(parameter.isShowPregrossTime)，m_playPauseBtn 小播放/暂停按钮(parameter.isShowMinPlayPauseBtn)
 /// 点画面暂停/继续(parameter.bgIsCanClick)；播完按 parameter.palyEnd 循环或停在最后一帧
-/// 画面适配(parameter.videoAdapt)在 IGames 下的 CSVideoPlayer.VideoAdapt.cs，随 IGames 一起编译
+/// 画面适配(parameter.videoAdapt)在同一目录的 CSVideoPlayer.VideoAdapt.cs
 /// 事件经 Load 传入的回调报出
 /// </summary>
 public partial class CSVideoPlayer : MonoBehaviour

@@ -21,7 +21,7 @@ namespace Editor_U3dUtils
             Editor_GlobalAssetsUtils.Init(true);
         }
 
-        static void RefreshTxtData22()
+        static void DeleteTextDataTxtFiles()
         {
             var _gloObjArr = U3dUtils.GlobalAssetsUtils.onlyPath_globalObjDic.Values.ToArray();
 
@@ -41,7 +41,7 @@ namespace Editor_U3dUtils
         }
 
         [MenuItem("U3dCore/TxtData/工具/删除多余的.TxtData.txt")]
-        static void ssss()
+        static void DeleteOrphanTxtData()
         {
             // The forced rescan makes the orphan check compare against current assets, not a
             // registry built before moves or deletions.
@@ -83,7 +83,7 @@ namespace Editor_U3dUtils
 
 
         [MenuItem("U3dCore/TxtData/工具/刷新修复.TxtData.txt")]
-        static void ssssFix()
+        static void RewriteAllTxtData()
         {
             // Rescans first, then rewrites every registered asset's text data file through
             // SaveData.

@@ -39,7 +39,7 @@ namespace Editor_U3dUtils
 
 
         [MenuItem("U3dCore/TxtData/GlobalAssets/生成.StreamingAssets.._assetArr.txt")]
-        static void ___sssss()
+        static void GenStreamingAssetsAssetArr()
         {
             Init(false);
         }
@@ -108,7 +108,7 @@ namespace Editor_U3dUtils
         {
             // Asset paths are lower-cased before matching, so this marker must be lower-case too.
             // Keys in assetsPath_fileInfoDic are the lower-cased paths.
-            var _aaa = "/ResourcesAB/".ToLower();
+            var _resourcesAbDir = "/ResourcesAB/".ToLower();
             //找出所有Asset下面的项
             var assetDirs = AssetDatabase.GetAllAssetPaths();
             for (int i = 0; i < assetDirs.Length; i++)
@@ -117,7 +117,7 @@ namespace Editor_U3dUtils
                 var _assetsPath = assetDirs[i].Replace("\\", "/").ToLower();
 
                 //管理的路径
-                if (!_assetsPath.Contains(_aaa))
+                if (!_assetsPath.Contains(_resourcesAbDir))
                     continue;
 
                 //忽略.................忽略的文件夹..剔除资源bundle打包文件

@@ -42,7 +42,7 @@ namespace AutoCode {
 ";
 
 		[UnityEditor.MenuItem("U3dCore/生成命令列表")]
-		static void sssss() {
+		static void GenRegisterGameCode() {
 			Assembly[] arr = U3dUtilsEditor.Editor_Assembly.S_AutoGetAssembly().Values.ToArray();
 			GenCode(default(ECodeType), arr, null, null);
 		}

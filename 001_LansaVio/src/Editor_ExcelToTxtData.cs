@@ -14,7 +14,7 @@ public class Editor_ExcelToTxtData
     const string tag = "Editor_ExcelToTxtData";
     const string excelFilePath = "${App_dataPath}/../../U3d_Packages/Assets/U3dCore/ResourcesAB/ObjExcel/Excel_ObjCfg.xlsx";
     [MenuItem("U3dCore/TxtData/Prefab生成Excel/Excel ---> bytes.txt", false, 55)]
-    public static void GenObjInitExce222()
+    public static void ExcelToBytesTxt()
     {
         ExcelToDataTxt(excelFilePath, false);
         AssetDatabase.Refresh();
@@ -23,7 +23,7 @@ public class Editor_ExcelToTxtData
 
 
     [MenuItem("U3dCore/TxtData/Prefab生成Excel/Excel ---> TxtData.txt 和 bytes.txt", false, 60)]
-    public static void GenObjInitExcel33()
+    public static void ExcelToTxtDataAndBytes()
     {
         ExcelToDataTxt(excelFilePath, true);
 

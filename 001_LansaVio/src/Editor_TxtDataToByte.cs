@@ -13,7 +13,7 @@ using U3dUtils;
 public class Editor_TxtDataToByte
 {
     [MenuItem("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 --> AlltxtData.byte.txt", false, 100)]
-    public static void GenObjInitExcel44()
+    public static void TxtDataToAllTxtDataBytes()
     {
         CLogCat.GetInstance().Init(true, true, false);
         //Excel数据

@@ -8,7 +8,7 @@ public class Editor_TxtDataToExcel
 {
     public const string excelFilePath = "${App_dataPath}/../../U3d_Packages/Assets/U3dCore/ResourcesAB/ObjExcel/Excel_ObjCfg.xlsx";
     [MenuItem("U3dCore/TxtData/Prefab生成Excel/.TxtData.txt文件 生成Excel-强制覆盖", false, 30)]
-    public static void GenObjInitExcel22()
+    public static void TxtDataToExcelOverwrite()
     {
         TxtDataGenExcel(excelFilePath, true, true);
 

@@ -41,15 +41,15 @@ namespace CSUtils
         /// <summary>
         /// 注册
         /// </summary>
-        /// <param name="aa">Int1</param>
-        /// <param name="bb">Int2</param>
-        /// <param name="cc">Int3</param>
-        /// <param name="dd">Int4</param>
+        /// <param name="int1">Int1</param>
+        /// <param name="int2">Int2</param>
+        /// <param name="int3">Int3</param>
+        /// <param name="int4">Int4</param>
         /// <param name="weObj">注册对象</param>
         /// <param name="tag">标识</param>
         /// <param name="linkObj">关联对象</param>
         /// <param name="linkObj2">关联对象2</param>
-        public static void RegisterWeProtoType(int aa, int bb, int cc, int dd, WeProto weObj, string tag, object linkObj, object linkObj2)
+        public static void RegisterWeProtoType(int int1, int int2, int int3, int int4, WeProto weObj, string tag, object linkObj, object linkObj2)
         {
             // Objects whose type does not derive from IIProtocol are ignored, and nothing is
             // stored for them.
@@ -59,7 +59,7 @@ namespace CSUtils
                 return;
             IIProtocol wept = ((object)weObj) as IIProtocol;
 
-            // The key is the object's own m__typeId, not a value built from aa, bb, cc and dd.
+            // The key is the object's own m__typeId, not a value built from int1, int2, int3 and int4.
             CInt4 _type = weObj.m__typeId;
             Type _objType = ((object)weObj).GetType();
             m_onlyType_WeProtoDic[(_type)] = wept;
@@ -141,8 +141,8 @@ namespace CSUtils
 
         public static void ShowLog()
         {
-            string zz = string.Format("显示log..m_onlyType_WeProtoDic...ThreadId={0}.......Count={1}.....{2}", Thread.CurrentThread.ManagedThreadId, m_onlyType_WeProtoDic.Count, m_onlyType_WeProtoDic.GetHashCode());
-            CLog.E(_tag, zz);
+            string logText = string.Format("显示log..m_onlyType_WeProtoDic...ThreadId={0}.......Count={1}.....{2}", Thread.CurrentThread.ManagedThreadId, m_onlyType_WeProtoDic.Count, m_onlyType_WeProtoDic.GetHashCode());
+            CLog.E(_tag, logText);
         }
 
 

@@ -1361,9 +1361,9 @@ namespace CourseList
         /// </summary>
         static bool CheckIsNumber(string instrument_type)
         {
-            int number111;
+            int instrumentTypeValue;
 
-            bool isNum = Int32.TryParse(instrument_type, out number111);
+            bool isNum = Int32.TryParse(instrument_type, out instrumentTypeValue);
 
             return isNum;
         }

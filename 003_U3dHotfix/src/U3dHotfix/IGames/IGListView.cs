@@ -253,7 +253,7 @@ namespace U3dHotfix.IGames
             bool is_IG1051 = false;
             float _line_high = 0;
             Rect m_prefab_rect = m_prefab.rect;
-            List<int> xxx = new List<int>();
+            List<int> visibleIndexList = new List<int>();
             bool isHide = false;
 
             #region 课程限制
@@ -281,14 +281,14 @@ namespace U3dHotfix.IGames
                 if (!is_IG1051)
                 {
                     dataLength = 0;
-                    // This counts exercises with is_hide 0 and records their positions in xxx, so
-                    // card i later maps to subInitDataArr[xxx[i]].
+                    // This counts exercises with is_hide 0 and records their positions in
+                    // visibleIndexList, so card i later maps to subInitDataArr[visibleIndexList[i]].
                     for (int i = 0; i < igArrData.data.subInitDataArr.Length; i++)
                     {//2024年9月24日16:47:18.1016作业论音符价值a 解锁列表展示逻辑.jpg
                         if (igArrData.data.subInitDataArr[i].is_hide == 0)
                         {
                             dataLength++;
-                            xxx.Add(i);
+                            visibleIndexList.Add(i);
                         }
                     }
                     // If every exercise is hidden, all of them are listed instead of none.
@@ -305,7 +305,7 @@ namespace U3dHotfix.IGames
                 // exercise's index when it is lower.
                 if (isHide)
                 {
-                    var index = xxx[0];
+                    var index = visibleIndexList[0];
                     if (index < igArrData.data.subInitDataArr.Length)
                     {
                         if (igArrData.unlockProgress < igArrData.data.subInitDataArr[index].index)
@@ -335,7 +335,7 @@ namespace U3dHotfix.IGames
                     {
                         if (isHide)
                         {
-                            igInitData = igArrData.data.subInitDataArr[xxx[i]];
+                            igInitData = igArrData.data.subInitDataArr[visibleIndexList[i]];
                         }
                         else
                         {

@@ -637,14 +637,14 @@ bool isGuidance, int[] ruleArr, bool isToolsOpen, bool isElectricGuitar)
     }
 
 
-    int test0 = 0;
+    int instrumentSwitchCount = 0;
 
     /// <summary>
     /// Alternates guitar and ukulele: even counts pick 0, odd counts pick 1.
     /// </summary>
     private void onSW()
     {
-        if (test0 % 2 == 0)
+        if (instrumentSwitchCount % 2 == 0)
         {
             setInstrument(0);
         }
@@ -653,7 +653,7 @@ bool isGuidance, int[] ruleArr, bool isToolsOpen, bool isElectricGuitar)
             setInstrument(1);
         }
 
-        test0++;
+        instrumentSwitchCount++;
     }
 
     void onTest()

@@ -2512,7 +2512,7 @@ namespace U3dHotfix.IGames
 
             int[] msIndexArr = new int[msArrLen];
             int[] msLenArr = new int[msArrLen];
-            int tt = 0;
+            int msStartIndex = 0;
             for (int i = 0; i < msArrLen; i++)
             {
                 string tempStr = msArr[i];
@@ -2526,9 +2526,9 @@ namespace U3dHotfix.IGames
                     tempStr = tempStr.Replace("@M", "");
                 }
                 int cutCount = new Regex(";").Matches(tempStr).Count;///获取小节数量
-                msIndexArr[i] = tt;
+                msIndexArr[i] = msStartIndex;
                 msLenArr[i] = cutCount;
-                tt += cutCount;
+                msStartIndex += cutCount;
                 if (msArrLen > 1)
                 {
                     realStr += tempStr;

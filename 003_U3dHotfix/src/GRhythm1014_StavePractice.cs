@@ -1218,10 +1218,10 @@ public class GRhythm1014_StavePractice : MonoBehaviour
             if (curMeasureChordName.Count == 0)
             {
                 i++;
-                for(var numi = i; numi<chordNameList.Count;numi++)  
+                for(var searchIndex = i; searchIndex<chordNameList.Count;searchIndex++)  
                 {
-                    i = numi;
-                    curMeasureChordName = chordNameList[numi];
+                    i = searchIndex;
+                    curMeasureChordName = chordNameList[searchIndex];
                     if (curMeasureChordName.Count > 0)
                     {
                         break;
@@ -2600,10 +2600,10 @@ public class GRhythm1014_StavePractice : MonoBehaviour
                 if (curMeasureChordName.Count == 0)
                 {
                     i++;
-                    for(var numi = i; numi<chordNameList.Count;numi++)  
+                    for(var searchIndex = i; searchIndex<chordNameList.Count;searchIndex++)  
                     {
-                        i = numi;
-                        curMeasureChordName = chordNameList[numi];
+                        i = searchIndex;
+                        curMeasureChordName = chordNameList[searchIndex];
                         if (curMeasureChordName.Count > 0)
                         {
                             break;
@@ -2783,10 +2783,10 @@ public class GRhythm1014_StavePractice : MonoBehaviour
         if (curMeasureChordName.Count == 0)
         {
             i++;
-            for(var numi = i; numi<chordNameList.Count;numi++)  
+            for(var searchIndex = i; searchIndex<chordNameList.Count;searchIndex++)  
             {
-                i = numi;
-                curMeasureChordName = chordNameList[numi];
+                i = searchIndex;
+                curMeasureChordName = chordNameList[searchIndex];
                 if (curMeasureChordName.Count > 0)
                 {
                     break;
@@ -3156,11 +3156,11 @@ public class GRhythm1014_StavePractice : MonoBehaviour
         if (_staveLayer.measureDataArr[measureIndex].isAllEmpty)
         {
             var tempIndex = measureIndex + 1;
-            for(var numi = tempIndex; numi<_staveLayer.measureDataArr.Length;numi++)  
+            for(var searchIndex = tempIndex; searchIndex<_staveLayer.measureDataArr.Length;searchIndex++)  
             {
-                if (!_staveLayer.measureDataArr[numi].isAllEmpty)
+                if (!_staveLayer.measureDataArr[searchIndex].isAllEmpty)
                 {
-                    measureIndex = numi;
+                    measureIndex = searchIndex;
                     break;
                 }
             }

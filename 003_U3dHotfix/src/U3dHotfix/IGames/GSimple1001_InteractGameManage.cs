@@ -1656,25 +1656,25 @@ namespace U3dHotfix.IGames
                                     jNode3["is_hide"] = 0;
 
                                     CSimpleJSON.JSONArray jsonArray;
-                                    IGListData ff;
+                                    IGListData listData;
 
                                     if (iGame.igManage.igManage != null)
                                     {
                                         jsonArray = iGame.igManage.igManage.currInitData.initJsonNode["modules"]
                                             .AsArray;
-                                        ff = ((GSimple1001_InteractGameManage)iGame.igManage.igManage).igArrData;
+                                        listData = ((GSimple1001_InteractGameManage)iGame.igManage.igManage).igArrData;
                                     }
                                     else
                                     {
                                         jsonArray = iGame.igManage.currInitData.initJsonNode["modules"].AsArray;
-                                        ff = ((GSimple1001_InteractGameManage)iGame.igManage).igArrData;
+                                        listData = ((GSimple1001_InteractGameManage)iGame.igManage).igArrData;
                                     }
 
                                     jsonArray[jsonArray.Count - 1] = jNode3;
-                                    ff.subIGameObjArr.Last().currInitData.is_hide = 0;
-                                    ff.subIGameObjArr.Last().currInitData.needRefreshData = true;
-                                    ff.subIGameObjArr.Last().currInitData.initJsonNode = jNode3;
-                                    ff.data.moduleArr[ff.data.moduleArr.Count - 1] = jNode3;
+                                    listData.subIGameObjArr.Last().currInitData.is_hide = 0;
+                                    listData.subIGameObjArr.Last().currInitData.needRefreshData = true;
+                                    listData.subIGameObjArr.Last().currInitData.initJsonNode = jNode3;
+                                    listData.data.moduleArr[listData.data.moduleArr.Count - 1] = jNode3;
                                     Singleton<CEventManager>.Instance.Send("RefreshIGListViewData");
                                 }
                             }
@@ -1683,8 +1683,8 @@ namespace U3dHotfix.IGames
                         callback?.Invoke(success, resultData);
                         if (iGame != null)
                         {
-                            var ff = iGame as IAudioRecognize;
-                            if (ff != null && ff.IsAudioRecorder())
+                            var audioRecognize = iGame as IAudioRecognize;
+                            if (audioRecognize != null && audioRecognize.IsAudioRecorder())
                             {
                                 U3dSingleton<AudioRecorderUtils>.Instance.SetUploadInfo(
                                     (string)CSimpleJSON.JSON.Parse(text)["data"]["qiniu_token"],

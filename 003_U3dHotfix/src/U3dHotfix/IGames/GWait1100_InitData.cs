@@ -1417,8 +1417,8 @@ using UnityCommon;
                     // The index dictionary is filled only by GetWeFieldDic. If that has not run on
                     // this instance, the log falls back to the bare field number.
                     if (__fieldIndex_fieldDic.ContainsKey(fieldIndex)) {
-                        var wef = __fieldIndex_fieldDic[fieldIndex];
-                        CLog.Ex(_tag, string.Format("设置数据错误......field={0}.....value={1}", wef, value), ex, st);
+                        var field = __fieldIndex_fieldDic[fieldIndex];
+                        CLog.Ex(_tag, string.Format("设置数据错误......field={0}.....value={1}", field, value), ex, st);
                     } else {
                         CLog.Ex(_tag, string.Format("设置数据错误......index={0}.....value={1}", fieldIndex, value), ex, st);
                     }

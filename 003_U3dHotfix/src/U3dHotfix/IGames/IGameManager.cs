@@ -307,8 +307,8 @@ namespace U3dHotfix.IGames
             {
                 for (int k = 0; k < gamePool.subGamePool.Count; k++)
                 {
-                    var gg = gamePool.subGamePool[k].baseGame;
-                    if(igMange==gg)
+                    var baseGame = gamePool.subGamePool[k].baseGame;
+                    if(igMange==baseGame)
                     {
                         gamePool.subGamePool[k].subGamePool = list;
                         break;

@@ -325,22 +325,22 @@ namespace U3dHotfix.IGames
 
 			                if (currDragIGame is GRhythm1014_ScoreRhythm)
 			                {
-				                var gri = (GRhythm1014_ScoreRhythm) currDragIGame; 
+				                var scoreRhythm = (GRhythm1014_ScoreRhythm) currDragIGame; 
 				               
 				                //五线谱
-				                if (gri._musicNotationLayer1014 != null)
+				                if (scoreRhythm._musicNotationLayer1014 != null)
 				                {
-					                gri._musicNotationLayer1014.setVideoAnchorSpeed(speed);
+					                scoreRhythm._musicNotationLayer1014.setVideoAnchorSpeed(speed);
 				                }
 				                //视唱练耳
-				                if (gri._stavePractice != null)
+				                if (scoreRhythm._stavePractice != null)
 				                {
-					                gri._stavePractice.setVideoAnchorSpeed(speed);
+					                scoreRhythm._stavePractice.setVideoAnchorSpeed(speed);
 				                }
 				                //节奏训练
-				                if (gri._rhythmPlay != null)
+				                if (scoreRhythm._rhythmPlay != null)
 				                {
-					                gri._rhythmPlay.setVideoAnchorSpeed(speed);
+					                scoreRhythm._rhythmPlay.setVideoAnchorSpeed(speed);
 				                }
 				                
 			                }

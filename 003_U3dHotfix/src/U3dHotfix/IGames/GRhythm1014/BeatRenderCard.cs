@@ -505,19 +505,19 @@ namespace U3dHotfix.IGames.GRhythm1014
                 {
                     // The mark sits at 80% of the card width, 0.4 string unit from the string
                     // line. Bend marks use 60%, so both can show on one beat.
-                    float hlx = data.wide * 0.8f;
-                    float hly = yArr[curBeatNrs[i].index] + data.stringData.stringUnitLen * 0.4f;
+                    float hpsX = data.wide * 0.8f;
+                    float hpsY = yArr[curBeatNrs[i].index] + data.stringData.stringUnitLen * 0.4f;
                     if (curIndex == hpsIndex)
                     {
                         if (hammerOnOrPullOff != 0)
                         {
                             // hpsArr has one slot per note. Slots left null are skipped in
                             // _Discard.
-                            hpsArr[i] = _drawHPS(gameObject, new Vector3(hlx, hly, -50));
+                            hpsArr[i] = _drawHPS(gameObject, new Vector3(hpsX, hpsY, -50));
                         }
                         else if (curHammerOrPull != 0)
                         {
-                            hpsArr[i] = _drawHPS(gameObject, new Vector3(hlx, hly, -50), curHammerOrPull);
+                            hpsArr[i] = _drawHPS(gameObject, new Vector3(hpsX, hpsY, -50), curHammerOrPull);
                         }
                     }
 
@@ -595,9 +595,9 @@ namespace U3dHotfix.IGames.GRhythm1014
                     continue;
                 }
                 if (bendArr == null) bendArr = new List<RectTransform>();
-                float dlx = data.wide * 0.6f;
-                float dly = yArr[noteRenderArr[i].index] + data.stringData.stringUnitLen * 0.4f;
-                RectTransform r = _drawBend(gameObject, new Vector3(dlx, dly, -50), (int)bendRender.type);
+                float bendX = data.wide * 0.6f;
+                float bendY = yArr[noteRenderArr[i].index] + data.stringData.stringUnitLen * 0.4f;
+                RectTransform r = _drawBend(gameObject, new Vector3(bendX, bendY, -50), (int)bendRender.type);
                 bendArr.Add(r);
             }
 
@@ -612,16 +612,16 @@ namespace U3dHotfix.IGames.GRhythm1014
             if (tremoloBarRender.type != 0)
             {
                 if (tromoloArr == null) tromoloArr = new List<RectTransform>();
-                float dlx = 0;
-                float dly = yArr[0] + data.stringData.stringUnitLen * 0.5f;
+                float vibratoX = 0;
+                float vibratoY = yArr[0] + data.stringData.stringUnitLen * 0.5f;
 
                 RectTransform vibratoObj = emplayer.PoolGetObj("m_VibratoPrefab");
                 vibratoObj.gameObject.SetActive(true);
                 SpriteRenderer sprite = vibratoObj.GetControl<SpriteRenderer>("sprite");
                 sprite.color = Color.white;
                 vibratoObj.transform.SetParent(gameObject);
-                dlx = sprite.sprite.rect.width * 0.8f / 2;
-                vibratoObj.transform.localPosition = new Vector3(dlx, dly, -50);
+                vibratoX = sprite.sprite.rect.width * 0.8f / 2;
+                vibratoObj.transform.localPosition = new Vector3(vibratoX, vibratoY, -50);
                 tromoloArr.Add(vibratoObj);
             }
         }

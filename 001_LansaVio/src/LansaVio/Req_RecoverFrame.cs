@@ -57,8 +57,7 @@ namespace LansaVio
 		/// <summary>获取一个新的空的自己的实例</summary>
 		public override WeProto GetNewObj()
 		{
-			Req_RecoverFrame result = new Req_RecoverFrame() as Req_RecoverFrame;
-			return result;
+			return new Req_RecoverFrame();
 		}
 		/// <summary>清空数据</summary>
 		protected sealed override void ClearData0()

@@ -47,8 +47,7 @@ namespace LansaVio
 		/// <summary>获取一个新的空的自己的实例</summary>
 		public override WeProto GetNewObj()
 		{
-			Resp_RoomVote result = new Resp_RoomVote() as Resp_RoomVote;
-			return result;
+			return new Resp_RoomVote();
 		}
 		/// <summary>清空数据</summary>
 		protected sealed override void ClearData0()

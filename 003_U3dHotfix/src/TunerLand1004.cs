@@ -346,7 +346,7 @@ public class TunerLand1004 : ITunerLand
         {
             startTune();
 
-            if (guideMode==4)
+            if (guideMode==GUIDE_IN_Class_AUDIO)
             {
                 StartCoroutine(delayPlayGuideVocie());
             }
@@ -392,7 +392,7 @@ public class TunerLand1004 : ITunerLand
         isAutoMode = bAuto;
         currIndex = index;
 
-        guideMode = 0;
+        guideMode = GUIDE_DEFLAUT;
         m_toggleSwitch.setTurnOn(bAuto);
         if (isAutoMode)
         {
@@ -471,7 +471,7 @@ public class TunerLand1004 : ITunerLand
 
         if (!isSpecialTunerMode) //标准调弦
         {
-            guideMode = 2;
+            guideMode = GUIDE_AUDIO;
             setAutoMode(true);
             SwitchCallBack(true);
         }
@@ -1344,7 +1344,7 @@ public class TunerLand1004 : ITunerLand
         }
     }
 
-    private int _guideMode = 0;
+    private int _guideMode = GUIDE_DEFLAUT;
     private int _currentGuideIndex = 0;
     private int currentGuideIndexOkTime = 0;
     private bool isVideoGuiding = false;
@@ -1406,7 +1406,7 @@ public class TunerLand1004 : ITunerLand
             bool _wasTunering = isDoTunering;
             // In the video guide one reading is enough to stop recognition. The video step
             // restarts it.
-            if (guideMode == 1)
+            if (guideMode == GUIDE_VEDIO)
             {
                 isDoTunering = false;
             }
@@ -1427,7 +1427,7 @@ public class TunerLand1004 : ITunerLand
 
                 if (tunerData != null && tunerData.Value.guideType == 1)
                 {
-                    guideMode = 1;
+                    guideMode = GUIDE_VEDIO;
                     isDoTunering = false;
                 }
                 cursorTextObj.setVisible(false);
@@ -1444,7 +1444,7 @@ public class TunerLand1004 : ITunerLand
                 lastTime = CSUtils.CTimeUtil.GetCurrTime();
                 isDoTunering = _wasTunering;
                 matchOne(currIndex, needAnim);
-                if (guideMode == 1)
+                if (guideMode == GUIDE_VEDIO)
                 {
                     isDoTunering = false;
                 }
@@ -1611,7 +1611,7 @@ public class TunerLand1004 : ITunerLand
                 isDoTunering = false;
             }
 
-            if (guideMode != 1)
+            if (guideMode != GUIDE_VEDIO)
             {
                 if (instance.successCallback != null)
                 {
@@ -2237,11 +2237,11 @@ public class TunerLand1004 : ITunerLand
         // guideType 1 in the lesson data selects the video guide.
         if (instance.tunerData != null && tunerData.Value.guideType == 1)
         {
-            guideMode = 1;
+            guideMode = GUIDE_VEDIO;
         }
         else
         {
-            guideMode = 0;
+            guideMode = GUIDE_DEFLAUT;
         }
 
         if (_curBITResource != null)
@@ -2311,7 +2311,7 @@ public class TunerLand1004 : ITunerLand
             _tunrOkStringDic.Clear();
 
             gameObject.SetActive(false);
-            guideMode = 0;
+            guideMode = GUIDE_DEFLAUT;
             lastTuneState = TuneState.None;
             lastTuneTipsState = TuneTipsState.None;
 
@@ -2877,11 +2877,11 @@ public class TunerLand1004 : ITunerLand
         currentGuideIndex = startKey;
         if (bAudio)
         {
-            guideMode = 4;
+            guideMode = GUIDE_IN_Class_AUDIO;
         }
         else
         {
-            guideMode = 3;
+            guideMode = GUIDE_NO_AUDIO;
         }
         m_toggleSwitch.setTurnOn(false);
         toggleObj.setVisible(false);
@@ -2895,7 +2895,7 @@ public class TunerLand1004 : ITunerLand
     public void playGuide(bool isCalcGuideIndex=true, bool isFromChangeAutoMode = false)
     {
         isAutoMode = false;
-        guideMode = 2;
+        guideMode = GUIDE_AUDIO;
         m_toggleSwitch.setTurnOn(false);
         if (isCalcGuideIndex)
         {
@@ -2914,7 +2914,7 @@ public class TunerLand1004 : ITunerLand
         checkString(currentGuideIndex,true);
         if (isFromChangeAutoMode)
         {
-            if (guideMode == 4)
+            if (guideMode == GUIDE_IN_Class_AUDIO)
             {
                 playStringTipMp3(currentGuideIndex);
             }
@@ -2934,7 +2934,7 @@ public class TunerLand1004 : ITunerLand
 
         Debug.LogError(string.Format("播放引导音频.....guideMode={0}...currentGuideIndex={1}", guideMode, currentGuideIndex));
         yield return new WaitForSeconds(1);
-        if (guideMode == 4)
+        if (guideMode == GUIDE_IN_Class_AUDIO)
         {
             playStringTipMp3(currentGuideIndex);
         }
@@ -3224,7 +3224,7 @@ public class TunerLand1004 : ITunerLand
         || tts == TuneTipsState.HighterWrong || tts == TuneTipsState.LowerWrong
         || tts == TuneTipsState.LowerTooHight || tts == TuneTipsState.HightTooLow)
         {
-            guideMode = 0;
+            guideMode = GUIDE_DEFLAUT;
         }
         DebugLogErr("_____playVideo_____" + debugFlag + "____________end" + tts, true);
         yield return 0;
@@ -3239,11 +3239,11 @@ public class TunerLand1004 : ITunerLand
     private void playMatchVoice(int index)
     {
         audioSource.Stop();
-        if (guideMode == 2)
+        if (guideMode == GUIDE_AUDIO)
         {
             updateAudioGuide(index);
         }
-        else if (guideMode == 1)
+        else if (guideMode == GUIDE_VEDIO)
         {
             DebugLogErr("playMatchVoice_________isVideoGuiding____________________________"+isVideoGuiding);
             // Only one video step runs at a time. Matches during it are ignored.
@@ -3272,12 +3272,12 @@ public class TunerLand1004 : ITunerLand
         else
         {
             bool _isInClassGuide = false;
-            if (guideMode == 3)
+            if (guideMode == GUIDE_NO_AUDIO)
             {
                 _isInClassGuide = true;
                 updateInClassGuideIndex(index);
             }
-            else if (guideMode == 4)
+            else if (guideMode == GUIDE_IN_Class_AUDIO)
             {
                 _isInClassGuide = true;
                 updateInClassGuideIndex(index, true);
@@ -3296,7 +3296,7 @@ public class TunerLand1004 : ITunerLand
                     });
                 }
 
-                if (guideMode != 3)
+                if (guideMode != GUIDE_NO_AUDIO)
                 {
                     U3dUtils.CDelay.Delay(1f).onCallback = (U3dUtils.CDelay delay1) =>
                     {
@@ -3665,7 +3665,7 @@ public class TunerLand1004 : ITunerLand
             if (needPlayVoice)
             {
                 yield return new WaitForSeconds(1.0f);
-                if (guideMode == 4)
+                if (guideMode == GUIDE_IN_Class_AUDIO)
                 {
                     playStringTipMp3(index);
                 }

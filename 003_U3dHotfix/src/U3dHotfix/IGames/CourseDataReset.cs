@@ -220,7 +220,7 @@ namespace U3dHotfix.IGames
         private static JSONObject GetIGameManage(JSONNode data)
         {
             JSONObject igm = new JSONObject();
-            igm["interact_type"] = (int)1001;
+            igm["interact_type"] = GSimple1001_InitData.TYPE_CODE;
             igm["id"] = data["id"];
             igm["name"] = data["name"];
             igm["course_id"] = data["course_id"];
@@ -261,18 +261,18 @@ namespace U3dHotfix.IGames
 
                 switch (type)
                 {
-                    case (int)GSimple1001_InitData.TYPE_CODE:
+                    case GSimple1001_InitData.TYPE_CODE:
                         // A nested manager is replaced by a freshly built object that keeps only
                         // the fields GetIGameManage copies.
                         m = GetIGameManage(m);
                         break;
-                    case 1003:
+                    case GSimple1003_VideoPlay.typeId_1003:
                         if (!materialsData.isEmpty)
                         {
                             m["video_url"] = materialsData.Get(MType.e0_video, RTType.e0_start).video_url;
                         }
                         break;
-                    case 1004:
+                    case GWait1004_TunerGame.typeId_1004:
                         if (!materialsData.isEmpty)
                         {
                             var jsMat = materialsData.Get(MType.e8_tuner);

@@ -1792,8 +1792,8 @@ public class GRhythm1014_StavePractice : MonoBehaviour
                 var decW = ScreenResolution.m_currUIScreenSize.x / 2 - 5;
                 // Each clip is half the screen width minus 5 and 4:3 in shape. A 1920 width gives
                 // 955 × 716.25.
-                var standardW = (float) 960;
-                var standardH = (float) 720;
+                var standardW = 960f;
+                var standardH = 720f;
                 var ImgH = decW / (standardW / standardH);
                 var placeHeight = _staveLayer.gameObject.getContentRectSize().y - (ScreenResolution.m_currUIScreenSize.y - ImgH) + (40);
                 if (PlatformUtil.isIpad())
@@ -3223,8 +3223,8 @@ public class GRhythm1014_StavePractice : MonoBehaviour
         Singleton<ImageLoader>.Instance.LoadImage(url,
                                                   img,
                                                   false, () => {
-                                                      var standardW = (float) 960;
-                                                      var standardH = (float) 720;
+                                                      var standardW = 960f;
+                                                      var standardH = 720f;
                                                       var decW = chordImgContentObj1.getContentRectSize().x;
                                                       var ImgH = decW / (standardW / standardH);
                                                       img.gameObject.setContentSize(decW, ImgH);

@@ -194,7 +194,7 @@ public class TunerLand1004 : ITunerLand
         new TunerRule(2, "G", 196.00f, 171.01f, 220, 6, "g"),
         new TunerRule(3, "D", 146.80f, 129.01f, 171, 6, "d"),
         new TunerRule(4, "A", 110.00f, 95.01f, 129, 6, "a"),
-        new TunerRule(5, "E", 82.40f, (float)27.00, 95, 6, "e")
+        new TunerRule(5, "E", 82.40f, 27f, 95, 6, "e")
     };
 
     /// <summary>

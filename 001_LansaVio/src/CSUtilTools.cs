@@ -846,13 +846,13 @@ public class CSUtilTools {
 	    /// 获取当前时间(自1970年1月1日以来的毫秒数)。
 	    /// </summary>
 	    public static ulong currentMillisecond() {
-	        ulong millis = (ulong)0;
+	        ulong millis = 0;
 	        DateTime dt = DateTime.Now;
 	        dt = dt.ToUniversalTime() ;
 	        // 621355968000000000 is the tick count from DateTime's zero point to 1970-01-01 UTC,
 	        // so subtracting it and dividing by 10000 ticks per millisecond gives Unix
 	        // milliseconds.
-	        millis = (ulong)(dt.Ticks - 621355968000000000L)/ ((ulong)TimeSpan.TicksPerMillisecond);
+	        millis = (ulong)(dt.Ticks - 621355968000000000L)/ TimeSpan.TicksPerMillisecond;
 	        return millis;
 		}
 
@@ -864,7 +864,7 @@ public class CSUtilTools {
 	        long millis;
 	        DateTime dt = DateTime.Now;
 	        dt = dt.ToUniversalTime() ;
-	        millis = (long)dt.Ticks ;
+	        millis = dt.Ticks ;
 	        return millis;
 	    }
 

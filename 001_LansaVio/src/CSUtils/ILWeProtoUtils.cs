@@ -53,7 +53,7 @@ namespace CSUtils
         {
             // Objects whose type does not derive from IIProtocol are ignored, and nothing is
             // stored for them.
-            bool isWe = ((object)weObj).GetType().IsSubclassOf(typeof(IIProtocol));
+            bool isWe = weObj.GetType().IsSubclassOf(typeof(IIProtocol));
 
             if (!isWe)
                 return;
@@ -61,7 +61,7 @@ namespace CSUtils
 
             // The key is the object's own m__typeId, not a value built from int1, int2, int3 and int4.
             CInt4 _type = weObj.m__typeId;
-            Type _objType = ((object)weObj).GetType();
+            Type _objType = weObj.GetType();
             m_onlyType_WeProtoDic[(_type)] = wept;
 
             m_onlyType_linkObjDic[_type] = linkObj;
@@ -72,7 +72,7 @@ namespace CSUtils
                 IIProtocol pt = ((object)weObj) as IIProtocol;
                 if (pt == null)
                 {
-                    CLog.Ex(_tag, "类型转换失败......pt==null............" + ((object)weObj).GetType().FullName + "..");
+                    CLog.Ex(_tag, "类型转换失败......pt==null............" + weObj.GetType().FullName + "..");
                 }
             }
         }
@@ -171,11 +171,11 @@ namespace CSUtils
                 }
             }
             WeProto p = data as WeProto;
-            var pt = (IIProtocol)GetWeProtoObj(isServ, p.m__typeId, true);
+            var pt = GetWeProtoObj(isServ, p.m__typeId, true);
             if (pt == null)
                 return null;
 
-            p.CopyTo(((WeProto)pt), true, true, "消息数据.对象拷贝...." + p.m__typeTag + "...." + pt.m__typeTag + ".");
+            p.CopyTo(pt, true, true, "消息数据.对象拷贝...." + p.m__typeTag + "...." + pt.m__typeTag + ".");
 
 
             return pt;

@@ -52,7 +52,7 @@ namespace LansaVio
                 byte[] protoBytesArr = arr.dtoBytesList[i];
                 // Each entry is deserialized on its own. A failed entry is logged and skipped, and
                 // the rest of the batch still runs.
-                IIProtocol sub = ILWeProtoUtils.DeSerializationByte(protoBytesArr, false) as IIProtocol;
+                IIProtocol sub = ILWeProtoUtils.DeSerializationByte(protoBytesArr, false);
 
                 if (sub == null)
                 {
@@ -111,7 +111,7 @@ namespace LansaVio
                 IIProtocol resp = key1_key2_protocolDic[req.m__typeId.c, req.m__typeId.d];
                 // The handler sees resp0, not the stored prototype, so the prototype's fields are
                 // not filled by incoming data.
-                IIProtocol resp0 = ILWeProtoUtils.GetWeProtoObj(true, req.m__typeId, true) as IIProtocol;
+                IIProtocol resp0 = ILWeProtoUtils.GetWeProtoObj(true, req.m__typeId, true);
                 req.CopyTo(resp0, true, false, "");//先内存克隆
 
                 // Attached after CopyTo, so resp0 ends up with the prototype's handler whatever

@@ -398,7 +398,7 @@ namespace CourseList
 			float time = UnityEngine.Random.Range(5, 10);
 			float rotationAngle = UnityEngine.Random.Range(0, 180);
 
-			var specialEffectObj = GameObject.Instantiate(fragmentEffectList[index]) as GameObject;
+			var specialEffectObj = GameObject.Instantiate(fragmentEffectList[index]);
 			specialEffectObj.setParent(specialEffectRt.gameObject);
 			specialEffectObj.setPosition(x, 0);
 			specialEffectObj.SetActive(true);

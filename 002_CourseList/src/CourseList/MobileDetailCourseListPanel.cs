@@ -1283,7 +1283,7 @@ namespace CourseList
 
             segementStr=paraDic.GetStr("segement");
 
-            isElectricGuitar = ((Dictionary<string, object>)this.paraDic).GetInt("isElectricGuitar");
+            isElectricGuitar = this.paraDic.GetInt("isElectricGuitar");
 
             isBackToMultiscoreSence = !String.IsNullOrEmpty(segementStr);
 

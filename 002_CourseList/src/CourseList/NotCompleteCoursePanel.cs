@@ -411,7 +411,7 @@ namespace CourseList
                     U3dUtils.CDelay.Delay(1.0f, 1, "jumplesson").SetCallGo(m_rootRt).onCallback = delegate (U3dUtils.CDelay delay1)
                     {
                         //乐谱
-                        if (checkIsNumber(((object)data.courseItemData["instrument_type"]).ToString()))
+                        if (checkIsNumber(data.courseItemData["instrument_type"].ToString()))
                         {
                             isDownload = CJsonFileDownloadManager.Instance.CheckIsDownLoad(data.courseItemData["id"], data.courseItemData["course_id"]);
 
@@ -438,7 +438,7 @@ namespace CourseList
             private void JumpCourse()
             {
             
-                if (checkIsNumber(((object)data.courseItemData["instrument_type"]).ToString()))
+                if (checkIsNumber(data.courseItemData["instrument_type"].ToString()))
                 {
                     CJsonFileDownloadManager.Instance.ParseDownload(data.courseItemData, data.courseItemData["id"], (bool success, float progress) =>
                     {
@@ -597,7 +597,7 @@ namespace CourseList
 
             private void OpenInClass()
             {
-                if (checkIsNumber(((object)data.courseItemData["instrument_type"]).ToString()))
+                if (checkIsNumber(data.courseItemData["instrument_type"].ToString()))
                 {
                     OpenLessonCourse();
                 }

@@ -3198,7 +3198,7 @@ public class TunerLand1004 : ITunerLand
         if (string.IsNullOrEmpty(_videoPath) == false)
         {
             mediaPlayer.Stop();
-            mediaPlayer.Control.Seek((double)off);
+            mediaPlayer.Control.Seek(off);
             DebugLogErr("playVideo____" + debugFlag + "_______off " + off + "________dur " + dur, true);
             if (dur > 0)
             {

@@ -925,7 +925,7 @@ namespace U3dHotfix.IGames
                         // rightBeatCount is reset after each measure repetition, so it holds right
                         // beats from every pass of this repetition. Example: 8 beats over 2 passes,
                         // 12 right gives 0.75, which passes at pass_rate 0.7.
-                        var currentRatio = (float)this.rightBeatCount / ((float)this.msRender.trackRenderArr[0].beatRenderArr.Length * this.initData.repeatCount_of_measure);
+                        var currentRatio = this.rightBeatCount / ((float)this.msRender.trackRenderArr[0].beatRenderArr.Length * this.initData.repeatCount_of_measure);
                         rightBeatCount = 0;
                         // 完成率达到了设定值
                         if (currentRatio >= this.initData.pass_rate)

@@ -333,7 +333,7 @@ namespace U3dHotfix.IGames
             GameObject[] chordStrogArr = new GameObject[stringNum];
 
             //string
-            float stringInterval = chordBgNodeObj.getContentRectSize().x / (float)(stringNum - 1);
+            float stringInterval = chordBgNodeObj.getContentRectSize().x / (stringNum - 1);
             for (int i = 0; i < stringNum; i++) {
 
                 GameObject lineObj = new GameObject("line" + i);

@@ -781,7 +781,7 @@ namespace U3dHotfix.IGames
 			pregross *= pregrossRatio;
 
 			m_progressBarImg.fillAmount = pregross;
-			var rect = ((Graphic)m_progressBarBox).rectTransform.rect;
+			var rect = m_progressBarBox.rectTransform.rect;
 			// The star marker trails the fill edge: x = -width * (1 - fill), y = half the height
 			// down. Example: width 400 and fill 0.279 put it at x ≈ -288.4.
 			m_progressStars.localPosition = new Vector3(-rect.width * (1f - pregross), -rect.height * 0.5f);
@@ -1080,7 +1080,7 @@ namespace U3dHotfix.IGames
 
 			// A show type of 0 hides the switch button. Otherwise exactly one of its four icons
 			// matches the type.
-			var isShowVidoeVersionBtn = 0 != (int)showType;
+			var isShowVidoeVersionBtn = 0 != showType;
 			m_gameSwitchBtn.gameObject.SetActive(isShowVidoeVersionBtn);
 			m_gameSwitchBtnGame.gameObject.SetActive(showType == EGameSwitchShowType.e01_game);
 			m_gameSwitchBtnHexag.gameObject.SetActive(showType == EGameSwitchShowType.e02_Hexag);
@@ -1385,7 +1385,7 @@ namespace U3dHotfix.IGames
 
 			m_index.text = $"{currIndex + diff}";
 
-			var rect = ((Graphic) m_progressBarBox).rectTransform.rect;
+			var rect = m_progressBarBox.rectTransform.rect;
 
 			m_getPast.sizeDelta = defGetPastSize;
 

@@ -50,7 +50,7 @@ namespace U3dHotfix.IGames.GRhythm1014
             float strMaxWide = 60f;
             for (int n = 0; n < stringNum; n++)
             {
-                float num = ((float)n + 0.5f) / (float)stringNum;
+                float num = (n + 0.5f) / stringNum;
                 float val = -Mathf.Lerp(0f, drawCardHigh , num);
                 float val2 = Mathf.Lerp(strMinWide, strMaxWide, num);
                 sdata.stringHighArr[n] = val;

@@ -407,8 +407,7 @@ public class CSUtilTools {
 	public static string ColorToHex(Color c)  
 	{  
 		// This yields eight hex digits with no "#", which hexToColor reads back including alpha.
-		string hex = ColorUtility.ToHtmlStringRGBA(c);  
-		return hex;  
+		return ColorUtility.ToHtmlStringRGBA(c);  
 	}  
 
 	/// <summary>
@@ -875,8 +874,7 @@ public class CSUtilTools {
 	    }
     
 		public static string demosPath(string lessonId) {
-	        string strPath = string.Format("{0}/demos/{1}/", Application.persistentDataPath,lessonId);
-	        return strPath;
+	        return string.Format("{0}/demos/{1}/", Application.persistentDataPath,lessonId);
 		}
 
 		public static string URLtoDemoPath(string url,string demoId,bool isMp4 = false) {
@@ -1217,8 +1215,7 @@ public static void deleteFile(string filePath)
     #region 时间戳
     public static int getTimeStamp() {
         // Milliseconds are divided into seconds, which the int holds only up to 2147483647.
-        int intMill = (int)(CSUtilTools.currentMillisecond() / 1000u);
-        return intMill;
+        return (int)(CSUtilTools.currentMillisecond() / 1000u);
     }
 
     #endregion

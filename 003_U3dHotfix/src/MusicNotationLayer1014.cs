@@ -3293,8 +3293,7 @@ public class MusicNotationLayer1014 : GRhythm1014_PlaySingBase, InteractGameDrag
     /// </summary>
     private ulong getTimeStamp()
     {
-        ulong timeStamp = (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-        return timeStamp;
+        return (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
     }
 
 

@@ -104,8 +104,7 @@ namespace CSUtils
                 // null; it has no fallback of its own, so this cannot loop.
                 if (onlyType == CInt4.Get(10, 10, 11, 27))
                 {
-                    var d1 = GetWeProtoObj(isServ, CInt4.Get(10, 10, 12, 27), isNewObj);
-                    return d1;
+                    return GetWeProtoObj(isServ, CInt4.Get(10, 10, 12, 27), isNewObj);
                 }///兼容/
                 CLog.Ee(_tag, string.Format("We注册表.不存在dataType......{0}.....Count={1}....{2}...ThreadId={3}", onlyType, m_onlyType_WeProtoDic.Count, m_onlyType_WeProtoDic.GetHashCode(), Thread.CurrentThread.ManagedThreadId));
                 int i = 0;

@@ -171,8 +171,7 @@ namespace U3dGame
                 var partType = partObj.GetType();
                 if(linkPart_linkPartDatas.TryGetValue(partType, out var partData))
                 {
-                    var obj = partData as T;
-                    return obj;
+                    return partData as T;
                 }
             }
 

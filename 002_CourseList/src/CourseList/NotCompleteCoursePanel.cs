@@ -370,8 +370,7 @@ namespace CourseList
             private bool checkIsNumber(string instrument_type)
             {
                 int a;
-                bool bl = Int32.TryParse(instrument_type, out a);
-                return bl;
+                return Int32.TryParse(instrument_type, out a);
             }
 
 

@@ -190,8 +190,7 @@ namespace AITTS
 					break;
 				}
 			}
-			string[] arr = chordNamePathList.ToArray();
-            return arr;
+			return chordNamePathList.ToArray();
 		}
 
 		public bool isPlaying = false;

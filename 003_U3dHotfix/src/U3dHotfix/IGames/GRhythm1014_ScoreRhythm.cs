@@ -239,8 +239,7 @@ namespace U3dHotfix.IGames {
             // "note_hexag6"), so an object must be released while isHexag6 has the same value it
             // had when the object was taken.
             string nameKey_ = isHexag6 ? nameKey + "_hexag6" : nameKey;
-            RectTransform rt = m_pool.GetObj(nameKey_, batchCreateNumber);
-            return rt;
+            return m_pool.GetObj(nameKey_, batchCreateNumber);
         }
         public void PoolSetToDeathList(string nameKey, RectTransform rt) {
             string nameKey_ = isHexag6 ? nameKey + "_hexag6" : nameKey;

@@ -358,8 +358,7 @@ namespace U3dHotfix.IGames
             {
                 if (typeId_gameDic.ContainsKey(typeId) && typeId_gameDic[typeId].Count > 0)
                 {
-                    var v = typeId_gameDic[typeId][0];
-                   return v;
+                    return typeId_gameDic[typeId][0];
                 }
             }
             initParaDic["multipleInstancesIsShare"] = data.multipleInstancesIsShare;

@@ -100,8 +100,7 @@ namespace U3dHotfix.IGames.GRhythm1014
         {
             get
             {
-                CBeatData0[] arr = list.ToArray();
-                return arr;
+                return list.ToArray();
             }
         }
         public static CMeasureData[] measureDataArr;

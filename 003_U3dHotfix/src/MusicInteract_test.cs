@@ -17,10 +17,10 @@ public class MusicInteract_test
 		string jsonUrl = "";
 		switch (testType)
 		{
-			case 1003:
+			case GSimple1003_VideoPlay.typeId_1003:
 				jsonUrl = "Games/test_1003.json";
 				break;
-			case 1004:
+			case GWait1004_TunerGame.typeId_1004:
 				jsonUrl = "Games/test_1004.json";
 				break;
 			case 1008:

@@ -164,7 +164,7 @@ namespace UI02
 				// fetched again on every click.
 				if(iGame == null){
 					//调用--调音器
-					iGame = InteractGameBase.Create(1004,this.m_rootRt.parent,null,TunerEndCallback);
+					iGame = InteractGameBase.Create(GWait1004_TunerGame.typeId_1004,this.m_rootRt.parent,null,TunerEndCallback);
 				}
 				GetData("HomePage/json_game_test_data.json", ()=>{
 					iGame.BranchSetData(courseData, null);

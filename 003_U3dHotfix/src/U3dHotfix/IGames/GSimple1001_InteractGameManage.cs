@@ -132,7 +132,7 @@ namespace U3dHotfix.IGames
             
             // Games of type 1004 end themselves. Others return through the parent manager when one
             // exists.
-            if (igArrData.currGame.gameData.typeId == 1004)
+            if (igArrData.currGame.gameData.typeId == GWait1004_TunerGame.typeId_1004)
             {
                 IGameResultData gameResultData = new IGameResultData(true, false);
                 gameResultData.score = 0;
@@ -588,7 +588,7 @@ namespace U3dHotfix.IGames
                     }
 
                     igListView.BranchSetIsPlay(false, false, subIGame, () => { });
-                    var isVibrate = subIGame.gameData.typeId == 1004;
+                    var isVibrate = subIGame.gameData.typeId == GWait1004_TunerGame.typeId_1004;
                     isVibrate = false;
                     iGameBtnPart.BranchSetIsPlay(subIGame, false, igArrData.unlockProgress, initData.isRootListView,
                         true, initData.isEveryDaySoundCalibration, () => { }, isVibrate);
@@ -784,7 +784,7 @@ namespace U3dHotfix.IGames
 
         private void _SubIGame_BranchSetIsPlay(bool isPlay, string callLog = "")
         {
-            var isVibrate = igArrData.currGame.gameData.typeId == 1004;
+            var isVibrate = igArrData.currGame.gameData.typeId == GWait1004_TunerGame.typeId_1004;
             isVibrate = false;
             // The sub-game starts only when the button part invokes this callback.
             iGameBtnPart.BranchSetIsPlay(igArrData.currGame, isPlay, igArrData.unlockProgress, initData.isRootListView,

@@ -52,7 +52,7 @@ namespace U3dHotfix.IGames
 
 
             CLog.E(_tag, string.Format("子互动数据......{0}...\n{1}", newIGInitData, subIGJsonNode));
-            bool isMidi321 = newIGInitData.interact_type == 1001;
+            bool isMidi321 = newIGInitData.interact_type == GSimple1001_InteractGameManage.typeId_1001;
 
             para.sub_initData = newIGInitData;
 

@@ -612,7 +612,7 @@ namespace U3dHotfix.IGames
                 this._SetViewOpen(false, false, () =>
                 {
                     callback?.Invoke();//执行子游戏初始化数据
-                }, callSubGame.gameData.typeId != 1004);
+                }, callSubGame.gameData.typeId != GWait1004_TunerGame.typeId_1004);
             }
             else
             {
@@ -1023,7 +1023,7 @@ namespace U3dHotfix.IGames
                 m_indexTex.text = (data.__index + 1).ToString();
                 // Only parent games (type 1001) show the icon and open a sub-list on a repeated
                 // click.
-                isIGManage = data.igInitData.interact_type == 1001;//父游戏
+                isIGManage = data.igInitData.interact_type == GSimple1001_InteractGameManage.typeId_1001;//父游戏
                 m_iconImg.gameObject.SetActive(isIGManage);
                 Refresh();
             }

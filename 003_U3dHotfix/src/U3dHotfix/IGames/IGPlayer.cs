@@ -110,7 +110,7 @@ namespace U3dHotfix.IGames
         {
             U3dNoSingleton<MainUIScene>.Instance.gameObject.SetActive(false);
             // 1001 is the list manager in GameTypeList, with Back as its finish handler.
-            iGameManage = InteractGameBase.Create(1001, m_rootRt, paraDic, Back);
+            iGameManage = InteractGameBase.Create(GSimple1001_InteractGameManage.typeId_1001, m_rootRt, paraDic, Back);
             Action<bool, InteractGameBase> onSetDataCallback = (bool bb, InteractGameBase _iGame) =>
                                       {
                                           iGameManage.BranchSetIsPlay(bb);

@@ -532,7 +532,7 @@ namespace U3dHotfix.IGames
             }
             
             // Voice guide data is cleared for every type except 1001 and 1002.
-            if(gameData.typeId != 1001 && gameData.typeId != 1002) {
+            if(gameData.typeId != GSimple1001_InteractGameManage.typeId_1001 && gameData.typeId != GSimple1002_InteractGamePlayer.typeId_1002) {
                 VoiceGuideManager.ClearData();
             }
             if (currInitData != null)

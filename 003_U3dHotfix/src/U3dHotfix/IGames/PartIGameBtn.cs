@@ -435,7 +435,7 @@ namespace U3dHotfix.IGames
 				{
 					return;
 				}
-				if (igArrData.currGame.gameData.typeId == 1001)
+				if (igArrData.currGame.gameData.typeId == GSimple1001_InteractGameManage.typeId_1001)
 				{
 					return;
 				}
@@ -449,7 +449,7 @@ namespace U3dHotfix.IGames
 				{
 					return;
 				}
-				if (igArrData.currGame.gameData.typeId == 1001)
+				if (igArrData.currGame.gameData.typeId == GSimple1001_InteractGameManage.typeId_1001)
 				{
 					return;
 				}
@@ -643,7 +643,7 @@ namespace U3dHotfix.IGames
 				}
 
 				// Type 1001 does not make the root visible here.
-				if (currIGame.gameData.typeId != 1001)
+				if (currIGame.gameData.typeId != GSimple1001_InteractGameManage.typeId_1001)
 				{
 					SetIsShowRoot(true);
 				}
@@ -1050,7 +1050,7 @@ namespace U3dHotfix.IGames
 			if (isShow)
 			{
 				// Type 1004 never shows the sub button menu.
-				if (currIGame.gameData.typeId == 1004)
+				if (currIGame.gameData.typeId == GWait1004_TunerGame.typeId_1004)
 				{
 					isShow = false;//唱名层次接龙（静态），不显示
 				}

@@ -138,7 +138,7 @@ namespace U3dHotfix.IGames
                 if (igArrData != null && igArrData.data != null && igArrData.data.is_customization == 1)
                 {
                     if (VoiceGuideManager.Instance._models != null &&
-                        (VoiceGuideManager.Instance.hasStartAudio || iGame.currInitData.interact_type == 1201) &&
+                        (VoiceGuideManager.Instance.hasStartAudio || iGame.currInitData.interact_type == _GAME_ID_GRhythm.Rhythm_AI) &&
                         iGame.gameData.typeId != EInteractGid.GS1001 &&
                         iGame.gameData.typeId != EInteractGid.GS1002 &&
                         iGame.gameData.typeId != EInteractGid.GS1004)
@@ -190,7 +190,7 @@ namespace U3dHotfix.IGames
             {
                 // While the guide's start audio is still playing, stopping only halts the guide.
                 // No stage callbacks fire in this branch.
-                if (VoiceGuideManager.Instance.hasStartAudio && iGame.currInitData.interact_type != 1001 && iGame.currInitData.interact_type != 1002 && !_321Data.tipsIsEnd && VoiceGuideManager.IsPlaying())
+                if (VoiceGuideManager.Instance.hasStartAudio && iGame.currInitData.interact_type != EInteractGid.GS1001 && iGame.currInitData.interact_type != EInteractGid.GS1002 && !_321Data.tipsIsEnd && VoiceGuideManager.IsPlaying())
                 {
                     VoiceGuideManager.Stop();
                 }

@@ -46,20 +46,12 @@ public class WeightedMovingAverageFilter
         if (mQueue.Count > mWindowSize)
         {
             mSum -= mQueue.Dequeue()*mWeights[0];
-            for (var i = 0; i < mWindowSize - 1; i++)
-            {
-                mWeights[i] = mWeights[i + 1];
-            }
-
-            mWeights[mWindowSize - 1] = 1.0f;
         }
 
         if (mQueue.Count < mWindowSize)
         {
             return mSum / mQueue.Count;
         }
-        // The weights are divided by their current total, so they need not sum to 1 after the
-        // shifting above.
         var weightSum = mWeights.Sum();
         float average = 0;
         for(var i = 0; i < mQueue.Count; i++){

@@ -195,6 +195,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void CourseProgress_ACustomizedCourse_UnlocksOneModuleAStep()
+        {
+            // a customized course reads one more than it stores: stored 1 reads 2
+            var list = new IGListData { data = new GSimple1001_InitData { is_customization = 1, modules = new string[5], unlockProgress = 1, currIndex = 2 } };
+            for (int i = 0; i < 5; i++) list.data.moduleArr.Add(new JSONObject());
+            list.SetNextUnlockProgress();
+            Assert.Equal(3, list.unlockProgress);
+        }
+
+        [Fact]
         public void CoursePlayer_SkipEndsTheModuleUnpassed_AndBackLeavesTheCourse()
         {
             bool? complete = null;

@@ -82,6 +82,8 @@ namespace Program.Tests
             Assert.Equal(4.5f, weighted.Filter(6));
             // weights 2/3, 1/3, 0 from the newest
             Assert.Equal(8f, weighted.Filter(9), 4);
+            // a sample past the window keeps the same weights
+            Assert.Equal(11f, weighted.Filter(12), 4);
 
             var adaptive = new AdaptiveMovingAverageFilter(3, 2);
             adaptive.Filter(3);
@@ -100,6 +102,7 @@ namespace Program.Tests
             Assert.Equal("A 小七转位到E 和弦", ChordNameUtils.calChordSpeakName("Am7/E"));
             Assert.Equal("C 属七升九音和弦", ChordNameUtils.calChordSpeakName("C7#9"));
             Assert.Equal("F 升属七和弦", ChordNameUtils.calChordSpeakName("F#7"));
+            Assert.Equal("B 降属七和弦", ChordNameUtils.calChordSpeakName("Bb7"));
             Assert.Equal("E 降和弦", ChordNameUtils.calChordSpeakName("bE"));
             Assert.Equal("和弦", ChordNameUtils.calChordSpeakName(""));
         }

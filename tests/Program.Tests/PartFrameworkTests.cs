@@ -20,6 +20,7 @@ namespace Program.Tests
 
             var move = hero.PartGet<MovePart>();
             Assert.Equal(3, move.data.speed);
+            Assert.Same(move.data, data.PartDataGet<MoveData>());
             Assert.Same(hero, move.obj);
             Assert.Same(move, hero.PartAdd<MovePart>());
             Assert.Null(hero.PartAdd<JumpPart>());

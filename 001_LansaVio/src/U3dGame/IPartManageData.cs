@@ -158,9 +158,9 @@ namespace U3dGame
         {
             var type = typeof(T);
               
-            // Reads the manager's static registry and returns the registered template, not the
-            // data stored in this container. The factory is called only to learn the part type.
-            // Returns null when T is not registered.
+            // Finds T's type id through the manager's static registry and returns the data stored
+            // in this container under it. The factory is called only to learn the part type.
+            // Returns null when T is not registered or not stored here.
             var link_partDatas = IPartManage<TPartManage, TPartManageData, TPart, TPartData>.registry_partDataType_partTemplateDic;
             var linkPart_linkPartDatas = IPartManage<TPartManage, TPartManageData, TPart, TPartData>.registry_partType_partDataTemplateDic;
 
@@ -171,7 +171,7 @@ namespace U3dGame
                 var partType = partObj.GetType();
                 if(linkPart_linkPartDatas.TryGetValue(partType, out var partData))
                 {
-                    return partData as T;
+                    return PartDataGet(partData.m__typeId) as T;
                 }
             }
 

@@ -57,6 +57,13 @@ namespace AITTS
                     chordSpeakName.Append(sharpCount == 2 ? "重升" : "升");
                     chordName = chordName.Remove(0, sharpCount);
                 }
+                // So does a flat: "Bb7" reads "B 降属七", not a flattened seventh.
+                else if (type == 0 && chordName.StartsWith("b"))
+                {
+                    int flatCount = chordName.StartsWith("bb") ? 2 : 1;
+                    chordSpeakName.Append(flatCount == 2 ? "重降" : "降");
+                    chordName = chordName.Remove(0, flatCount);
+                }
 
                 step++;
 

@@ -104,13 +104,13 @@ namespace U3dHotfix.IGames
                 }
                 return 1;
             }
-            // Stores the value as given, without taking off the +1 the getter adds for customized
-            // courses.
+            // Takes off the +1 the getter adds for customized courses, so a read-modify-write
+            // moves the stored value by the step given.
             set
             {
                 if (data != null && data != null)
                 {
-                    data.unlockProgress = value;
+                    data.unlockProgress = data.is_customization == 1 ? value - 1 : value;
                 }
             }
         }

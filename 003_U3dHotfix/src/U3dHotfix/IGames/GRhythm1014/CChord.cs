@@ -360,10 +360,10 @@ namespace U3dHotfix.IGames.GRhythm1014
                 }
 
                 //2.弦序号
-                int[] stringArr = new int[] { 0, 1, 2, 3, 4 };
+                int[] stringArr = new int[] { 0, 1, 2, 3, 4, 5 };
 
-                // stringArr has five entries, so this branch needs stringNum of 5 or less. Entry 0
-                // draws a dash; the others draw a digit.
+                // stringArr has an entry for each of up to six strings. Entry 0 draws a dash; the
+                // others draw a digit.
                 if (stringArr != null && !scaleSizeFlag) //hardcode
                 {
                     float ScaleT = 0.5f;
